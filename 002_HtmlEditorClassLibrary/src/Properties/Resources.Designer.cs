@@ -1,0 +1,53 @@
+namespace HtmlEditorClassLibrary.Properties
+{
+    /// <summary>
+    ///   A strongly-typed resource class, for looking up localized strings, etc.
+    /// </summary>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    internal class Resources
+    {
+        private static global::System.Resources.ResourceManager resourceMan;
+
+        private static global::System.Globalization.CultureInfo resourceCulture;
+
+        internal Resources()
+        {
+        }
+
+        /// <summary>
+        ///   Returns the cached ResourceManager instance used by this class.
+        /// </summary>
+        internal static global::System.Resources.ResourceManager ResourceManager
+        {
+            get
+            {
+                if (object.ReferenceEquals(resourceMan, null))
+                {
+                    resourceMan = new global::System.Resources.ResourceManager("HtmlEditorClassLibrary.Properties.Resources", typeof(Resources).Assembly);
+                }
+                return resourceMan;
+            }
+        }
+
+        /// <summary>
+        ///   Overrides the current thread's CurrentUICulture property for all resource lookups.
+        /// </summary>
+        internal static global::System.Globalization.CultureInfo Culture
+        {
+            get { return resourceCulture; }
+            set { resourceCulture = value; }
+        }
+
+        internal static System.Drawing.Bitmap ToolbarImage
+        {
+            get { return ((System.Drawing.Bitmap)(ResourceManager.GetObject("ToolbarImage", resourceCulture))); }
+        }
+
+        internal static System.Drawing.Bitmap Underline
+        {
+            get { return ((System.Drawing.Bitmap)(ResourceManager.GetObject("Underline", resourceCulture))); }
+        }
+    }
+}
