@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using System.Net.Sockets;
 
-using EasyEmailClass;
 using EasyEmailClassLibrary;
 
 namespace EasyEmailClient

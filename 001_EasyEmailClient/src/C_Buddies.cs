@@ -9,7 +9,6 @@ using System.ComponentModel;
 using System.Data.Common;
 using System.Drawing.Imaging;
 using EasyEmailClassLibrary;
-using EmailHandling;
 
 namespace EasyEmailClient
 {

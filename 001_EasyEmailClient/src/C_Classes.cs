@@ -463,7 +463,7 @@ namespace EasyEmailClient
 						
 								cmd = C_FirebirdLite.GenerateInsertRowSql(row);						
 						
-							int r = sqLiteDest.ExecuteNonQuery(sqLiteDest.Connection, cmd, C_FirebirdLite.TransactionMode.UseTransaction);
+							int r = sqLiteDest.ExecuteNonQuery(sqLiteDest.Connection, cmd, C_FirebirdLite.TransactionMode.Transaction);
 							// rowIndex advances only after a successful insert, so the index in
 							// the message counts rows inserted so far. A failing row is skipped
 							// and the loop goes on.

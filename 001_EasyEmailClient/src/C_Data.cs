@@ -7,6 +7,7 @@ using System.IO;
 using System.Windows.Forms;
 
 using EasyEmailClassLibrary;
+using EasyMail;
 using FirebirdSql.Data.FirebirdClient;
 
 namespace EasyEmailClient
@@ -19,11 +20,11 @@ namespace EasyEmailClient
 
         private FormWaitMessage formWait;
 
-        private static string _dataPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\" + "EvraLia\\EasyEmail";
+        private static string _dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "EvraLia", "EasyEmail");
         private static string _databaseFileName = "EasyEmail.FDB";
-        private static string _connectionStringSqLite = "Data Source=" + C_Data.DataPath + "\\EasyEmail.db;Version=3;New=False;Compress=True";
-        private static string _connectionString = "ServerType=1;charset=utf8;User=sysdba;Password=masterkey;Dialect=3;ConnectionTimeout=60;Database=" +
-             C_Data.DataPath + "\\EasyEmail.FDB";
+        private static string _connectionStringSqLite = "Data Source=" + Path.Combine(C_Data.DataPath, "EasyEmail.db") + ";Version=3;New=False;Compress=True";
+        private static string _connectionString = "ServerType=1;ClientLibrary=libfbclient.so.2;Pooling=false;charset=utf8;User=sysdba;Password=masterkey;Dialect=3;ConnectionTimeout=60;Database=" +
+             Path.Combine(C_Data.DataPath, "EasyEmail.FDB");
 
         // При обновнении версии использовать формат в котором последняя цифра больше других (например: 2.0.0.5 -> 2.0.1.0)
         private static EasyEmailClassLibrary.C_Version _requiredDataVersion = new EasyEmailClassLibrary.C_Version("2.5.0.10");
@@ -139,7 +140,7 @@ namespace EasyEmailClient
 
             string backupPath = null;
             if (dataVersion != null)
-                backupPath = DataPath + "\\" + "EasyEmailBackup_" + dataVersion.ToString().Replace(".", "_") + ".bak";
+                backupPath = Path.Combine(DataPath, "EasyEmailBackup_" + dataVersion.ToString().Replace(".", "_") + ".bak");
 
             if (comareResult > 0 && dataVersion > new Version("2.0.0.6"))
             {
@@ -217,7 +218,7 @@ namespace EasyEmailClient
             // Обновление SQLite в Firebird
             else if (sqLiteExists && _sqLiteDataVersion != null && dataVersion == RequiredDBVersion && oldVersion < _sqLiteDataVersion || _dataVersion == null || dataVersion == null || dataVersion <= new Version("1.0.0.6"))
             {
-                if (CheckDiskSpaceBeforeUpdate(DataPath + "\\" + Path.ChangeExtension(_databaseFileName, ".db"), 1.5f))
+                if (CheckDiskSpaceBeforeUpdate(Path.Combine(DataPath, Path.ChangeExtension(_databaseFileName, ".db")), 1.5f))
                 {
                     try
                     {
@@ -646,7 +647,7 @@ AND Id IN
                 DialogResult res = MessageBox.Show(string.Format(Properties.Resources.BackupExist, backUpPath), Properties.Resources.Warning, MessageBoxButtons.YesNo, MessageBoxIcon.Error);
 
                 if (res == DialogResult.Yes)
-                    C_FirebirdLite.RestoreDatabase(sqSettings.SqLite.Connection, backUpPath, C_Data.DataPath + "\\" + DatabaseFileName, null);
+                    C_FirebirdLite.RestoreDatabase(sqSettings.SqLite.Connection, backUpPath, Path.Combine(C_Data.DataPath, DatabaseFileName), null);
             }
         }
 
@@ -666,7 +667,8 @@ AND Id IN
             {
                 // A stored "DataPath" value replaces the default folder under ApplicationData.
                 object objValue = C_Functions.GetValue("DataPath", _dataPath);
-                return objValue.ToString();
+                // GetValue returns the exception itself when the registry cannot be read.
+                return objValue is Exception ? _dataPath : objValue.ToString();
             }
         }
 
@@ -834,7 +836,7 @@ AND Id IN
 
                     List<FbParameter> paramList = new List<FbParameter>(1);
                     paramList.Add(imgParamFb);
-                    result += _sqLite.ExecuteNonQuery(_sqLite.Connection, sqlText, C_FirebirdLite.TransactionMode.NeedTransaction, paramList);
+                    result += _sqLite.ExecuteNonQuery(_sqLite.Connection, sqlText, C_FirebirdLite.TransactionMode.Transaction, paramList);
                 }
                 catch
                 {
@@ -930,7 +932,7 @@ AND Id IN
             // the parameter list are bound.
             sql = "Select " + fieldName + " From " + tableName + " " + where;
 
-            result = _sqLite.ExecuteScalar(_sqLite.Connection, sql, C_FirebirdLite.TransactionMode.NoNeedTransaction, parameters);
+            result = _sqLite.ExecuteScalar(_sqLite.Connection, sql, C_FirebirdLite.TransactionMode.NoTransaction, parameters);
 
             return result;
         }
@@ -950,7 +952,7 @@ AND Id IN
             // empty rather than as DBNull.
             queryParameters.Add(new FbParameter("@FieldValue", valueStr ?? string.Empty));
 
-            result = _sqLite.ExecuteNonQuery(_sqLite.Connection, sql, C_FirebirdLite.TransactionMode.NewTransaction, queryParameters);
+            result = _sqLite.ExecuteNonQuery(_sqLite.Connection, sql, C_FirebirdLite.TransactionMode.AutoCommit, queryParameters);
 
             return result;
         }
@@ -1057,7 +1059,7 @@ AND Id IN
 
         public static long GetDatabaseSize()
         {
-            return GetFileSize(C_Data.DataPath + "\\" + _databaseFileName);
+            return GetFileSize(Path.Combine(C_Data.DataPath, _databaseFileName));
         }
 
         public static long GetFileSize(string path)
@@ -1103,7 +1105,7 @@ AND Id IN
 
         public bool CheckDiskSpaceBeforeUpdate(float koef)
         {
-            return CheckDiskSpaceBeforeUpdate(C_Data.DataPath + "\\" + C_Data._databaseFileName, koef);
+            return CheckDiskSpaceBeforeUpdate(Path.Combine(C_Data.DataPath, C_Data._databaseFileName), koef);
         }
 
         /// <summary>

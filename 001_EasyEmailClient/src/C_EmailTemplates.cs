@@ -81,7 +81,7 @@ namespace EasyEmailClient
             {
                 // Returns the number of rows written; when an error occurs it is shown and 0 is
                 // returned.
-                rowsAffected = _sqLite.Update(dsEmailTempates, EasyEmailClassLibrary.C_FirebirdLite.TransactionMode.ImplicitTransaction);
+                rowsAffected = _sqLite.Update(dsEmailTempates, EasyEmailClassLibrary.C_FirebirdLite.TransactionMode.AutoCommit);
                 _sqLite.CloseConnection();
             }
             catch (Exception ex)

@@ -97,7 +97,7 @@ namespace EasyEmailClient
             {
                 if (dsFilters.Tables.Count > 0)
                 {
-                    sqLite.Update(dsFilters, EasyEmailClassLibrary.C_FirebirdLite.TransactionMode.SAVEPOINT);
+                    sqLite.Update(dsFilters, EasyEmailClassLibrary.C_FirebirdLite.TransactionMode.AutoCommit);
                 }
             }
         }
@@ -181,7 +181,7 @@ namespace EasyEmailClient
                     }
 
                     sql += " Where Id = '" + EscapeSql(rowMessage["Id"].ToString()) + "'";
-                    i += sqLite.ExecuteNonQuery(dbConnection, sql, EasyEmailClassLibrary.C_FirebirdLite.TransactionMode.SAVEPOINT);
+                    i += sqLite.ExecuteNonQuery(dbConnection, sql, EasyEmailClassLibrary.C_FirebirdLite.TransactionMode.AutoCommit);
                 }
                 catch
                 {

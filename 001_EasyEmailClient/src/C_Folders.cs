@@ -319,7 +319,7 @@ namespace EasyEmailClient
                     sql += " AND FolderId = '" + folder.FolderId.ToString() + "' ";
 
 
-                    object scalarX = this.sqLite.ExecuteScalar(this.sqLite.Connection, sql, EasyEmailClassLibrary.C_FirebirdLite.TransactionMode.None);
+                    object scalarX = this.sqLite.ExecuteScalar(this.sqLite.Connection, sql, EasyEmailClassLibrary.C_FirebirdLite.TransactionMode.NoTransaction);
                     if (scalarX != null)
                     {
                         // The count may come back as int or long. Both casts are tried, and
@@ -1520,8 +1520,8 @@ namespace EasyEmailClient
 
             try
             {
-                // The spam test runs only in application modes other than Basic and Standart.
-                if (Program.FormBuddies.AppMode != C_Functions.AppMode.Basic && Program.FormBuddies.AppMode != C_Functions.AppMode.Standart)
+                // The spam test runs only in application modes other than Basic and Standard.
+                if (Program.FormBuddies.AppMode != C_Functions.AppMode.Basic && Program.FormBuddies.AppMode != C_Functions.AppMode.Standard)
                 {
                     bool testAntiSpam = true;
                     string fromEmail = null;
@@ -1829,8 +1829,8 @@ namespace EasyEmailClient
                     {
                         try
                         {
-                            sqLite.OpenConnection(EasyEmailClassLibrary.C_FirebirdLite.TransactionMode.Begin);
-                            rowsAffected = sqLite.ExecuteNonQuery(sqLite.Connection, this._sqlInsertMessage, parameters, EasyEmailClassLibrary.C_FirebirdLite.TransactionMode.Begin);
+                            sqLite.OpenConnection(EasyEmailClassLibrary.C_FirebirdLite.TransactionMode.Transaction);
+                            rowsAffected = sqLite.ExecuteNonQuery(sqLite.Connection, this._sqlInsertMessage, parameters, EasyEmailClassLibrary.C_FirebirdLite.TransactionMode.Transaction);
                         }
                         catch(Exception exX)
                         {
@@ -1851,7 +1851,7 @@ namespace EasyEmailClient
                                     {
                                         int id = (int)objX;
                                         rowsAffected = sqLite.ExecuteNonQuery(sqLite.Connection, @"ALTER SEQUENCE GEN_T_MESSAGES_ID RESTART WITH " + (id + 1).ToString());
-                                        rowsAffected = sqLite.ExecuteNonQuery(sqLite.Connection, _sqlInsertMessage, parameters, EasyEmailClassLibrary.C_FirebirdLite.TransactionMode.Begin);
+                                        rowsAffected = sqLite.ExecuteNonQuery(sqLite.Connection, _sqlInsertMessage, parameters, EasyEmailClassLibrary.C_FirebirdLite.TransactionMode.Transaction);
                                     }
                                 }
                                 catch
@@ -2171,7 +2171,7 @@ namespace EasyEmailClient
                     sql += " AND (" + condition + ") ";
                 }
 
-                object count = this.sqLite.ExecuteScalar(this.sqLite.Connection, sql, EasyEmailClassLibrary.C_FirebirdLite.TransactionMode.None);
+                object count = this.sqLite.ExecuteScalar(this.sqLite.Connection, sql, EasyEmailClassLibrary.C_FirebirdLite.TransactionMode.NoTransaction);
                 // Count(Id) is expected to come back as long. The cast throws on any other type.
                 mesagesCount = (long)count;
             }
@@ -2566,7 +2566,7 @@ namespace EasyEmailClient
 
             if (currentFolder.NewMessagesArrived && ((currentFolder.Account.AccountSynchroManager.SynchroMode == C_AccountSynchroManager.TSychroMode.SynchronizeAll) || (currentFolder.Account.AccountSynchroManager.SynchroMode == C_AccountSynchroManager.TSychroMode.QuickSynchro)) && currentFolder.FolderClientDataValid)
             {
-                List<MessageInfo> downloadMessages = this.CreateDownloadList(folder);
+                List<MessageInfo> downloadMessages = CreateDownloadList(folder);
                 this.DownloadMessages(imapClient, downloadMessages);
 
                 // Local copies are deleted only in full synchronisation. The server message list,
@@ -2575,7 +2575,7 @@ namespace EasyEmailClient
                 // from the server and delete it locally.
                 if ((currentFolder.Account.AccountSynchroManager.SynchroMode == C_AccountSynchroManager.TSychroMode.SynchronizeAll) && folder.Account.IsLive && folder.FolderServerDataValid && folder.FolderClientDataValid && (folder.ServerMessages.Length == folder.ServerHeads.Count) && (folder.HeadersCount == folder.ServerHeads.Count) && (folder.HeadersCount == folder.ServerMessages.Length))
                 {
-                    List<MessageInfo> deleteMessages = this.CreateDeleteList(folder);
+                    List<MessageInfo> deleteMessages = CreateDeleteList(folder);
                     this.DeleteMessages(deleteMessages);
                     deleteMessages = null;
                 }

@@ -469,13 +469,13 @@ namespace EasyEmailClient
                         parameters.Add(new FbParameter("@WhereLoginName", row["LoginName"].ToString().ToLower()));
                         parameters.Add(new FbParameter("@WhereServerIncoming", row["ServerIncoming"].ToString().ToLower()));
                         parameters.Add(new FbParameter("@WhereFolderId", row["FolderId"].ToString()));
-                        recordEffected = sqLite.ExecuteNonQuery(dbConnection, sql, C_FirebirdLite.TransactionMode.auto, parameters);
+                        recordEffected = sqLite.ExecuteNonQuery(dbConnection, sql, C_FirebirdLite.TransactionMode.AutoCommit, parameters);
                         // Zero affected rows means this folder is not stored for the account yet.
                         if (recordEffected <= 0)
                         {
                             // new row
                             sql = "INSERT INTO Folders (" + insertFields + ") VALUES (" + insertValues + ")";
-                            recordEffected = sqLite.ExecuteNonQuery(dbConnection, sql, C_FirebirdLite.TransactionMode.auto, CreateRowParameters(row, columns));
+                            recordEffected = sqLite.ExecuteNonQuery(dbConnection, sql, C_FirebirdLite.TransactionMode.AutoCommit, CreateRowParameters(row, columns));
                         }
                     }
                     catch 
@@ -495,7 +495,7 @@ namespace EasyEmailClient
                     deleteParameters.Add(new FbParameter("@ServerIncoming", folders.Account.EmailDomain));
                     deleteParameters.Add(new FbParameter("@LoginName", folders.Account.LoginNameToLowerShort));
                     deleteParameters.Add(new FbParameter("@DateField", C_FirebirdLite.DateTimeToStr(this._dateTimeFolderUpdate)));
-                    recordEffected = sqLite.ExecuteNonQuery(dbConnection, sql, C_FirebirdLite.TransactionMode.auto, deleteParameters);
+                    recordEffected = sqLite.ExecuteNonQuery(dbConnection, sql, C_FirebirdLite.TransactionMode.AutoCommit, deleteParameters);
                 }
 
             }
@@ -553,8 +553,8 @@ namespace EasyEmailClient
                 bool isModified = false;
                 foreach (DataRow row in folderRows)
                 {
-                    string readDomain = Global_FunLib.GetFieldValueString(row, "ServerIncoming");
-                    string readFolderId = Global_FunLib.GetFieldValueString(row, "FolderId");
+                    string readDomain = Global_Fun.GetFieldValueString(row, "ServerIncoming");
+                    string readFolderId = Global_Fun.GetFieldValueString(row, "FolderId");
                     try
                     {
                         // If it's double folder, delete it from dsFolders
@@ -581,7 +581,7 @@ namespace EasyEmailClient
                     // The table's rules are set again before the update, so the adapter sees Id as
                     // the key for the delete commands.
                     SetTableFolders(tableFolders);
-                    this.sqLite.Update(tableFolders, C_FirebirdLite.TransactionMode.auto);
+                    this.sqLite.Update(tableFolders, C_FirebirdLite.TransactionMode.AutoCommit);
                     tableFolders.AcceptChanges();
                 }
             }
@@ -625,7 +625,7 @@ namespace EasyEmailClient
                 parameters.Add(new FbParameter("@MessageUid", messageUid));
                 // The shared connection is used with no transaction, so this read does not wait
                 // for a commit.
-                object obj = this.sqLite.ExecuteScalar(this.sqLite.Connection, sql, C_FirebirdLite.TransactionMode.none, parameters);
+                object obj = this.sqLite.ExecuteScalar(this.sqLite.Connection, sql, C_FirebirdLite.TransactionMode.NoTransaction, parameters);
                 string flagsStr = obj as string;
                 return flagsStr;
             }
@@ -701,7 +701,7 @@ namespace EasyEmailClient
                 {
                     dbConnection.Open();
                 }
-                object oFlags = sqLite.ExecuteScalar(dbConnection, sql, C_FirebirdLite.TransactionMode.none, parameters);
+                object oFlags = sqLite.ExecuteScalar(dbConnection, sql, C_FirebirdLite.TransactionMode.NoTransaction, parameters);
                 // A null result means the message is not stored locally, so nothing is updated.
                 if (oFlags != null)
                 {
@@ -739,7 +739,7 @@ namespace EasyEmailClient
 
                     // now update the flags of selected message
                     sql = "Update T_Messages Set Flags=@Flags " + sqlWhere;
-                    sqLite.ExecuteNonQuery(dbConnection, sql, C_FirebirdLite.TransactionMode.none, parameters);
+                    sqLite.ExecuteNonQuery(dbConnection, sql, C_FirebirdLite.TransactionMode.NoTransaction, parameters);
                 }
             }
             catch
@@ -2495,7 +2495,7 @@ namespace EasyEmailClient
                     list.Add(new FbParameter("@MessageUid", uid));
                     parameters = list;
                     // fist get the GUID
-                    object obj = sqLite.ExecuteScalar(sqLite.Connection, sql, C_FirebirdLite.TransactionMode.none, parameters);
+                    object obj = sqLite.ExecuteScalar(sqLite.Connection, sql, C_FirebirdLite.TransactionMode.NoTransaction, parameters);
                     if (obj != null)
                     {
                         string guid = obj.ToString();
@@ -2504,11 +2504,11 @@ namespace EasyEmailClient
                         // The content row is deleted first, using a manual transaction, and the
                         // header row is deleted next with an auto transaction. If anything fails,
                         // the catch rolls back the open transaction.
-                        recordEffected = sqLite.ExecuteNonQuery(sqLite.Connection, sql, C_FirebirdLite.TransactionMode.manual, parameters);
+                        recordEffected = sqLite.ExecuteNonQuery(sqLite.Connection, sql, C_FirebirdLite.TransactionMode.Transaction, parameters);
 
                         // delete the message also in T_Messages
                         sql = string.Format("Delete From T_Messages where MessageGuid='{0}'", guid);
-                        recordEffected = sqLite.ExecuteNonQuery(sqLite.Connection, sql, C_FirebirdLite.TransactionMode.auto, parameters);
+                        recordEffected = sqLite.ExecuteNonQuery(sqLite.Connection, sql, C_FirebirdLite.TransactionMode.AutoCommit, parameters);
                         
                     }
                 }
@@ -2555,7 +2555,7 @@ namespace EasyEmailClient
                         {
                             // A failed copy is ignored, so the original is still marked "D" and
                             // the method still returns 1.
-                            recordEffected = sqLite.ExecuteNonQuery(sqLite.Connection, sql, C_FirebirdLite.TransactionMode.auto, parameters);
+                            recordEffected = sqLite.ExecuteNonQuery(sqLite.Connection, sql, C_FirebirdLite.TransactionMode.AutoCommit, parameters);
                         }
                         catch
                         {
@@ -2576,7 +2576,7 @@ namespace EasyEmailClient
                     // IMAP or DeleteLocal set
                     List<FbParameter> parameters = null;
                     string sql = CreateMoveFolderSql(folder, messageUid, toFolder, out parameters);
-                    recordEffected = sqLite.ExecuteNonQuery(sqLite.Connection, sql, C_FirebirdLite.TransactionMode.auto, parameters);
+                    recordEffected = sqLite.ExecuteNonQuery(sqLite.Connection, sql, C_FirebirdLite.TransactionMode.AutoCommit, parameters);
                 }
 
 
@@ -2654,7 +2654,7 @@ namespace EasyEmailClient
                                     {
                                         // DeleteMessage closes the shared connection, which is why
                                         // it is opened again below.
-                                        this.DeleteMessage(toFolder, Global_FunLib.GetFieldValueString(dataSetAdd.Tables[0].Rows[0], "MessageUid"));
+                                        this.DeleteMessage(toFolder, Global_Fun.GetFieldValueString(dataSetAdd.Tables[0].Rows[0], "MessageUid"));
                                     }
                                     catch {
                                     }
@@ -2958,7 +2958,7 @@ namespace EasyEmailClient
                 attributes = attributesStr.Split(new char[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries);
             }
             // create the folder
-            C_Folder folder = new C_Folder(account, parentFolder, row.GetFieldValueInteger("FolderIndex"), row.GetFieldValueLong("FolderId"), row.GetFieldValueString("FullPath"), row.GetFieldValueString("FullPathFriendly"), delimiter, attributes);
+            C_Folder folder = new C_Folder(account, parentFolder, C_Functions.GetFieldValueInteger(row, "FolderIndex"), C_Functions.GetFieldValueLong(row, "FolderId"), row.GetFieldValueString("FullPath"), row.GetFieldValueString("FullPathFriendly"), delimiter, attributes);
             // set the type of folder
             try
             {
@@ -3183,7 +3183,7 @@ namespace EasyEmailClient
             parameters.Add(new FbParameter("@ServerIncoming", account.EmailDomain));
             parameters.Add(new FbParameter("@LoginName", account.LoginNameToLowerShort));
             parameters.Add(new FbParameter("@FullPath", fullPath.ToLower()));
-            sqLite.ExecuteNonQuery(sqLite.Connection, sql, C_FirebirdLite.TransactionMode.auto, parameters);
+            sqLite.ExecuteNonQuery(sqLite.Connection, sql, C_FirebirdLite.TransactionMode.AutoCommit, parameters);
         }
 
         #endregion Methodes for Folder's

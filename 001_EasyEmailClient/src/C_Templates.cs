@@ -35,7 +35,7 @@ namespace EasyEmailClient
         private DataTable tabTemplates;
         private DataSet dsTemplates = new DataSet("DATASET");
         private EasyEmailClassLibrary.C_FirebirdLite sqLite = new C_FirebirdLite(C_Data.ConnectionString);
-        private WebClient _webClient = new C_WebClient(WebServerType.Public);
+        private WebClient _webClient = new C_WebClient();
         private string _pathTemplates = C_Data.DataPath + "\\Accounts\\" + "AccountTemplates.XML";
 
         public C_Templates(string templateName)
@@ -65,7 +65,7 @@ namespace EasyEmailClient
                 // CreateDirectory does nothing if the folder already exists. The download is
                 // asynchronous; DownloadFileCompleted parses and stores the file.
                 Directory.CreateDirectory(Path.GetDirectoryName(_pathTemplates));
-                Uri address = new Uri("https://www.vendor.example/en/easy-email/AccountTemplates.xml");
+                Uri address = new Uri(System.Configuration.ConfigurationManager.AppSettings["AccountTemplatesUrl"]);
                 _webClient.DownloadFileAsync(address, _pathTemplates);
             }
             catch

@@ -1,5 +1,4 @@
 using C_UsLibPublic;
-using EasyEmail;
 using LumiSoft.Net.IMAP.Client;
 using LumiSoft.Net.POP3.Client;
 using LumiSoft.Net.SMTP;
@@ -438,7 +437,7 @@ Drafts, Inbox, Sent und Trash sollte nicht gelöscht oder umbenannt werden. Dies
             {
                 _serverMessages = value;
 
-                if (Account.ServerTypeIncoming == TServerTypeIncoming.Pop3)
+                if (Account.ServerTypeIncoming == C_Email.AccountType.POP3)
                 {
                     if (_serverMessages != null)
                     {

@@ -355,7 +355,7 @@ namespace EasyEmailClient {
                 string[] addresses = new string[count];
                 int index = 0;
                 foreach (DataRowView rowView in BindingSourceAddressList.List as DataView) {
-                    string email = Global_FunLib.GetFieldValueString(rowView, "Email");
+                    string email = Global_Fun.GetFieldValueString(rowView.Row, "Email");
                     try {
                         string address = new MailAddress(email).ToString();
                         if (!string.IsNullOrEmpty(address)) {

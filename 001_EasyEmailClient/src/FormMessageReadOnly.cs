@@ -246,7 +246,7 @@ namespace EasyEmailClient
 
                 if (secure)
                 {
-                    bodyHtml = global::Global_Fun.GetSecureHtml(bodyHtml,ref foundUnsecureTag);
+                    bodyHtml = global::Global_Fun.GetSecureHtml(bodyHtml,out foundUnsecureTag);
                     flowLayoutPanelBlocked.Visible = foundUnsecureTag;
                 }
                 else

@@ -433,7 +433,7 @@ namespace EasyEmailClient
 
         private DataSet GetMessageDetail(object messageGuid)
         {
-            return GetMessageDetail(Global_FunLib.GuidFromObject(messageGuid));
+            return GetMessageDetail(new Guid(messageGuid.ToString()));
         }
 
         private DataSet GetMessageDetail(Guid messageGuid)
@@ -1081,7 +1081,7 @@ namespace EasyEmailClient
 
                 if (secure)
                 {
-                    bodyHtml = Global_Fun.GetSecureHtml(bodyHtml, ref foundUnsecureTag);
+                    bodyHtml = Global_Fun.GetSecureHtml(bodyHtml, out foundUnsecureTag);
                     flowLayoutPanelBlocked.Visible = foundUnsecureTag;
                 }
                 else
@@ -1113,7 +1113,7 @@ namespace EasyEmailClient
                 switch (row.RowState)
                 {
                     case DataRowState.Unchanged:
-                        string stat = _data.AddStat("T_Messages", "Stat", "P", "Where id='" + row["Id"] + "'");
+                        string stat = _data.AddStat("T_Messages", "Stat", "P", "Where id='" + row["Id"] + "'", null);
                         row.BeginEdit();
                         row["Stat"] = stat;
                         row.EndEdit();

@@ -681,7 +681,7 @@ namespace EasyEmailClient
 
         private void OpenMessage()
         {
-            if (Program.FormBuddies.AppMode == C_BuddyEmail.AppModeEnum.AM0demo)
+            if (Program.FormBuddies.AppMode == C_Functions.AppMode.Trial)
             {
                 if (_statValue == null || _statValue.ExpiredDays > 30)
                 {
@@ -850,7 +850,7 @@ namespace EasyEmailClient
 
         private void ReplayAllMessage()
         {
-            if (Program.FormBuddies.AppMode == C_BuddyEmail.AppModeEnum.AM0demo)
+            if (Program.FormBuddies.AppMode == C_Functions.AppMode.Trial)
             {
                 var form = new FormLimitation();
                 form.ShowDialog();
@@ -876,7 +876,7 @@ namespace EasyEmailClient
 
         private void Search()
         {
-            if (Program.FormBuddies.AppMode == C_BuddyEmail.AppModeEnum.AM0demo)
+            if (Program.FormBuddies.AppMode == C_Functions.AppMode.Trial)
             {
                 var form = new FormLimitation();
                 form.ShowDialog();
@@ -910,7 +910,7 @@ namespace EasyEmailClient
 
         private void ForwardMessage()
         {
-            if (Program.FormBuddies.AppMode == C_BuddyEmail.AppModeEnum.AM0demo)
+            if (Program.FormBuddies.AppMode == C_Functions.AppMode.Trial)
             {
                 var form = new FormLimitation();
                 form.ShowDialog();

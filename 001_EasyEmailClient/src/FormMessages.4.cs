@@ -1,6 +1,4 @@
-using C_Email;
-using C_Functions;
-using C_Localization;
+using static EasyEmailClient.C_Email;
 using C_UsLibPublic;
 using EasyEmailClient.Properties;
 using LumiSoft;
@@ -342,7 +340,7 @@ namespace EasyEmailClient
                     C_Folder folderSource = C_Messages.FolderFromFolderRow(account, null, folderRow);
                    
                     C_Folder folderDest = null;
-                    if (folderFindMode == C_Messages.FolderFindMode.byFolderId)
+                    if (folderFindMode == C_Messages.FolderFindMode.byFoderId)
                         folderDest = messages.GetFolder(folderSource.Account, " FolderId = '" + findText.Replace("'", "''") + "' ");
                     if (folderFindMode == C_Messages.FolderFindMode.byAttributes)
                         folderDest = messages.GetSpecialFolder(folderSource.Account,findText);	// Trash
@@ -472,7 +470,7 @@ namespace EasyEmailClient
         }
         private void MarkAsRead()
         {
-            if (Program.FormBuddies.AppMode == C_Email.TAppMode.Limited)
+            if (Program.FormBuddies.AppMode == C_Functions.AppMode.Standard)
             {
                 FormLimitation form = new FormLimitation();
                 form.ShowDialog();
@@ -491,7 +489,7 @@ namespace EasyEmailClient
 
         private void MarkAsUnread()
         {
-            if (Program.FormBuddies.AppMode == C_Email.TAppMode.Limited)
+            if (Program.FormBuddies.AppMode == C_Functions.AppMode.Standard)
             {
                 FormLimitation form = new FormLimitation();
                 form.ShowDialog();
@@ -742,7 +740,7 @@ namespace EasyEmailClient
 
         private void AddStar()
         {
-            if (Program.FormBuddies.AppMode == C_Email.TAppMode.Limited)
+            if (Program.FormBuddies.AppMode == C_Functions.AppMode.Standard)
             {
                 FormLimitation form = new FormLimitation();
                 form.ShowDialog();
@@ -761,7 +759,7 @@ namespace EasyEmailClient
 
         private void RemoveStar()
         {
-            if (Program.FormBuddies.AppMode == C_Email.TAppMode.Limited)
+            if (Program.FormBuddies.AppMode == C_Functions.AppMode.Standard)
             {
                 FormLimitation form = new FormLimitation();
                 form.ShowDialog();
@@ -799,7 +797,7 @@ namespace EasyEmailClient
 
         private void DeleteMessage()
         {
-            if (Program.FormBuddies.AppMode == C_Email.TAppMode.Limited)
+            if (Program.FormBuddies.AppMode == C_Functions.AppMode.Standard)
             {
                 FormLimitation form = new FormLimitation();
                 form.ShowDialog();
@@ -929,7 +927,7 @@ namespace EasyEmailClient
         private void timerRead_Tick(object sender, EventArgs e)
         {
             timerRead.Enabled = false;
-            if (Program.FormBuddies.AppMode == C_Email.TAppMode.Limited)
+            if (Program.FormBuddies.AppMode == C_Functions.AppMode.Standard)
             {
                 FormLimitation form = new FormLimitation();
                 form.ShowDialog();

@@ -5,7 +5,6 @@ namespace EasyEmailClient {
     using System.Data;
 
     using EasyEmailClassLibrary;
-    using EasyEmailClassLibrary.Search;
     using HtmlEditorClassLibrary;
 
     public partial class FormMessages : Form {
@@ -233,7 +232,7 @@ AND
             try {
                 // Any failure, such as no current row or an unreadable value, leaves CurrentGuid
                 // as Guid.Empty.
-                CurrentGuid = global::Global_FunLib.GuidFromObject(_currentRow["MessageGuid"]);
+                CurrentGuid = new Guid(_currentRow["MessageGuid"].ToString());
             } catch {
                 CurrentGuid = Guid.Empty;
 

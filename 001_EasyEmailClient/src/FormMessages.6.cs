@@ -2,11 +2,8 @@ using System.Windows.Forms;
 
 using C_UsLibPublic;
 using EasyEmailClassLibrary;
-using EasyEmail.Security;
 using System.Security;
 
-using MailSystem;
-using EasyEmail.Types;
 using HtmlEditorClassLibrary;
 
 

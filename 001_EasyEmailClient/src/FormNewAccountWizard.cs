@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Net.Mail;
-using IxvoVexLibPublic.EasyEmail.Classlibrary;
-using EasyEmail.Classlibrary;
-using IxvoVexLibPublic.CBase;
-using IxvoVexLibPublic;
 using System.Data;
 using System.ComponentModel;
 

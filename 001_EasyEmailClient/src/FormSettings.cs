@@ -940,9 +940,9 @@ namespace EasyEmailClient
                     if (!String.IsNullOrEmpty(allSql))
                     {
                         string deleteSql = @"DELETE From Messages Where NOT " + allSql;
-                        sqLite.ExecuteNonQuery(sqLite.Connection, deleteSql, C_FirebirdLite.TransactionMode.Default);
+                        sqLite.ExecuteNonQuery(sqLite.Connection, deleteSql, C_FirebirdLite.TransactionMode.NoTransaction);
                     }
-                    sqLite.ExecuteNonQuery(sqLite.Connection, "Vacuum", C_FirebirdLite.TransactionMode.None);
+                    sqLite.ExecuteNonQuery(sqLite.Connection, "Vacuum", C_FirebirdLite.TransactionMode.NoTransaction);
                     sqLite.CloseConnection();
                 }
             }

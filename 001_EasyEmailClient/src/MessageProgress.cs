@@ -1,6 +1,5 @@
 using C_UsLibPublic;
 using EasyEmailClassLibrary;
-using EasyEmail.Types;
 
 namespace EasyEmailClient
 {

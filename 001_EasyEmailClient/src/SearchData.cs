@@ -1,6 +1,4 @@
 using EasyEmailClassLibrary;
-using EasyEmailClient.Classes.MessageTracking;
-using EasyEmailClient.Security;
 using System;
 using System.Data;
 using System.Linq;
@@ -115,7 +113,7 @@ namespace EasyEmailClient
             // The lower bound is written as yyyy-MM-dd, so only its day part takes part in the
             // comparison.
             string sql = "Select Min(DateField) from T_MESSAGES Where DateField > '" + dateToCheck.ToString("yyyy-MM-dd") + "'";
-            object val = _sqLite.ExecuteScalar(_sqLite.Connection, sql, C_FirebirdLite.TransactionMode.InternalConnection);
+            object val = _sqLite.ExecuteScalar(_sqLite.Connection, sql, C_FirebirdLite.TransactionMode.NoTransaction);
             // A null result or text that does not parse as a date leaves MinDate at
             // DateTime.MinValue.
             if (val != null)

@@ -395,7 +395,7 @@ public static class Global_Fun
   /// <param name="startIndex"></param>
   /// <param name="length"></param>
   /// <returns></returns>
-  public static string SubString(string value, int startIndex, int length)
+  public static string SubString(this string value, int startIndex, int length)
   {
     if (value == null)
     {
@@ -408,7 +408,7 @@ public static class Global_Fun
     return value.Substring(startIndex, value.Length - startIndex);
   }
 
-  public static string GetFieldValueString(DataRow row, string fieldName)
+  public static string GetFieldValueString(this DataRow row, string fieldName)
   {
     string returnValue = null;
     if (((row != null) && row.Table.Columns.Contains(fieldName)) && (row[fieldName] != DBNull.Value))

@@ -1,7 +1,6 @@
 using System;
 using System.Data.Common;
 using C_UsLibPublic.Db;
-using EasyMail.Properties;
 
 namespace EasyMail
 {

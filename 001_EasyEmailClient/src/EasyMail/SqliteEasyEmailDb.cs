@@ -1,6 +1,5 @@
 using System.Data.Common;
 using C_UsLibPublic.Db;
-using EasyMail.Properties;
 
 namespace EasyMail
 {

@@ -28,7 +28,8 @@ namespace EasyEmailClassLibrary
         {
             get
             {
-                return _connectionString + ";password=" + C_SqLiteLib._password;
+                // System.Data.SQLite 2 on plain SQLite has no encryption and refuses a password.
+                return _connectionString;
             }
             set
             {

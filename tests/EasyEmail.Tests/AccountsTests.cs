@@ -1,0 +1,121 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using EasyEmailClient;
+using FirebirdSql.Data.FirebirdClient;
+using Xunit;
+
+namespace EasyEmail.Tests
+{
+    /// <summary>
+    /// Tests that need the started program (Program.FormSettings, Program.FormBuddies and the
+    /// database of C_Data) share one start-up.
+    /// </summary>
+    [CollectionDefinition("Program")]
+    public class ProgramCollection : ICollectionFixture<StartupFixture>
+    {
+    }
+
+    /// <summary>
+    /// The account list (J01 load, J04 add, J07 delete), the message condition of all accounts,
+    /// and an edition check of the unactivated copy.
+    /// </summary>
+    [Collection("Program")]
+    public class AccountsTests
+    {
+        #region Accounts (J01, J04, J07)
+
+        [Fact]
+        public void SavedAccountLoadsFromDatabaseIsFoundByMessageRowKeysAndDeleteRemovesIt()
+        {
+            string login = "ann" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            C_Accounts accounts = Load();
+            accounts.Add(new C_Account
+            {
+                EmailAddress = login + "@Example.org",
+                LoginName = login + "@example.org",
+                ServerIncoming = "pop.example.org",
+                ServerTypeIncoming = C_Email.AccountType.POP3,
+                PortIncoming = 995,
+                UseSslIncoming = true,
+                Password = "s3cr'et",
+                RememberPassword = true,
+                RowState = DataRowState.Added
+            });
+            accounts.SaveAccounts();
+
+            C_Accounts loaded = Load();
+            C_Account found = loaded.FindAccount("EXAMPLE.ORG", login.ToUpper() + "@elsewhere.net");
+            Assert.NotNull(found);
+            Assert.Same(loaded, found.Accounts);
+            Assert.Equal(C_Email.AccountType.POP3, found.ServerTypeIncoming);
+            Assert.Equal(995, found.PortIncoming);
+            Assert.True(found.UseSslIncoming);
+            Assert.Equal("s3cr'et", found.Password);
+            Assert.Null(loaded.FindAccount("example.net", login));
+
+            found.RowState = DataRowState.Deleted;
+            loaded.SaveAccounts();
+            Assert.Null(loaded.FindAccount("example.org", login));
+            Assert.Null(Load().FindAccount("example.org", login));
+        }
+
+        [Fact]
+        public void AllSqlMatchesTheMessageRowsOfEveryAccountOnlyAndIsEmptyWithoutAccounts()
+        {
+            C_Accounts accounts = new C_Accounts();
+            Assert.Equal(string.Empty, accounts.AllSql);
+            accounts.Add(new C_Account { EmailAddress = "ann@example.org", LoginName = "Ann" });
+            accounts.Add(new C_Account { EmailAddress = "o'brien@mail.ie", LoginName = "o'brien@mail.ie" });
+
+            DataTable messages = new DataTable();
+            messages.Columns.Add("ServerIncoming");
+            messages.Columns.Add("LoginName");
+            messages.Rows.Add("example.org", "ann");
+            messages.Rows.Add("mail.ie", "o'brien");
+            messages.Rows.Add("example.org", "bob");
+            messages.Rows.Add("mail.ie", "ann");
+
+            Assert.Equal(new[] { "ann", "o'brien" }, messages.Select(accounts.AllSql).Select(r => (string)r["LoginName"]).OrderBy(l => l));
+        }
+
+        #endregion
+
+        #region Edition of the unactivated copy (J13)
+
+        [Fact]
+        public void FiltersTabOfTrialCopyOpensLimitationAndGoesBackToFirstTab()
+        {
+            Assert.Equal(C_Functions.AppMode.Trial, Program.FormBuddies.AppMode);
+            TabControl tabs = Program.FormSettings.tabControlSettings;
+            FormLimitation shown = null;
+            using (Timer timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += delegate
+                {
+                    shown = Application.OpenForms.OfType<FormLimitation>().FirstOrDefault();
+                    if (shown != null)
+                        shown.Close();
+                };
+                timer.Start();
+                tabs.SelectedTab = tabs.TabPages["tabPageFilters"];
+                typeof(FormSettings).GetMethod("tabPageFilters_Enter", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(Program.FormSettings, new object[] { null, EventArgs.Empty });
+            }
+
+            Assert.NotNull(shown);
+            Assert.Equal(0, tabs.SelectedIndex);
+        }
+
+        #endregion
+
+        private static C_Accounts Load()
+        {
+            C_Accounts accounts = new C_Accounts();
+            accounts.LoadAccounts(new FbConnection(C_Data.ConnectionString), null);
+            return accounts;
+        }
+    }
+}

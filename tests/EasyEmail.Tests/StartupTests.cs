@@ -1,0 +1,79 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using EasyEmailClient;
+using FirebirdSql.Data.FirebirdClient;
+using Xunit;
+
+namespace EasyEmail.Tests
+{
+    /// <summary>
+    /// Starts the program once through Program.CreateForms with the data folder pointed at a
+    /// temporary directory (registry value DataPath, read by C_Data), and closes it afterwards.
+    /// Shared by the "Program" collection.
+    /// </summary>
+    public class StartupFixture : IDisposable
+    {
+        private readonly object _oldDataPath = C_Functions.GetValue("DataPath", null);
+
+        public StartupFixture()
+        {
+            DataPath = Path.Combine(Path.GetTempPath(), "EasyEmailStartup" + Guid.NewGuid().ToString("N"));
+            C_Functions.SetValue("DataPath", DataPath);
+            Program.CreateForms();
+        }
+
+        public string DataPath { get; private set; }
+
+        public void Dispose()
+        {
+            Program.FormBuddies.ForceClose = true;
+            Program.FormBuddies.Dispose();
+            Program.FormSettings.Dispose();
+            C_Functions.SetValue("DataPath", _oldDataPath);
+        }
+    }
+
+    /// <summary>
+    /// Start-up (J01), the buddies sidebar (J02, J22) and the edition from the licence status.
+    /// </summary>
+    [Collection("Program")]
+    public class StartupTests
+    {
+        private readonly StartupFixture _fixture;
+
+        public StartupTests(StartupFixture fixture)
+        {
+            _fixture = fixture;
+        }
+
+        [Fact]
+        public void Start_CreatesDatabaseInDataFolderThenTrialSidebarAtRightEdge()
+        {
+            string database = new FbConnectionStringBuilder(C_Data.ConnectionString).Database;
+            Assert.StartsWith(_fixture.DataPath, database);
+            Assert.True(File.Exists(database));
+            Assert.NotNull(Program.FormSettings);
+
+            FormBuddies sidebar = Program.FormBuddies;
+            Assert.Equal(Screen.PrimaryScreen.WorkingArea.Right, sidebar.Right);
+            Assert.True(sidebar.Width < Screen.PrimaryScreen.WorkingArea.Width / 4);
+            Assert.Equal(C_Functions.AppMode.Trial, sidebar.AppMode);
+            Assert.False(Program.RestartRequired);
+        }
+
+        [Fact]
+        public void AddNewBuddy_ShowsTileAndSavesIt()
+        {
+            Program.FormBuddies.AddNewBuddy("Anna Example", "anna@example.org");
+
+            C_Buddy tile = Program.FormBuddies.Buddies.panelBuddies.Controls.OfType<C_Buddy>()
+                .Single(b => b.labelBuddyName.Text == "Anna Example");
+            Assert.Equal(new[] { "anna@example.org" }, tile.EmailAddresses);
+
+            Program.FormBuddies.Buddies.LoadBuddies();
+            Assert.Contains(Program.FormBuddies.Buddies.Buddies.Values.Cast<C_Buddy>(), b => b.EmailAddressesString == "anna@example.org");
+        }
+    }
+}
