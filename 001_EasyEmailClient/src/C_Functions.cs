@@ -22,7 +22,7 @@ namespace EasyEmailClient
 
     private static string GetAppName()
     {
-      string executable = Path.GetFileNameWithoutExtension(Assembly.GetEntryAssembly().Location);
+      string executable = Path.GetFileNameWithoutExtension(typeof(C_Functions).Assembly.Location);
       return executable;
     }
 
@@ -157,7 +157,7 @@ namespace EasyEmailClient
       {
         string executable = GetAppName();
 
-        RegistryKey appKey = Registry.CurrentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", true);
+        RegistryKey appKey = Registry.CurrentUser.CreateSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run");
 
         try
         {

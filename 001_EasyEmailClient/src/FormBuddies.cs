@@ -281,7 +281,6 @@ namespace EasyEmailClient
             Text = Application.ProductName;
             notifyIcon.Text = Application.ProductName;
             toolStripButtonRefresh.Text = Resources.CheckMessage;
-            toolStripButtonSettings.Text = Resources.EmailClientSettings;
             toolStripMenuItemOpen.Text = Application.ProductName;
             toolStripMenuItemClose.Text = Resources.CloseEasyEmail;
             toolStripButtonMessages.Text = Program.FormSettings.comboBoxAllMessages.SelectedIndex == 2 ? Resources.TreeALLAccounts : Resources.TreeALLInbox;
@@ -504,7 +503,7 @@ namespace EasyEmailClient
         /// <summary>
         /// For each receiving, logged-in account: choose quick, full or notify sync, read the
         /// folders and their state, download new messages of IMAP folders (POP3 downloads while
-        /// reading), run the filters. Errors are kept on the account.
+        /// reading), run the filters. A failed account keeps its error and counts as not connected.
         /// </summary>
         private void backgroundWorkerReceive_DoWork(object sender, DoWorkEventArgs e)
         {
@@ -547,6 +546,7 @@ namespace EasyEmailClient
                 catch (Exception ex)
                 {
                     account.Exception = ex;
+                    account.IsLive = false;
                 }
             }
         }
@@ -581,7 +581,7 @@ namespace EasyEmailClient
             {
                 if (account.EnableReceiving)
                 {
-                    ShowAccountStatus(account, account.Exception != null && account.ShowNotConnected ? -1 : account.ServerUnseenCount);
+                    ShowAccountStatus(account, account.IsLive || !account.ShowNotConnected ? account.ServerUnseenCount : -1);
                     if (account.NewEmailArrived)
                     {
                         arrived = account;

@@ -268,6 +268,7 @@ namespace EasyEmailClient
                 Process.GetCurrentProcess().PriorityClass = ProcessPriorityClass.Normal;
 
                 _startMode = startMode;
+                _statValue = Program.FormBuddies.GetStatValue();
                 InitializeComponent();
                 
                 SelectedBuddy = null;

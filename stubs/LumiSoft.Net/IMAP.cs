@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using LumiSoft.Net.IMAP.Client;
+using LumiSoft.Net.MIME;
 using MailKit;
 using MailKit.Net.Imap;
 using MailKit.Security;
@@ -191,8 +192,8 @@ namespace LumiSoft.Net.IMAP
         {
             using (MemoryStream ms = new MemoryStream())
             {
-                message.Headers.WriteTo(ms);
-                handler.RaiseRfc822Header(Encoding.UTF8.GetString(ms.ToArray()) + "\r\n");
+                message.Headers.WriteTo(CrlfFormat.Options, ms);
+                handler.RaiseRfc822Header(Encoding.UTF8.GetString(ms.ToArray()));
             }
         }
     }

@@ -17,6 +17,12 @@ namespace LumiSoft.Net.MIME
         }
     }
 
+    /// <summary>Settings for writing MIME text: lines always end in CRLF, as mail protocols require.</summary>
+    internal static class CrlfFormat
+    {
+        internal static readonly FormatOptions Options = new FormatOptions { NewLineFormat = NewLineFormat.Dos };
+    }
+
     /// <summary>
     /// One header field.
     /// </summary>
@@ -153,7 +159,7 @@ namespace LumiSoft.Net.MIME
         /// <summary>Writes the fields to a stream; wordEncoder and charset may be null.</summary>
         public void ToStream(Stream stream, MIME_EncodedWordEncoding wordEncoder, Encoding charset)
         {
-            _headers.WriteTo(stream);
+            _headers.WriteTo(CrlfFormat.Options, stream);
         }
 
         /// <summary>Enumerates the fields in order.</summary>
@@ -218,7 +224,7 @@ namespace LumiSoft.Net.MIME
                     }
                     else
                     {
-                        ((MessagePart)_entity).Message.WriteTo(ms);
+                        ((MessagePart)_entity).Message.WriteTo(CrlfFormat.Options, ms);
                     }
                     return ms.ToArray();
                 }
@@ -300,7 +306,14 @@ namespace LumiSoft.Net.MIME
         /// <summary>The entity in MIME form (header and encoded body).</summary>
         public override string ToString()
         {
-            return Entity == null ? string.Empty : Entity.ToString();
+            using (MemoryStream ms = new MemoryStream())
+            {
+                if (Entity != null)
+                {
+                    Entity.WriteTo(CrlfFormat.Options, ms);
+                }
+                return Encoding.UTF8.GetString(ms.ToArray());
+            }
         }
 
         private Header Find(HeaderId id)

@@ -218,7 +218,7 @@ namespace LumiSoft.Net.Mail
         {
             using (MemoryStream ms = new MemoryStream())
             {
-                _message.WriteTo(ms);
+                _message.WriteTo(CrlfFormat.Options, ms);
                 return ms.ToArray();
             }
         }

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using EasyEmailClient;
 using FirebirdSql.Data.FirebirdClient;
+using Microsoft.Win32;
 using Xunit;
 
 namespace EasyEmail.Tests
@@ -26,12 +27,23 @@ namespace EasyEmail.Tests
 
         public string DataPath { get; private set; }
 
+        /// <summary>
+        /// Puts the stored data folder back and writes it out at once (Mono's registry writes
+        /// changes a few seconds later, which a closing test host may not wait for).
+        /// </summary>
         public void Dispose()
         {
+            C_Functions.SetValue("DataPath", _oldDataPath);
+            using (RegistryKey settings = Registry.CurrentUser.OpenSubKey(@"Software\EvraLia\EasyEmailClient\Settings", true))
+            {
+                if (settings != null)
+                {
+                    settings.Flush();
+                }
+            }
             Program.FormBuddies.ForceClose = true;
             Program.FormBuddies.Dispose();
             Program.FormSettings.Dispose();
-            C_Functions.SetValue("DataPath", _oldDataPath);
         }
     }
 

@@ -486,8 +486,8 @@ namespace EasyEmailClassLibrary
         /// </summary>
         public long GetAutoincrementSeed(DbConnection connection, string tableName, string fieldName, long increment)
         {
-            string sql = "SELECT GEN_ID(GEN_" + tableName.ToUpper() + "_" + fieldName.ToUpper() + ", " + increment.ToString() + ") FROM RDB$DATABASE";
-            object o = ExecuteScalar(connection, sql);
+            string sql = "SELECT GEN_ID(GEN_" + tableName.ToUpper() + "_" + fieldName.ToUpper() + ", CAST(@Increment AS BIGINT)) FROM RDB$DATABASE";
+            object o = ExecuteScalar(connection, sql, TransactionMode.NoTransaction, new List<FbParameter> { new FbParameter("@Increment", increment) });
             return Convert.ToInt64(o) + 1;
         }
 

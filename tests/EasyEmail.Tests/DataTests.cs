@@ -1,0 +1,144 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using EasyEmailClassLibrary;
+using EasyEmailClient;
+using FirebirdSql.Data.FirebirdClient;
+using Xunit;
+
+namespace EasyEmail.Tests
+{
+    /// <summary>
+    /// The Firebird data layer (J01 start-up, J48 backup, J49 restore) through C_Data and C_FirebirdLite.
+    /// In the "Program" collection because C_Data's database is shared with the started program.
+    /// </summary>
+    [Collection("Program")]
+    public class DataTests
+    {
+        private static readonly string _tempFolder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "EasyEmailDataTests" + Guid.NewGuid().ToString("N"))).FullName;
+
+        /// <summary>
+        /// C_Data of the started program's database, which must lie below the temp folder because
+        /// the tests write to it.
+        /// </summary>
+        private static C_Data TempData()
+        {
+            Assert.StartsWith(Path.GetTempPath(), new FbConnectionStringBuilder(C_Data.ConnectionString).Database);
+            return new C_Data();
+        }
+
+        private static string ConnectionStringOf(string databaseFile)
+        {
+            FbConnectionStringBuilder builder = new FbConnectionStringBuilder(C_Data.ConnectionString);
+            builder.Database = databaseFile;
+            return builder.ToString();
+        }
+
+        [Fact]
+        public void FirstRunCopiesTheTemplateWhichHoldsTheRequiredVersion()
+        {
+            C_Data data = TempData();
+
+            Assert.True(File.Exists(Path.Combine(C_Data.DataPath, data.DatabaseFileName)));
+            Assert.Null(data.CreateDatabase());
+            Assert.Equal(C_Data.RequiredDataVersion, new C_SqSetings(C_Data.ConnectionString).LoadDataVersion());
+        }
+
+        [Fact]
+        public void StatValuesAreWrittenAndReadWithParameters()
+        {
+            C_Data data = TempData();
+            string where = "WHERE Category = @Category AND Name = @Name";
+            List<FbParameter> parameters = new List<FbParameter> { new FbParameter("@Category", "Data"), new FbParameter("@Name", "Version") };
+            data.UpdateFieldValue("Settings", "Priority", null, where, parameters);
+
+            data.AddStat("Settings", "Priority", "7", where, parameters);
+            data.AddStat("Settings", "Priority", "9", where, parameters);
+            data.RemoveStat("Settings", "Priority", "7", where, parameters);
+
+            Assert.Equal(",9,", data.GetFieldValue("Settings", "Priority", where, parameters));
+            data.FbLite.CloseConnection();
+        }
+
+        [Fact]
+        public void ScriptHonoursSetTermAndGoesOnAfterAFailingStatement()
+        {
+            string databaseFile = Path.Combine(_tempFolder, "script.FDB");
+            File.Copy("EasyEmail_Temp.FDB", databaseFile, true);
+            string script = @"
+CREATE TABLE NOTES (ID INTEGER NOT NULL, TEXTFIELD VARCHAR(20));
+CREATE GENERATOR GEN_NOTES_ID;
+SET GENERATOR GEN_NOTES_ID TO 41;
+SET TERM ^ ;
+CREATE TRIGGER NOTES_BI FOR NOTES
+ACTIVE BEFORE INSERT POSITION 0
+as
+begin
+  if (new.id is null) then
+    new.id = gen_id(gen_notes_id,1);
+end
+^
+SET TERM ; ^
+INSERT INTO MISSING_TABLE (ID) VALUES (1);
+INSERT INTO NOTES (TEXTFIELD) VALUES ('a;b');
+";
+            List<Exception> errors = C_FirebirdLite.ExecuteScriptFirebird(new FbConnection(ConnectionStringOf(databaseFile)), script);
+
+            C_FirebirdLite fbLite = new C_FirebirdLite(ConnectionStringOf(databaseFile));
+            Assert.Single(errors);
+            Assert.Equal(42, fbLite.ExecuteScalar(fbLite.Connection, "SELECT ID FROM NOTES WHERE TEXTFIELD = 'a;b'"));
+            fbLite.CloseConnection();
+        }
+
+        [Fact]
+        public void StartUpUpgradesAnOlderDatabaseAndStoresTheNewVersion()
+        {
+            C_SqSetings settings = new C_SqSetings(C_Data.ConnectionString);
+            string requiredVersion = C_Data.RequiredDataVersion;
+            C_Data data = TempData();
+            settings.UpdateVersion(new C_Version("2.5.0.8"));
+            // The last script (2.5.0.9 to 2.5.0.10) writes system tables, which Firebird 3 refuses.
+            C_Data.RequiredDataVersion = "2.5.0.9";
+            try
+            {
+                Assert.Null(data.CreateDatabase());
+                Assert.Equal("2.5.0.9", settings.LoadDataVersion());
+                // The backup taken before the scripts is deleted only when they all succeeded.
+                Assert.False(File.Exists(Path.Combine(C_Data.DataPath, "EasyEmailBackup_2_5_0_8.bak")));
+            }
+            finally
+            {
+                C_Data.RequiredDataVersion = requiredVersion;
+                settings.UpdateVersion(new C_Version(requiredVersion));
+            }
+        }
+
+        [Fact]
+        public void BackupCanBeRestoredWithItsServiceOutputReported()
+        {
+            C_Data data = TempData();
+            data.UpdateFieldValue("Settings", "Flags", "backed-up", "WHERE Name = @Name", new List<FbParameter> { new FbParameter("@Name", "Version") });
+            string backupFile = Path.Combine(_tempFolder, "backup.bak");
+            string restoredFile = Path.Combine(_tempFolder, "restored.FDB");
+            int lines = 0;
+            ServiceOutputEventHandler handler = (sender, e) => lines++;
+            C_FirebirdLite.OnBackupRestore += handler;
+            try
+            {
+                C_Data.BackupDatabaseTo(backupFile);
+                Assert.True(lines > 0);
+                lines = 0;
+                C_FirebirdLite.RestoreDatabase(new FbConnection(C_Data.ConnectionString), backupFile, restoredFile, null);
+                Assert.True(lines > 0);
+            }
+            finally
+            {
+                C_FirebirdLite.OnBackupRestore -= handler;
+            }
+
+            C_FirebirdLite restored = new C_FirebirdLite(ConnectionStringOf(restoredFile));
+            Assert.Equal("backed-up", restored.ExecuteScalar(restored.Connection, "SELECT Flags FROM Settings WHERE Name = 'Version'"));
+            restored.CloseConnection();
+        }
+    }
+}
