@@ -1832,7 +1832,7 @@ namespace EasyEmailClient
             var cmd = new FbCommand(sql, dbConnection as FbConnection, dbTransaction as FbTransaction);
             foreach (DbParameter par in parameters)
             {
-                cmd.Parameters.Add(par);
+                cmd.Parameters.Add(((ICloneable)par).Clone());
             }
             result = cmd.ExecuteNonQuery();
             return result;
