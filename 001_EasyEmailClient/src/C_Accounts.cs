@@ -34,7 +34,7 @@ namespace EasyEmailClient
         }
 
         /// <summary>
-        /// The first account marked as default, or null.
+        /// The first account marked as default; without one the first account, or null.
         /// </summary>
         public C_Account DefaultAccount
         {
@@ -45,7 +45,7 @@ namespace EasyEmailClient
                     if (account.IsDefaultAccount)
                         return account;
                 }
-                return null;
+                return _accounts.Count > 0 ? _accounts[0] : null;
             }
         }
 

@@ -1037,7 +1037,12 @@ AND Id IN
             // program is running.
             FbConnection.ClearAllPools();
             File.Delete(conn.Database);
-            C_FirebirdLite.RestoreDatabase(conn, restoreFromPath, restoreToPath, null);
+            // Connections still open keep the database attached in the embedded engine, which
+            // then refuses to replace it; the restore goes to a new file that takes its name.
+            string target = Directory.Exists(restoreToPath) ? Path.Combine(restoreToPath, Path.GetFileName(conn.Database)) : restoreToPath;
+            C_FirebirdLite.RestoreDatabase(conn, restoreFromPath, target + ".restore", null);
+            File.Delete(target);
+            File.Move(target + ".restore", target);
 
             MessageBox.Show(Properties.Resources.RestartRequired);
             try

@@ -1757,7 +1757,7 @@ namespace EasyEmailClient
                 questions.AddWithValue("ReceivedDate", null);
 
                 // now convert the message
-                byte[] mimeMessage = C_MailMessage.SaveToMime(message);
+                byte[] mimeMessage = message.BodyEncoding.GetBytes(new C_MimeSource(message, mailDate).MessageMimeString);
                 questions.AddWithValue("Source", mimeMessage);
                 questions.AddWithValue("SizeField", mimeMessage.Length);
                 questions.AddWithValue("Expires", null);

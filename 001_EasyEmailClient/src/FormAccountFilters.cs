@@ -67,7 +67,6 @@ namespace EasyEmailClient
                 return;
             }
             DataRow row = _dsFilters.Tables[0].NewRow();
-            row["ID"] = DBNull.Value;
             if (new FormFilterEditor(_account).EditRow(row))
             {
                 _dsFilters.Tables[0].Rows.Add(row);

@@ -328,7 +328,7 @@ namespace EasyEmailClient
                 row.Margin = new Padding(0);
                 LinkLabel link = new LinkLabel();
                 link.AutoSize = true;
-                link.Text = account.AccountName;
+                link.Text = account.AccountNameFriendly;
                 link.Tag = account;
                 link.LinkClicked += new LinkLabelLinkClickedEventHandler(linkAccount_LinkClicked);
                 row.Controls.Add(account.NotifyPanel);
@@ -527,6 +527,7 @@ namespace EasyEmailClient
                     using (FbConnection connection = new FbConnection(C_Data.ConnectionString))
                     {
                         account.Folders.GetFolders(connection);
+                        new C_Messages().SaveFolders(connection, account.Folders);
                         account.Folders.GetFoldersInfo(connection);
                         if (account.ServerTypeIncoming != C_Email.AccountType.POP3)
                         {

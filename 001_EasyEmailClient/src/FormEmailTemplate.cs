@@ -89,6 +89,8 @@ namespace EasyEmailClient
             row["OrderIndex"] = table.Rows.Count;
             table.Rows.Add(row);
             bindingSourceTemplates.Position = bindingSourceTemplates.Count - 1;
+            // Mono raises no CurrentChanged when the first row of an empty list becomes current.
+            bindingSourceTemplates_CurrentChanged(this, EventArgs.Empty);
         }
 
         private void buttonDelete_Click(object sender, EventArgs e)

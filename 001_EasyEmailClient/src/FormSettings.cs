@@ -560,9 +560,14 @@ namespace EasyEmailClient
                 panelMain.Visible = true;
                 return;
             }
-            this.tabControlSettings.SelectedIndex = 0;          
-            FormLimitation f = new FormLimitation() ;
-            f.ShowDialog();
+            // Mono raises Enter inside the tab switch and shows this page after the handler, so
+            // the switch back and the dialog wait until the switch has finished.
+            BeginInvoke(new MethodInvoker(delegate
+            {
+                this.tabControlSettings.SelectedIndex = 0;
+                FormLimitation f = new FormLimitation();
+                f.ShowDialog();
+            }));
         }
 
         private void InitFilters()
@@ -751,8 +756,9 @@ namespace EasyEmailClient
             {
 
                 DataRow row = _tabFilters.NewRow();
-                // ID starts as DBNull. SaveFilters runs whether or not the editor was confirmed.
-                row["ID"] = System.DBNull.Value;
+                // ID keeps the table's temporary auto-increment value (the key does not allow
+                // DBNull); the insert leaves it to the database. SaveFilters runs whether or not
+                // the editor was confirmed.
                 FilterRowEdit(row);
                 this.SaveFilters();
             }
@@ -1015,9 +1021,12 @@ namespace EasyEmailClient
             {
                 return;
             }
-            this.tabControlSettings.SelectedIndex = 0;
-            FormLimitation f = new FormLimitation();
-            f.ShowDialog();
+            BeginInvoke(new MethodInvoker(delegate
+            {
+                this.tabControlSettings.SelectedIndex = 0;
+                FormLimitation f = new FormLimitation();
+                f.ShowDialog();
+            }));
         }
 
         private void checkBoxNotifyProgressBar_CheckedChanged(object sender, EventArgs e)

@@ -100,13 +100,52 @@ namespace EasyEmail.Tests
                         shown.Close();
                 };
                 timer.Start();
+                // Enter comes only from a shown window, which has its handle.
+                Assert.NotEqual(IntPtr.Zero, Program.FormSettings.Handle);
                 tabs.SelectedTab = tabs.TabPages["tabPageFilters"];
                 typeof(FormSettings).GetMethod("tabPageFilters_Enter", BindingFlags.Instance | BindingFlags.NonPublic)
                     .Invoke(Program.FormSettings, new object[] { null, EventArgs.Empty });
+                // The switch back and the dialog run once the tab switch has finished.
+                Application.DoEvents();
             }
 
             Assert.NotNull(shown);
             Assert.Equal(0, tabs.SelectedIndex);
+        }
+
+        #endregion
+
+        #region Filters of an account (J13)
+
+        [Fact]
+        public void NewFilterFromAccountFiltersIsSavedWithItsConditions()
+        {
+            string address = "flt" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.org";
+            C_Account account = new C_Account { EmailAddress = address, LoginName = address };
+            FormAccountFilters form = new FormAccountFilters(account);
+            using (Timer timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += delegate
+                {
+                    FormFilterEditor editor = Application.OpenForms.OfType<FormFilterEditor>().FirstOrDefault();
+                    if (editor != null)
+                    {
+                        editor.textBoxFilterName.Text = "Shop";
+                        editor.c_FilterBuilder.C_FilterRowFirst.comboBoxFields.SelectedIndex = 0;
+                        editor.c_FilterBuilder.C_FilterRowFirst.comboBoxCondition.SelectedValue = "{0} LIKE '%{1}%'";
+                        editor.comboBoxFilterAction.SelectedIndex = 0;
+                        editor.c_FilterBuilder.C_FilterRowFirst.textBoxValue.Text = "shop";
+                        editor.DialogResult = DialogResult.OK;
+                    }
+                };
+                timer.Start();
+                typeof(FormAccountFilters).GetMethod("buttonNew_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+            }
+
+            DataRow saved = new C_Filters().Load(account).Tables[0].Rows.Cast<DataRow>().Single();
+            Assert.Equal("Shop", saved["FilterName"]);
+            Assert.Contains("LIKE '%shop%'", new C_Filter(saved).FilterSql);
+            form.Dispose();
         }
 
         #endregion

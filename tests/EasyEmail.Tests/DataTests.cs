@@ -1,6 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
 using EasyEmailClassLibrary;
 using EasyEmailClient;
 using FirebirdSql.Data.FirebirdClient;
@@ -9,7 +14,8 @@ using Xunit;
 namespace EasyEmail.Tests
 {
     /// <summary>
-    /// The Firebird data layer (J01 start-up, J48 backup, J49 restore) through C_Data and C_FirebirdLite.
+    /// The Firebird data layer (J01 start-up, J48 backup, J49 restore) through C_Data and C_FirebirdLite,
+    /// settings Apply (J45, J46) and e-mail templates (J37).
     /// In the "Program" collection because C_Data's database is shared with the started program.
     /// </summary>
     [Collection("Program")]
@@ -139,6 +145,59 @@ INSERT INTO NOTES (TEXTFIELD) VALUES ('a;b');
             C_FirebirdLite restored = new C_FirebirdLite(ConnectionStringOf(restoredFile));
             Assert.Equal("backed-up", restored.ExecuteScalar(restored.Connection, "SELECT Flags FROM Settings WHERE Name = 'Version'"));
             restored.CloseConnection();
+        }
+
+        private static T Member<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
+        }
+
+        private static void Click(object form, string handler)
+        {
+            form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+        }
+
+        [Fact]
+        public void SettingsApplyStoresValuesAndSwitchesLanguage()
+        {
+            FormSettings settings = Program.FormSettings;
+            ComboBox language = Member<ComboBox>(settings, "comboBoxLanguage");
+            bool stayOnTop = settings.checkBoxStayOnTop.Checked;
+            try
+            {
+                settings.checkBoxStayOnTop.Checked = !stayOnTop;
+                language.SelectedIndex = 2;
+                Click(settings, "buttonApply_Click");
+
+                Assert.Equal(!stayOnTop, C_Functions.GetBooleanValue("StayOnTop", stayOnTop));
+                Assert.Equal(2, C_Functions.GetIntegerValue("Language", 0));
+                Assert.Equal("sk-SK", Thread.CurrentThread.CurrentUICulture.Name);
+            }
+            finally
+            {
+                settings.checkBoxStayOnTop.Checked = stayOnTop;
+                language.SelectedIndex = 0;
+                Click(settings, "buttonApply_Click");
+            }
+        }
+
+        [Fact]
+        public void NewEmailTemplateIsSavedOnOk()
+        {
+            string name = "Greeting " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (FormEmailTemplate form = new FormEmailTemplate(null))
+            {
+                Click(form, "buttonNew_Click");
+                Assert.True(Member<Panel>(form, "panelTemplate").Enabled);
+                DataRowView current = (DataRowView)Member<BindingSource>(form, "bindingSourceTemplates").Current;
+                current["TemplateName"] = name;
+                current["TemplateText"] = "Dear %body%";
+                Click(form, "buttonOk_Click");
+            }
+
+            DataSet templates = new DataSet("DATASET");
+            new C_EmailTemplates().LoadEmailTemplates(templates);
+            Assert.Contains(templates.Tables[0].Rows.Cast<DataRow>(), row => (string)row["TemplateName"] == name);
         }
     }
 }

@@ -1,10 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Net.Mail;
+using System.Reflection;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 using EasyEmailClassLibrary;
 using EasyEmailClient;
 using LumiSoft.Net.IMAP;
@@ -26,7 +30,7 @@ namespace EasyEmail.Tests
 
         #region Helpers
 
-        private static C_Account Account(C_Email.AccountType type, int port)
+        internal static C_Account Account(C_Email.AccountType type, int port)
         {
             return new C_Account
             {
@@ -57,7 +61,7 @@ namespace EasyEmail.Tests
         /// <summary>
         /// The header events of all messages of a folder (C_Email.GetAllMessagesIMAP + GetHeadersIMAP), by subject.
         /// </summary>
-        private static Dictionary<string, C_Email.EmailMessageEventArgs> Headers(C_Email email, C_Account account, string folder)
+        internal static Dictionary<string, C_Email.EmailMessageEventArgs> Headers(C_Email email, C_Account account, string folder)
         {
             Dictionary<string, C_Email.EmailMessageEventArgs> headers = new Dictionary<string, C_Email.EmailMessageEventArgs>();
             C_Email.EmailMessageHandler handler = args =>
@@ -240,5 +244,287 @@ namespace EasyEmail.Tests
         }
 
         #endregion
+    }
+
+    /// <summary>
+    /// Drives the running program of the StartupFixture like its user: one IMAP account made once
+    /// through the account wizard, mail sent to it, receives started from the sidebar, modal
+    /// dialogs answered or closed from a timer.
+    /// </summary>
+    internal static class ProgramMail
+    {
+        private static C_Account _account;
+
+        /// <summary>Captions of the message boxes the wizard showed while the account was made.</summary>
+        public static List<string> WizardDialogs = new List<string>();
+
+        /// <summary>Whether the wizard's connection test ended without an error.</summary>
+        public static bool WizardTestPassed;
+
+        /// <summary>
+        /// The IMAP account of mailtest, added the first time through FormNewAccountWizard: the
+        /// detection finds no server for "localhost", so the settings are typed on page 2, tested and the
+        /// finish page saves the account; a receive follows as after the settings dialog.
+        /// </summary>
+        public static C_Account Account
+        {
+            get
+            {
+                if (_account == null)
+                {
+                    FormNewAccountWizard wizard = new FormNewAccountWizard();
+                    wizard.Show();
+                    Field<TextBox>(wizard, "textBoxEmail").Text = "mailtest@localhost";
+                    Field<TextBox>(wizard, "textBoxPassword").Text = "secret";
+                    Field<CheckBox>(wizard, "checkBoxRememberPassword").Checked = true;
+                    Dialogs(() => Field<Button>(wizard, "buttonNext").PerformClick(), null, WizardDialogs);
+                    Field<ComboBox>(wizard, "comboBoxServerTypeIncoming").SelectedItem = "IMAP";
+                    Field<TextBox>(wizard, "textBoxServerIncoming").Text = "127.0.0.1";
+                    Field<TextBox>(wizard, "textBoxPortIncoming").Text = "143";
+                    Field<TextBox>(wizard, "textBoxServerOutgoing").Text = "127.0.0.1";
+                    Field<TextBox>(wizard, "textBoxPortOutgoing").Text = "25";
+                    Field<TextBox>(wizard, "textBoxLoginName").Text = "mailtest";
+                    Dialogs(() => Field<Button>(wizard, "buttonTestConnection").PerformClick(), null, WizardDialogs);
+                    WizardTestPassed = Field<Exception>(wizard, "_testException") == null;
+                    Field<Button>(wizard, "buttonNext").PerformClick();
+                    Field<Button>(wizard, "buttonNext").PerformClick();
+                    _account = Program.FormSettings.Accounts.FindAccount("localhost", "mailtest");
+                    // Settings OK then starts a receive, which stores the account's folders; the tests
+                    // start every further receive themselves.
+                    Program.FormBuddies.timerNotify.Stop();
+                    Receive();
+                }
+                return _account;
+            }
+        }
+
+        /// <summary>Sends a message with a text attachment from sender@localhost to mailtest; returns its subject.</summary>
+        public static string Send()
+        {
+            string subject = "ProgramMail " + Guid.NewGuid().ToString("N");
+            using (MailMessage message = new MailMessage("Sender <sender@localhost>", "mailtest@localhost", subject, "body of " + subject))
+            using (SmtpClient smtp = new SmtpClient("127.0.0.1", 25))
+            {
+                message.Attachments.Add(new Attachment(new MemoryStream(Encoding.ASCII.GetBytes("attached text")), "note.txt", "text/plain"));
+                smtp.Send(message);
+            }
+            Wait(() => Flags("INBOX", subject) != null, 10000);
+            return subject;
+        }
+
+        /// <summary>Runs a receive of all accounts as the sidebar's Refresh does and waits for its end.</summary>
+        public static void Receive()
+        {
+            BackgroundWorker worker = Field<BackgroundWorker>(Program.FormBuddies, "backgroundWorkerReceive");
+            Wait(() => !worker.IsBusy, 60000);
+            Program.FormBuddies.NotifyAll();
+            Wait(() => !worker.IsBusy, 60000);
+            Wait(() => false, 300);
+            // Mono shows the new-mail balloon as a window of this thread; hiding the icon closes it
+            // here, so the fixture can dispose the sidebar from another thread without waiting on it.
+            NotifyIcon icon = Field<NotifyIcon>(Program.FormBuddies, "notifyIcon");
+            icon.Visible = false;
+            icon.Visible = true;
+        }
+
+        /// <summary>The flags of the message on the server (empty array without flags), or null when it is not in the folder.</summary>
+        public static string[] Flags(string folder, string subject)
+        {
+            C_Email.EmailMessageEventArgs args;
+            return MailTests.Headers(new C_Email(), MailTests.Account(C_Email.AccountType.IMAP, 143), folder).TryGetValue(subject, out args) ? args.Flags ?? new string[0] : null;
+        }
+
+        /// <summary>Pumps the message loop until the condition holds or the time is up.</summary>
+        public static bool Wait(Func<bool> condition, int milliseconds)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+            while (!condition() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            return condition();
+        }
+
+        /// <summary>
+        /// Runs the action while a timer hands every modal form to answer (true = answered) or else
+        /// closes it; the captions of closed forms go to closed.
+        /// </summary>
+        public static void Dialogs(Action action, Func<Form, bool> answer, List<string> closed)
+        {
+            HashSet<Form> seen = new HashSet<Form>();
+            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                timer.Tick += delegate
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !seen.Contains(f)).ToList())
+                    {
+                        seen.Add(form);
+                        if (answer == null || !answer(form))
+                        {
+                            if (closed != null)
+                                closed.Add(form.GetType().Name + " " + form.Text);
+                            form.Close();
+                        }
+                    }
+                };
+                timer.Start();
+                action();
+                Wait(() => false, 500);
+            }
+        }
+
+        /// <summary>A field or property of the object, public or not.</summary>
+        public static T Field<T>(object target, string name)
+        {
+            for (Type type = target.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                if (field != null)
+                    return (T)field.GetValue(target);
+                PropertyInfo property = type.GetProperty(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                if (property != null)
+                    return (T)property.GetValue(target);
+            }
+            throw new MissingMemberException(target.GetType().Name, name);
+        }
+
+        /// <summary>Calls a method of the object, public or not, like an event handler (sender null, EventArgs.Empty when no arguments are given).</summary>
+        public static object Call(object target, string name, params object[] args)
+        {
+            MethodInfo method = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
+                .First(m => m.Name == name && m.GetParameters().Length == (args.Length == 0 && m.GetParameters().Length == 2 ? 2 : args.Length));
+            return method.Invoke(target, args.Length == 0 && method.GetParameters().Length == 2 ? new object[] { null, EventArgs.Empty } : args);
+        }
+    }
+
+    /// <summary>
+    /// The mail jobs as the program joins them: account wizard and connection test (J04, J06),
+    /// receive and counters (J10, J11), password prompts (J09), compose, reply and drafts (J33-J35).
+    /// </summary>
+    [Collection("Program")]
+    public class MailJobsTests
+    {
+        #region Account and receive
+
+        [Fact]
+        public void WizardWithoutDetectedServerSavesTheTypedImapAccountAfterAPassedConnectionTest()
+        {
+            C_Account account = ProgramMail.Account;
+
+            Assert.NotNull(account);
+            Assert.True(ProgramMail.WizardTestPassed);
+            Assert.Contains(ProgramMail.WizardDialogs, d => d.Contains("Warning"));
+            Assert.Equal(C_Email.AccountType.IMAP, account.ServerTypeIncoming);
+            Assert.Equal(143, account.PortIncoming);
+            Assert.Same(account, Program.FormSettings.Accounts.DefaultAccount);
+            Assert.NotNull(LoadedAccount());
+        }
+
+        [Fact]
+        public void RefreshStoresTheServerFoldersAndTheNewMessageAndShowsTheUnreadCounter()
+        {
+            C_Account account = ProgramMail.Account;
+            string subject = ProgramMail.Send();
+
+            ProgramMail.Receive();
+
+            Assert.Null(account.Exception);
+            Assert.True(account.NotifyPanel.NumericValue > 0);
+            DataTable folders = new C_Messages().LoadFolders(new FirebirdSql.Data.FirebirdClient.FbConnection(C_Data.ConnectionString), account);
+            Assert.Contains(folders.Rows.Cast<DataRow>(), r => (string)r["FullPath"] == "INBOX");
+            Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM T_MESSAGES WHERE SUBJECT = @p", subject)));
+        }
+
+        [Fact]
+        public void AccountWithoutRememberedPasswordAsksForItOnCheck()
+        {
+            C_Account account = new C_Account { LoginName = "mailtest", ServerIncoming = "127.0.0.1", Password = "old", RememberPassword = false };
+
+            ProgramMail.Dialogs(account.CheckPassword, form =>
+            {
+                ((FormPassword)form).textBoxPassword.Text = "typed";
+                form.DialogResult = DialogResult.OK;
+                return true;
+            }, null);
+
+            Assert.Equal("typed", account.Password);
+        }
+
+        #endregion
+
+        #region Compose
+
+        [Fact]
+        public void NewMessageFromTheDefaultAccountAsksTheOutgoingPasswordIsDeliveredAndStoredInSent()
+        {
+            C_Account account = ProgramMail.Account;
+            account.AuthenticationOutgoing = true;
+            account.AutenticationTypeOutgoing = C_Email.AutenticationTypeOutgoing.PASSWORD_OUTGOING;
+            account.LoginNameOutgoing = "mailtest";
+            account.PasswordOutgoing = null;
+            account.SendMessageMode = C_Account.TSendMessageMode.SmtpSaveToSent;
+            string subject = "Compose " + Guid.NewGuid().ToString("N");
+            FormMessage compose = new FormMessage();
+            compose.Show();
+            ProgramMail.Field<TextBox>(compose, "textBoxTo").Text = "mailtest@localhost";
+            compose.textBoxSubject.Text = subject;
+
+            ProgramMail.Dialogs(() =>
+            {
+                ProgramMail.Call(compose, "buttonSend_Click");
+                ProgramMail.Wait(() => compose.IsDisposed, 15000);
+            }, form =>
+            {
+                FormOutgoingPassword password = form as FormOutgoingPassword;
+                if (password == null)
+                    return false;
+                password.textBoxPassword.Text = "secret";
+                form.DialogResult = DialogResult.OK;
+                return true;
+            }, null);
+
+            Assert.True(compose.IsDisposed);
+            Assert.Equal("secret", account.PasswordOutgoing);
+            Assert.True(ProgramMail.Wait(() => ProgramMail.Flags("INBOX", subject) != null, 10000));
+            Assert.Contains(@"\Seen", ProgramMail.Flags("Sent", subject));
+        }
+
+        [Fact]
+        public void DraftIsUploadedToDraftsAndStoredLocally()
+        {
+            Assert.NotNull(ProgramMail.Account);
+            string subject = "Draft " + Guid.NewGuid().ToString("N");
+            FormMessage compose = new FormMessage();
+            compose.Show();
+            ProgramMail.Field<TextBox>(compose, "textBoxTo").Text = "someone@localhost";
+            compose.textBoxSubject.Text = subject;
+
+            ProgramMail.Call(compose, "buttonDraft_Click");
+
+            Assert.Contains(@"\Draft", ProgramMail.Flags("Drafts", subject));
+            Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM T_MESSAGES WHERE SUBJECT = @p", subject)));
+            compose.Dispose();
+        }
+
+        #endregion
+
+        private static C_Account LoadedAccount()
+        {
+            C_Accounts accounts = new C_Accounts();
+            accounts.LoadAccounts(new FirebirdSql.Data.FirebirdClient.FbConnection(C_Data.ConnectionString), null);
+            return accounts.FindAccount("localhost", "mailtest");
+        }
+
+        internal static object Scalar(string sql, object value)
+        {
+            using (FirebirdSql.Data.FirebirdClient.FbConnection connection = new FirebirdSql.Data.FirebirdClient.FbConnection(C_Data.ConnectionString))
+            {
+                connection.Open();
+                FirebirdSql.Data.FirebirdClient.FbCommand command = new FirebirdSql.Data.FirebirdClient.FbCommand(sql, connection);
+                command.Parameters.AddWithValue("@p", value);
+                return command.ExecuteScalar();
+            }
+        }
     }
 }

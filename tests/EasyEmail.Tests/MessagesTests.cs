@@ -1,4 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using EasyEmailClassLibrary;
 using EasyEmailClient;
 using Xunit;
 
@@ -77,5 +83,191 @@ namespace EasyEmail.Tests
         }
 
         #endregion
+    }
+
+    /// <summary>
+    /// The message list window as its user works it (J03, J15-J17, J23-J28, J40-J43), against the
+    /// account and server of ProgramMail.
+    /// </summary>
+    [Collection("Program")]
+    public class MessagesWindowTests
+    {
+        #region Helpers
+
+        /// <summary>
+        /// Receives a new message, opens the list from the sidebar (it starts on the inbox of the only
+        /// account) and makes the message's row current; returns the window.
+        /// </summary>
+        private static FormMessages OpenWithNewMessage(out string subject)
+        {
+            Assert.NotNull(ProgramMail.Account);
+            subject = ProgramMail.Send();
+            ProgramMail.Receive();
+            ProgramMail.Call(Program.FormBuddies, "toolStripButtonMessages_Click");
+            FormMessages window = Application.OpenForms.OfType<FormMessages>().Last();
+            DataGridView grid = ProgramMail.Field<DataGridView>(window, "dataGridViewMessages");
+            string wanted = subject;
+            Assert.True(ProgramMail.Wait(() => Row(grid, wanted) >= 0, 10000));
+            grid.CurrentCell = grid.Rows[Row(grid, subject)].Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+            ProgramMail.Wait(() => false, 1500);
+            return window;
+        }
+
+        private static int Row(DataGridView grid, string subject)
+        {
+            DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => r.DataBoundItem is DataRowView && ((DataRowView)r.DataBoundItem)["Subject"].ToString() == subject);
+            return row == null ? -1 : row.Index;
+        }
+
+        private static TreeNode Node(TreeNodeCollection nodes, string text)
+        {
+            return nodes.Cast<TreeNode>().Select(n => n.Text == text ? n : Node(n.Nodes, text)).FirstOrDefault(n => n != null);
+        }
+
+        /// <summary>Runs a list command and waits until its flag/move worker is done.</summary>
+        private static void Command(FormMessages window, string handler, params object[] args)
+        {
+            ProgramMail.Call(window, handler, args);
+            ProgramMail.Wait(() => false, 300);
+            ProgramMail.Wait(() => !ProgramMail.Field<System.ComponentModel.BackgroundWorker>(window, "backgroundWorkerMessages").IsBusy, 20000);
+            ProgramMail.Wait(() => false, 500);
+        }
+
+        #endregion
+
+        [Fact]
+        public void ListOpensOnTheInboxAndPreviewsTheSelectedMessageWhoseAttachmentCanBeSaved()
+        {
+            string subject;
+            FormMessages window = OpenWithNewMessage(out subject);
+
+            Assert.Equal("INBOX", ProgramMail.Field<TreeView>(window, "treeViewFolders").SelectedNode.Text);
+            Assert.Equal(subject, ProgramMail.Field<Label>(window, "labelSubject").Text);
+            Assert.Equal("body of " + subject, ProgramMail.Field<RichTextBox>(window, "richTextBoxMessage").Text.Trim());
+            C_Attachment attachment = ProgramMail.Field<C_AttachmentsPanel>(ProgramMail.Field<object>(window, "c_AttachmentPanelButtons"), "c_AttachmentsPanel").GetSelectedAttachments(true).Single();
+            string folder = Path.Combine(Path.GetTempPath(), "MessagesTests" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            attachment.SaveAttachment(folder);
+            Assert.Equal("attached text", File.ReadAllText(Path.Combine(folder, "note.txt")));
+            window.Dispose();
+        }
+
+        [Fact]
+        public void ReaderWindowShowsTheMessageAndNextGoesToTheFollowingRow()
+        {
+            string subject;
+            FormMessages window = OpenWithNewMessage(out subject);
+            string shown = null, next = null;
+
+            ProgramMail.Dialogs(() => ProgramMail.Call(window, "OpenMessage"), form =>
+            {
+                if (!(form is FormMessageReadOnly))
+                    return false;
+                shown = ProgramMail.Field<Label>(form, "labelSubject").Text;
+                ProgramMail.Call(form, "toolStripButtonNextMessage_Click");
+                next = ProgramMail.Field<Label>(form, "labelSubject").Text;
+                form.Close();
+                return true;
+            }, null);
+
+            Assert.Equal(subject, shown);
+            Assert.NotNull(next);
+            Assert.NotEqual(subject, next);
+            window.Dispose();
+        }
+
+        [Fact]
+        public void ReadAndStarCommandsSetTheFlagsOnTheServer()
+        {
+            string subject;
+            FormMessages window = OpenWithNewMessage(out subject);
+
+            Command(window, "toolStripButtonStar_Click");
+            Assert.Contains(@"\Flagged", ProgramMail.Flags("INBOX", subject));
+            Command(window, "toolStripButtonUnread_Click");
+            Assert.DoesNotContain(@"\Seen", ProgramMail.Flags("INBOX", subject));
+            Command(window, "toolStripButtonRead_Click");
+            Assert.Contains(@"\Seen", ProgramMail.Flags("INBOX", subject));
+            window.Dispose();
+        }
+
+        [Fact]
+        public void CopyMoveSpamAndDeleteTakeTheMessageToTheirFoldersOnTheServer()
+        {
+            string subject;
+            FormMessages window = OpenWithNewMessage(out subject);
+
+            Command(window, "toolStripDropDownButtonCopy_DropDownItemClicked", null, new ToolStripItemClickedEventArgs(new ToolStripMenuItem("Sent")));
+            Assert.NotNull(ProgramMail.Flags("Sent", subject));
+            Assert.NotNull(ProgramMail.Flags("INBOX", subject));
+            Command(window, "toolStripButton1_Click");
+            Assert.Null(ProgramMail.Flags("INBOX", subject));
+            Assert.NotNull(ProgramMail.Flags("Junk", subject));
+            window.Dispose();
+
+            window = OpenWithNewMessage(out subject);
+            Command(window, "toolStripButtonDelete_Click");
+            Assert.Null(ProgramMail.Flags("INBOX", subject));
+            Assert.NotNull(ProgramMail.Flags("Trash", subject));
+            window.Dispose();
+        }
+
+        [Fact]
+        public void FolderIsCreatedRenamedAndDeletedOnTheServerFromTheTree()
+        {
+            string subject;
+            FormMessages window = OpenWithNewMessage(out subject);
+            string name = "Tests" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            Func<string, Func<Form, bool>> type = text => form =>
+            {
+                TextBox box = form.Controls.OfType<TextBox>().FirstOrDefault();
+                if (box != null)
+                {
+                    box.Text = text;
+                    form.DialogResult = DialogResult.OK;
+                }
+                else
+                {
+                    form.DialogResult = DialogResult.Yes;
+                }
+                return true;
+            };
+
+            ProgramMail.Dialogs(() => ProgramMail.Call(window, "toolStripMenuItemCreateFolder_Click"), type(name), null);
+            Assert.Null(ProgramMail.Flags("INBOX/" + name, subject));
+            TreeView tree = ProgramMail.Field<TreeView>(window, "treeViewFolders");
+            tree.SelectedNode = Node(tree.Nodes, name);
+            ProgramMail.Dialogs(() => ProgramMail.Call(window, "renameFolderToolStripMenuItem_Click"), type(name + "R"), null);
+            Assert.ThrowsAny<Exception>(() => ProgramMail.Flags("INBOX/" + name, subject));
+            Assert.Null(ProgramMail.Flags("INBOX/" + name + "R", subject));
+            tree.SelectedNode = Node(tree.Nodes, name + "R");
+            ProgramMail.Dialogs(() => ProgramMail.Call(window, "toolStripMenuItemRemoveFolder_Click"), type(null), null);
+            Assert.ThrowsAny<Exception>(() => ProgramMail.Flags("INBOX/" + name + "R", subject));
+            window.Dispose();
+        }
+
+        [Fact]
+        public void ImportedEmlIsListedInTheFolderAndExportedBackAsEml()
+        {
+            string subject;
+            FormMessages window = OpenWithNewMessage(out subject);
+            string import = Path.Combine(Path.GetTempPath(), "MessagesTestsIn" + Guid.NewGuid().ToString("N"));
+            string export = Path.Combine(Path.GetTempPath(), "MessagesTestsOut" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(import);
+            Directory.CreateDirectory(export);
+            string imported = "Imported " + Guid.NewGuid().ToString("N");
+            File.WriteAllText(Path.Combine(import, "a.eml"), "From: Ann <ann@example.org>\r\nTo: mailtest@localhost\r\nSubject: " + imported
+                + "\r\nDate: Tue, 01 Jun 2021 10:00:00 +0000\r\nMessage-ID: <" + imported.Replace(" ", "") + "@example.org>\r\nMIME-Version: 1.0\r\n"
+                + "Content-Type: text/plain; charset=utf-8\r\n\r\nImported body\r\n");
+            C_Folder inbox = window.SelectedFolder;
+
+            ProgramMail.Dialogs(() => new C_ImportEml(inbox, import, "*.eml").Import(), null, null);
+            ProgramMail.Dialogs(() => ProgramMail.Call(window, "ExportMessages", inbox, export), null, null);
+
+            Assert.Equal(1, Convert.ToInt32(MailJobsTests.Scalar("SELECT COUNT(*) FROM T_MESSAGES WHERE SUBJECT = @p", imported)));
+            Assert.Contains(Directory.GetFiles(export), f => File.ReadAllText(f).Contains("Subject: " + imported));
+            Assert.Contains(Directory.GetFiles(export), f => File.ReadAllText(f).Contains(subject));
+            window.Dispose();
+        }
     }
 }

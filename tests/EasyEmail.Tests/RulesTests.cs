@@ -8,7 +8,6 @@ using System.Net.Mail;
 using System.Resources;
 using System.Security;
 using System.Text;
-using EasyEmailClassLibrary;
 using EasyEmailClient;
 using FirebirdSql.Data.FirebirdClient;
 using Xunit;
@@ -17,8 +16,9 @@ namespace EasyEmail.Tests
 {
     /// <summary>
     /// Rules of the white list (J14) and of message filters (J13), each on its own temporary
-    /// Firebird database.
+    /// Firebird database; C_Filter and C_Filters need the started program.
     /// </summary>
+    [Collection("Program")]
     public class RulesTests
     {
         #region White list (J14)
@@ -111,13 +111,15 @@ namespace EasyEmail.Tests
         }
 
         /// <summary>
-        /// Stores the rows as FormFilterEditor.EditRow does (Base64 of UTF-16 XML), reads them back
-        /// as C_Filter does and runs the condition as C_Filters.DoFilter does, on folder 1.
+        /// Stores the rows in a Filters row as FormFilterEditor.EditRow does (Base64 of UTF-16 XML),
+        /// lets C_Filter read its condition and runs it as C_Filters.DoFilter does, on folder 1.
         /// </summary>
         private static int[] RunFilter(string rows)
         {
-            string stored = Convert.ToBase64String(Encoding.Unicode.GetBytes("<DATASET>" + rows + "</DATASET>"));
-            string filterSql = C_FilterBuilder.GetSql(Encoding.Unicode.GetString(Convert.FromBase64String(stored)));
+            DataRow stored = new C_Filters().Load(null).Tables[0].NewRow();
+            stored["FilterField"] = Convert.ToBase64String(Encoding.Unicode.GetBytes("<DATASET>" + rows + "</DATASET>"));
+            stored["FilterAction"] = C_Filter.TMessageCommand.CopyToFolder.ToString();
+            string filterSql = new C_Filter(stored).FilterSql;
             using (TestDb db = new TestDb(
                 "CREATE TABLE T_MESSAGES (ID INTEGER NOT NULL, FOLDERID INTEGER NOT NULL, EMAILFROM VARCHAR(120) CHARACTER SET UTF8 COLLATE UNICODE_CI, " +
                 "EMAILTO VARCHAR(2048) CHARACTER SET UTF8 COLLATE UNICODE_CI, SUBJECTSEARCH VARCHAR(250) CHARACTER SET UTF8 COLLATE UNICODE_CI_AI)"))
