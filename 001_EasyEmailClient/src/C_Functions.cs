@@ -64,8 +64,11 @@ namespace EasyEmailClient
         RegistryKey appKey = Registry.CurrentUser.CreateSubKey(@"Software\EvraLia\" + executable + @"\Controls\" + control.Name);
 
         int width = 0;
-        int.TryParse(appKey.GetValue("Width") + "", out width);
-        control.Width = width;
+        // A missing width keeps the control's own width.
+        if (int.TryParse(appKey.GetValue("Width") + "", out width))
+        {
+          control.Width = width;
+        }
         if (control.Width > Screen.PrimaryScreen.Bounds.Width)
         {
           control.Width = Screen.PrimaryScreen.Bounds.Width;

@@ -87,6 +87,7 @@ namespace EasyEmailClient
             DataRow row = table.NewRow();
             row["TemplateName"] = "Template " + (table.Rows.Count + 1);
             row["OrderIndex"] = table.Rows.Count;
+            row["TemplateText"] = String.Empty;
             table.Rows.Add(row);
             bindingSourceTemplates.Position = bindingSourceTemplates.Count - 1;
             // Mono raises no CurrentChanged when the first row of an empty list becomes current.
