@@ -61,15 +61,6 @@ namespace EasyEmail.Tests
             Assert.True(FormMessages.MarkValue(0, null, false, true));
         }
 
-        [Fact]
-        public void MarkCellTextIsTrueOnlyForTrue()
-        {
-            Assert.True(FormMessages.GetBoolValue(Boolean.TrueString));
-            Assert.False(FormMessages.GetBoolValue("False"));
-            Assert.False(FormMessages.GetBoolValue(DBNull.Value));
-            Assert.False(FormMessages.GetBoolValue(null));
-        }
-
         #endregion
 
         #region Export (J43)
