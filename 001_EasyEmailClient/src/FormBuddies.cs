@@ -10,6 +10,7 @@ using System.IO;
 using System.Net;
 using System.Threading;
 using System.Windows.Forms;
+using EasyEmailClassLibrary;
 using EasyEmailClient.Properties;
 using FirebirdSql.Data.FirebirdClient;
 
@@ -192,10 +193,9 @@ namespace EasyEmailClient
             {
                 return;
             }
-            foreach (string part in emails.Split(new char[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries))
+            foreach (string email in C_EmailAddressParser.Parse(emails))
             {
-                string email = part.Trim();
-                if (email.Length > 0 && _tableAddress.Select("Email = '" + email.Replace("'", "''") + "'").Length == 0)
+                if (_tableAddress.Select("Email = '" + email.Replace("'", "''") + "'").Length == 0)
                 {
                     _tableAddress.Rows.Add(email);
                 }
