@@ -4,7 +4,7 @@
 # in which embedded Firebird ran; LibTests keep xunit's AppDomain, whose configuration file holds the App.config settings.
 cd "$(dirname "$0")/../.." || exit 1
 export FIREBIRD_LOCK=${FIREBIRD_LOCK:-$(mktemp -d)} MONO_IOMAP=all
-log=/tmp/easyemail-test.log
+log=$(mktemp /tmp/easyemail-test.XXXXXX)
 dotnet build EasyEmail.slnx > $log 2>&1 || { cat $log; echo "0 passed, 1 failed"; exit 1; }
 run() {
     timeout -s KILL 1200 xvfb-run -a -s "-screen 0 1280x1024x24" dotnet test tests/EasyEmail.Tests/EasyEmail.Tests.csproj --no-build "$@" 2>&1 | tee -a $log
