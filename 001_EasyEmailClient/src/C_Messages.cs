@@ -2624,7 +2624,8 @@ namespace EasyEmailClient
 
                             if (dataSetAdd.Tables.Count > 0)
                             {
-                                SetTableMessages(dataSetAdd.Tables[0]);
+                                // Only the name: the ID stays nullable, so the insert leaves it to the database.
+                                dataSetAdd.Tables[0].TableName = "T_Messages";
                                 dataSetAdd.Tables[0].ImportRow(readDataSet.Tables[0].Rows[0]);
                                 DataRow rowAdd = dataSetAdd.Tables[0].Rows[0];
                                 rowAdd.BeginEdit();

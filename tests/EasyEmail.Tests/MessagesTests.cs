@@ -204,6 +204,27 @@ namespace EasyEmail.Tests
         }
 
         [Fact]
+        public void CopyOnAPop3AccountStoresTheCopyLocallyBesideTheOriginal()
+        {
+            string subject;
+            FormMessages window = OpenWithNewMessage(out subject);
+            // the account stands in for a POP3 one, whose copies are made in the database only
+            ProgramMail.Account.ServerTypeIncoming = C_Email.AccountType.POP3;
+            try
+            {
+                ProgramMail.Dialogs(() => Command(window, "toolStripDropDownButtonCopy_DropDownItemClicked", null, new ToolStripItemClickedEventArgs(new ToolStripMenuItem("Junk"))), null, null);
+            }
+            finally
+            {
+                ProgramMail.Account.ServerTypeIncoming = C_Email.AccountType.IMAP;
+            }
+
+            Assert.Equal(2, Convert.ToInt32(MailJobsTests.Scalar("SELECT COUNT(*) FROM T_MESSAGES WHERE SUBJECT = @p", subject)));
+            Assert.Null(ProgramMail.Flags("Junk", subject));
+            window.Dispose();
+        }
+
+        [Fact]
         public void FolderIsCreatedRenamedAndDeletedOnTheServerFromTheTree()
         {
             string subject;
