@@ -1248,7 +1248,12 @@ namespace EasyEmailClient
                    if (args.DataType == C_Email.DataType.Message)
                    {
                        currentFolder.MessagesCount += 1;
-                       currentFolder.Account.BackgroundWorker.ReportProgress(currentFolder.MessagesCount, currentFolder);
+                       // Progress goes only to a running receive worker. A refresh after a copy runs
+                       // on the UI thread, where the finished worker would throw before AddMessage.
+                       if (currentFolder.Account.BackgroundWorker != null && currentFolder.Account.BackgroundWorker.IsBusy)
+                       {
+                           currentFolder.Account.BackgroundWorker.ReportProgress(currentFolder.MessagesCount, currentFolder);
+                       }
 
                        DateTime dtMime = DateTime.Now;
                        try

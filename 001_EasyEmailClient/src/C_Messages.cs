@@ -3298,7 +3298,7 @@ namespace EasyEmailClient
         }
         /// <summary>
         /// For each row, a POP3 account copies the message locally at once. An IMAP account queues
-        /// a server copy, and the local copy is expected to come from the next synchronisation.
+        /// a server copy, and the local copy comes from the refresh of the target folder after it.
         /// </summary>
         public void CopyMessagesToFolderEnqueue(DataRow[] rows, FolderFindMode folderFindMode, string findText, Queue<C_MoveMessage> moveMessagesQueue)
         {

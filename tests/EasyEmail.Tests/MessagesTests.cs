@@ -191,6 +191,8 @@ namespace EasyEmail.Tests
             Command(window, "toolStripDropDownButtonCopy_DropDownItemClicked", null, new ToolStripItemClickedEventArgs(new ToolStripMenuItem("Sent")));
             Assert.NotNull(ProgramMail.Flags("Sent", subject));
             Assert.NotNull(ProgramMail.Flags("INBOX", subject));
+            // the refresh after the copy stores the Sent copy beside the original at once
+            Assert.Equal(2, Convert.ToInt32(MailJobsTests.Scalar("SELECT COUNT(*) FROM T_MESSAGES WHERE SUBJECT = @p", subject)));
             Command(window, "toolStripButton1_Click");
             Assert.Null(ProgramMail.Flags("INBOX", subject));
             Assert.NotNull(ProgramMail.Flags("Junk", subject));
