@@ -298,11 +298,11 @@ namespace EasyEmail.Tests
             }
         }
 
-        /// <summary>Sends a message with a text attachment from sender@localhost to mailtest; returns its subject.</summary>
-        public static string Send()
+        /// <summary>Sends a message with a text attachment from sender@localhost to mailtest (the body given, HTML when it starts with "&lt;html"); returns its subject.</summary>
+        public static string Send(string body = null)
         {
             string subject = "ProgramMail " + Guid.NewGuid().ToString("N");
-            using (MailMessage message = new MailMessage("Sender <sender@localhost>", "mailtest@localhost", subject, "body of " + subject))
+            using (MailMessage message = new MailMessage("Sender <sender@localhost>", "mailtest@localhost", subject, body ?? "body of " + subject) { IsBodyHtml = body != null && body.StartsWith("<html") })
             using (SmtpClient smtp = new SmtpClient("127.0.0.1", 25))
             {
                 message.Attachments.Add(new Attachment(new MemoryStream(Encoding.ASCII.GetBytes("attached text")), "note.txt", "text/plain"));
@@ -434,6 +434,26 @@ namespace EasyEmail.Tests
             DataTable folders = new C_Messages().LoadFolders(new FirebirdSql.Data.FirebirdClient.FbConnection(C_Data.ConnectionString), account);
             Assert.Contains(folders.Rows.Cast<DataRow>(), r => (string)r["FullPath"] == "INBOX");
             Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM T_MESSAGES WHERE SUBJECT = @p", subject)));
+        }
+
+        [Fact]
+        public void LocalAntispamTestFindsGtubeMailOnReceiveAndMarksItRead()
+        {
+            C_Account account = ProgramMail.Account;
+            C_AntispamTest.AntispamTestModeEnum mode = account.AntispamMode;
+            account.AntispamMode = C_AntispamTest.AntispamTestModeEnum.Local;
+            try
+            {
+                string subject = ProgramMail.Send("XJS*C4JDBQADN1.NSBN3*2IDNEN*GTUBE-STANDARD-ANTI-UBE-TEST-EMAIL*C.34X");
+
+                ProgramMail.Receive();
+
+                Assert.Contains(@"\Seen", ProgramMail.Flags("INBOX", subject));
+            }
+            finally
+            {
+                account.AntispamMode = mode;
+            }
         }
 
         [Fact]

@@ -80,7 +80,8 @@ namespace EasyEmailClassLibrary
             {
                 return null;
             }
-            ProcessStartInfo startInfo = new ProcessStartInfo(_programPath, (mode == AntispamTestModeEnum.Local ? "-L " : "") + "\"" + fileName + "\"");
+            // The caller's Windows-style path is given to the program with the system's separators.
+            ProcessStartInfo startInfo = new ProcessStartInfo(_programPath, (mode == AntispamTestModeEnum.Local ? "-L " : "") + "\"" + fileName.Replace('\\', Path.DirectorySeparatorChar) + "\"");
             startInfo.UseShellExecute = false;
             startInfo.RedirectStandardOutput = true;
             startInfo.CreateNoWindow = true;
