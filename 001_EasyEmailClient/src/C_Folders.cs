@@ -1947,6 +1947,7 @@ namespace EasyEmailClient
                     currentFolder = _account.Folders[0];
 
                     currentFolder.SpamCount = 0;
+                    currentFolder.NewMessagesArrived = false;
 
 
                     if (currentFolder.FolderType == C_Folders.FolderType.SERVER)
@@ -2003,6 +2004,7 @@ namespace EasyEmailClient
                                 // the next IMAP refresh disposes it.
                                 base[0].ServerMessagesPOP3 = pop3Client.Messages;
                                 currentFolder.MessagesCountServer = pop3Client.Messages.Count;
+                                currentFolder.FolderServerDataValid = true;
                                 _account.ServerMessagesCount = pop3Client.Messages.Count;
                                 _account.ServerUnseenCount = currentFolder.UnseenCountClient;
                                 int cX = 0;
@@ -2099,6 +2101,7 @@ namespace EasyEmailClient
                                                 C_Email.EmailMessageEventArgs eargs = new C_Email.EmailMessageEventArgs(C_Email.AccountType.POP3, C_Email.DataType.Message, messageUid, cmessageX.SequenceNumber, messageBytesX, DateTime.MinValue);
                                                 eargs.Flags = new String[] { };
                                                 this.AddMessage(eargs);
+                                                _account.ServerUnseenCount += 1;
                                             }
                                             catch (Exception ex)
                                             {

@@ -457,6 +457,30 @@ namespace EasyEmail.Tests
         }
 
         [Fact]
+        public void NewPop3MailCountsAsArrivedAndRaisesTheCounterToTheUnreadMessages()
+        {
+            Assert.NotNull(ProgramMail.Account);
+            // Its own domain keeps its messages apart from those of the IMAP account of the same mailbox.
+            C_Account account = MailTests.Account(C_Email.AccountType.POP3, 110);
+            account.EmailAddress = "mailtest@127.0.0.1";
+            Program.FormSettings.Accounts.Add(account);
+            try
+            {
+                ProgramMail.Receive();
+                ProgramMail.Send();
+
+                ProgramMail.Receive();
+
+                Assert.True(account.NewEmailArrived);
+                Assert.Equal(Convert.ToInt32(Scalar("SELECT COUNT(*) FROM T_MESSAGES WHERE SERVERINCOMING = @p AND (FLAGS IS NULL OR FLAGS NOT LIKE '%Seen%')", "127.0.0.1")), account.NotifyPanel.NumericValue);
+            }
+            finally
+            {
+                ProgramMail.Field<List<C_Account>>(Program.FormSettings.Accounts, "_accounts").Remove(account);
+            }
+        }
+
+        [Fact]
         public void AccountWithoutRememberedPasswordAsksForItOnCheck()
         {
             C_Account account = new C_Account { LoginName = "mailtest", ServerIncoming = "127.0.0.1", Password = "old", RememberPassword = false };
