@@ -3193,8 +3193,8 @@ namespace EasyEmailClient
 
         /// <summary>
         /// Stores the flags on the IMAP server for the given uid list, then runs UpdateMessageFlags
-        /// once per uid. Each run uses updateFlag's own folder and MessageUid. Nothing happens for
-        /// POP3 accounts or for an empty list.
+        /// once per uid, with updateFlag's folder and flags. Nothing happens for POP3 accounts or
+        /// for an empty list.
         /// </summary>
         public void UpdateFlagsIMAPServer(C_UpdateFlag updateFlag, string messagesStr)
         {
@@ -3210,7 +3210,7 @@ namespace EasyEmailClient
                         string[] uids = messagesStr.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                         foreach (string uid in uids)
                         {
-                            this.UpdateMessageFlags(updateFlag);
+                            this.UpdateMessageFlags(new C_UpdateFlag(updateFlag.Folder, uid, updateFlag.SetType, updateFlag.FlagsStr));
                         }
                     }
                     catch

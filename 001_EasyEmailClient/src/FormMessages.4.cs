@@ -563,13 +563,13 @@ namespace EasyEmailClient
                         if (updateFlagPrevious == null)
                             updateFlagPrevious = updateFlag;
                         if (updateFlagPrevious.Folder.Account.EmailDomain != updateFlag.Folder.Account.EmailDomain ||
-                            updateFlagPrevious.Folder.Account.LoginNameToLower != updateFlag.Folder.Account.LoginNameToLower || updateFlagPrevious.Folder.FolderId !=updateFlag.Folder.FolderId)
+                            updateFlagPrevious.Folder.Account.LoginNameToLower != updateFlag.Folder.Account.LoginNameToLower || updateFlagPrevious.Folder.FolderId !=updateFlag.Folder.FolderId ||
+                            updateFlagPrevious.SetType != updateFlag.SetType || updateFlagPrevious.FlagsStr != updateFlag.FlagsStr)
                         {
                             messages.UpdateFlagsIMAPServer(updateFlagPrevious, mUids);
                             mUids = string.Empty;
                         }
-                        else
-                            mUids += updateFlag.MessageUid + ",";
+                        mUids += updateFlag.MessageUid + ",";
                         updateFlagPrevious = updateFlag;
                         counter ++;
                         backgroundWorkerMessages.ReportProgress(100 / totalCounter * counter);

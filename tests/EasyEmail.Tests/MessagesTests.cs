@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using EasyEmailClassLibrary;
 using EasyEmailClient;
+using LumiSoft.Net.IMAP;
 using Xunit;
 
 namespace EasyEmail.Tests
@@ -86,13 +87,13 @@ namespace EasyEmail.Tests
         #region Helpers
 
         /// <summary>
-        /// Receives a new message, opens the list from the sidebar (it starts on the inbox of the only
-        /// account) and makes the message's row current; returns the window.
+        /// Receives a new message (with the body given), opens the list from the sidebar (it starts on
+        /// the inbox of the only account) and makes the message's row current; returns the window.
         /// </summary>
-        private static FormMessages OpenWithNewMessage(out string subject)
+        private static FormMessages OpenWithNewMessage(out string subject, string body = null)
         {
             Assert.NotNull(ProgramMail.Account);
-            subject = ProgramMail.Send();
+            subject = ProgramMail.Send(body);
             ProgramMail.Receive();
             ProgramMail.Call(Program.FormBuddies, "toolStripButtonMessages_Click");
             FormMessages window = Application.OpenForms.OfType<FormMessages>().Last();
@@ -179,6 +180,31 @@ namespace EasyEmail.Tests
             Assert.DoesNotContain(@"\Seen", ProgramMail.Flags("INBOX", subject));
             Command(window, "toolStripButtonRead_Click");
             Assert.Contains(@"\Seen", ProgramMail.Flags("INBOX", subject));
+            window.Dispose();
+        }
+
+        [Fact]
+        public void QueuedFlagsOfSeveralMessagesReachTheServerAndTheDatabaseEachWithItsOwnFlag()
+        {
+            string[] subjects = { ProgramMail.Send(), ProgramMail.Send(), null };
+            FormMessages window = OpenWithNewMessage(out subjects[2]);
+            DataGridView grid = ProgramMail.Field<DataGridView>(window, "dataGridViewMessages");
+            string[] flags = { @"\Flagged", @"\Seen", @"\Seen" };
+
+            // As UpdateFlags queues the commands of marked rows for the flag worker.
+            for (int i = 0; i < 3; i++)
+            {
+                Assert.True(ProgramMail.Wait(() => Row(grid, subjects[i]) >= 0, 10000));
+                string uid = ((DataRowView)grid.Rows[Row(grid, subjects[i])].DataBoundItem)["MessageUid"].ToString();
+                ProgramMail.Field<C_Messages>(window, "messages").UpdateFlagsQueue.Enqueue(new C_UpdateFlag(window.SelectedFolder, uid, IMAP_Flags_SetType.Add, flags[i]));
+            }
+            Command(window, "timerMessages_Tick");
+
+            for (int i = 0; i < 3; i++)
+            {
+                Assert.Contains(flags[i], ProgramMail.Flags("INBOX", subjects[i]));
+                Assert.Contains(flags[i], (string)MailJobsTests.Scalar("SELECT FLAGS FROM T_MESSAGES WHERE SUBJECT = @p", subjects[i]));
+            }
             window.Dispose();
         }
 
