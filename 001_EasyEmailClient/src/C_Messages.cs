@@ -3035,6 +3035,7 @@ namespace EasyEmailClient
                 try
                 {
                     string messageUid = rowMessage.GetFieldValueString("MessageUid");
+                    string flagsStr = rowMessage.GetFieldValueString("Flags");
                     int recordEffected = 0;
                     // delete local or move to trash folde
                     if (isTrashFolder)
@@ -3058,7 +3059,6 @@ namespace EasyEmailClient
                     // do that if isTrashFolder and POP3
                     if (!isTrashFolder | fromFolder.Account.ServerTypeIncoming == C_Email.AccountType.IMAP)
                     {
-                        string flagsStr = rowMessage.GetFieldValueString("Flags");
                         // copy folder to queue
                         C_MoveMessage moveMessage = new C_MoveMessage(fromFolder, toFolder, messageUid, true, flagsStr);
                         this.MoveMessage(moveMessage);

@@ -209,6 +209,25 @@ namespace EasyEmail.Tests
         }
 
         [Fact]
+        public void DeleteInTheReaderWindowMovesTheMessageToTrashOnTheServer()
+        {
+            string subject;
+            FormMessages window = OpenWithNewMessage(out subject);
+
+            ProgramMail.Dialogs(() => ProgramMail.Call(window, "OpenMessage"), form =>
+            {
+                if (!(form is FormMessageReadOnly))
+                    return false;
+                ProgramMail.Call(form, "toolStripButtonDelete_Click");
+                return true;
+            }, null);
+
+            Assert.Null(ProgramMail.Flags("INBOX", subject));
+            Assert.NotNull(ProgramMail.Flags("Trash", subject));
+            window.Dispose();
+        }
+
+        [Fact]
         public void CopyMoveSpamAndDeleteTakeTheMessageToTheirFoldersOnTheServer()
         {
             string subject;
