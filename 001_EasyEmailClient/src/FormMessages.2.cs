@@ -468,6 +468,8 @@ namespace EasyEmailClient
                         }
                         variable["DateTime"] = date;
                     }
+                    // The added column is no change of the stored message.
+                    ds.Tables["T_Messages"].AcceptChanges();
                 }
             }
 

@@ -228,6 +228,19 @@ namespace EasyEmail.Tests
         }
 
         [Fact]
+        public void ShowImagesInThePreviewIsRememberedForTheMessage()
+        {
+            string subject;
+            FormMessages window = OpenWithNewMessage(out subject, "<html><body><img src=\"http://127.0.0.1:8199/a.png\"></body></html>");
+            Assert.True(ProgramMail.Field<Control>(window, "flowLayoutPanelBlocked").Visible);
+
+            ProgramMail.Call(window, "linkLabelEnableBlockedImages_LinkClicked", null, null);
+
+            Assert.Contains(",P,", (string)MailJobsTests.Scalar("SELECT STAT FROM T_MESSAGES WHERE SUBJECT = @p", subject));
+            window.Dispose();
+        }
+
+        [Fact]
         public void CopyMoveSpamAndDeleteTakeTheMessageToTheirFoldersOnTheServer()
         {
             string subject;
