@@ -878,6 +878,9 @@ namespace EasyEmailClient
         {
             if (Program.FormBuddies.AppMode == C_Functions.AppMode.Trial)
             {
+                // A refused search leaves no clause of its own for the next one.
+                _sqlWherePriority = null;
+                _sqlOrderByPriority = null;
                 var form = new FormLimitation();
                 form.ShowDialog();
                 return;

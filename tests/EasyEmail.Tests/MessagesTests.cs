@@ -241,6 +241,22 @@ namespace EasyEmail.Tests
         }
 
         [Fact]
+        public void RefusedCleanUpSuggestionLeavesTheNextSearchAsTyped()
+        {
+            string subject;
+            FormMessages window = OpenWithNewMessage(out subject);
+            List<string> closed = new List<string>();
+
+            ProgramMail.Dialogs(() => ProgramMail.Call(window, "toolStripMenuItemOldMessages_Click"), null, closed);
+            ProgramMail.Field<TextBox>(window, "textBoxSearch").Text = subject;
+            ProgramMail.Call(window, "textBoxSearch_KeyDown", null, new KeyEventArgs(Keys.Enter));
+
+            Assert.Contains(closed, c => c.StartsWith("FormLimitation"));
+            Assert.True(ProgramMail.Wait(() => Row(ProgramMail.Field<DataGridView>(window, "dataGridViewMessages"), subject) >= 0, 10000));
+            window.Dispose();
+        }
+
+        [Fact]
         public void CopyMoveSpamAndDeleteTakeTheMessageToTheirFoldersOnTheServer()
         {
             string subject;
