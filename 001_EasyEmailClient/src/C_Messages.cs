@@ -3036,6 +3036,7 @@ namespace EasyEmailClient
                 try
                 {
                     string messageUid = rowMessage.GetFieldValueString("MessageUid");
+                    string flagsStr = rowMessage.GetFieldValueString("Flags");
                     int recordEffected = 0;
                     // delete local or move to trash folde
                     if (isTrashFolder)
@@ -3059,7 +3060,6 @@ namespace EasyEmailClient
                     // do that if isTrashFolder and POP3
                     if (!isTrashFolder | fromFolder.Account.ServerTypeIncoming == C_Email.AccountType.IMAP)
                     {
-                        string flagsStr = rowMessage.GetFieldValueString("Flags");
                         // copy folder to queue
                         C_MoveMessage moveMessage = new C_MoveMessage(fromFolder, toFolder, messageUid, true, flagsStr);
                         this.MoveMessage(moveMessage);
@@ -3194,8 +3194,8 @@ namespace EasyEmailClient
 
         /// <summary>
         /// Stores the flags on the IMAP server for the given uid list, then runs UpdateMessageFlags
-        /// once per uid. Each run uses updateFlag's own folder and MessageUid. Nothing happens for
-        /// POP3 accounts or for an empty list.
+        /// once per uid, with updateFlag's folder and flags. Nothing happens for POP3 accounts or
+        /// for an empty list.
         /// </summary>
         public void UpdateFlagsIMAPServer(C_UpdateFlag updateFlag, string messagesStr)
         {
@@ -3211,7 +3211,7 @@ namespace EasyEmailClient
                         string[] uids = messagesStr.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                         foreach (string uid in uids)
                         {
-                            this.UpdateMessageFlags(updateFlag);
+                            this.UpdateMessageFlags(new C_UpdateFlag(updateFlag.Folder, uid, updateFlag.SetType, updateFlag.FlagsStr));
                         }
                     }
                     catch
