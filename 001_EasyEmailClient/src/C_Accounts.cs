@@ -158,6 +158,11 @@ namespace EasyEmailClient
                 account.EncryptionType = GetEnum(row, "EncryptionType", account.EncryptionType);
                 account.IsDefaultAccount = GetBool(row, "IsDefaultAccount", false);
                 account.RememberPasswordOutgoing = GetBool(row, "RememberPasswordOutgoing", false);
+                // STAT keeps the send mode, antispam mode and antispam action as "n;n;n".
+                string[] stat = (C_Functions.GetFieldValueString(row, "Stat") + ";;").Split(';');
+                account.SendMessageMode = GetEnum(stat[0], account.SendMessageMode);
+                account.AntispamMode = GetEnum(stat[1], account.AntispamMode);
+                account.AntispamAction = GetEnum(stat[2], account.AntispamAction);
                 Add(account);
             }
         }
@@ -202,6 +207,7 @@ namespace EasyEmailClient
                     row["EncryptionType"] = account.EncryptionType.ToString();
                     row["IsDefaultAccount"] = account.IsDefaultAccount.ToString();
                     row["RememberPasswordOutgoing"] = account.RememberPasswordOutgoing.ToString();
+                    row["Stat"] = (int)account.SendMessageMode + ";" + (int)account.AntispamMode + ";" + (int)account.AntispamAction;
                     if (row.RowState == DataRowState.Detached)
                     {
                         tab.Rows.Add(row);
@@ -262,6 +268,15 @@ namespace EasyEmailClient
         {
             T value;
             return Enum.TryParse(C_Functions.GetFieldValueString(row, fieldName), true, out value) ? value : defaultValue;
+        }
+
+        /// <summary>
+        /// The enum value of a name or number; the default when the text holds none.
+        /// </summary>
+        private static T GetEnum<T>(string text, T defaultValue) where T : struct
+        {
+            T value;
+            return Enum.TryParse(text, true, out value) ? value : defaultValue;
         }
 
         private static object DbValue(string value)

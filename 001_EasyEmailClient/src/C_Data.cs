@@ -757,10 +757,8 @@ AND Id IN
                 if (dataSet != null && dataSet.Tables.Count == 1)
                 {
                     dataSet.Tables[0].TableName = "ACCOUNTS";
-                    // The seed is read only when the table has rows, so an empty table keeps the
-                    // default seed.
-                    if (dataSet.Tables["ACCOUNTS"].Rows.Count > 0)
-                        dataSet.Tables["ACCOUNTS"].Columns["Id"].AutoIncrementSeed = _sqLite.GetAutoincrementSeed(dbConnection, "ACCOUNTS", "Id", 0);
+                    // New rows get the Ids the insert trigger gives them, also in an empty table.
+                    dataSet.Tables["ACCOUNTS"].Columns["Id"].AutoIncrementSeed = _sqLite.GetAutoincrementSeed(dbConnection, "ACCOUNTS", "Id", 0);
 
                     FieldsLenght = C_FirebirdLite.GetFieldsLenght(_sqLite.Connection);
                     C_Accounts.SetTableAccount(dataSet.Tables[0]);

@@ -19,31 +19,39 @@ namespace EasyEmail.Tests
     }
 
     /// <summary>
-    /// The account list (J01 load, J04 add, J07 delete), the message condition of all accounts,
-    /// and an edition check of the unactivated copy.
+    /// The account list (J01 load, J04 add, J05 edit, J07 delete), the message condition of all
+    /// accounts and an edition check of the unactivated copy.
     /// </summary>
     [Collection("Program")]
     public class AccountsTests
     {
-        #region Accounts (J01, J04, J07)
+        #region Accounts (J01, J04, J05, J07)
 
         [Fact]
-        public void SavedAccountLoadsFromDatabaseIsFoundByMessageRowKeysAndDeleteRemovesIt()
+        public void SavedAndEditedAccountLoadsFromDatabaseIsFoundByMessageRowKeysAndDeleteRemovesIt()
         {
             string login = "ann" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            C_Accounts accounts = Load();
-            accounts.Add(new C_Account
+            // The list the program loaded at start, from the then empty ACCOUNTS table.
+            C_Accounts accounts = Program.FormSettings.Accounts;
+            C_Account account = new C_Account
             {
                 EmailAddress = login + "@Example.org",
                 LoginName = login + "@example.org",
                 ServerIncoming = "pop.example.org",
                 ServerTypeIncoming = C_Email.AccountType.POP3,
-                PortIncoming = 995,
+                PortIncoming = 110,
                 UseSslIncoming = true,
                 Password = "s3cr'et",
                 RememberPassword = true,
                 RowState = DataRowState.Added
-            });
+            };
+            accounts.Add(account);
+            accounts.SaveAccounts();
+            account.PortIncoming = 995;
+            account.SendMessageMode = C_Account.TSendMessageMode.SmtpSaveToSent;
+            account.AntispamMode = EasyEmailClassLibrary.C_AntispamTest.AntispamTestModeEnum.Local;
+            account.AntispamAction = C_Account.AntispamActionEnum.MoveToTrash;
+            account.RowState = DataRowState.Modified;
             accounts.SaveAccounts();
 
             C_Accounts loaded = Load();
@@ -54,11 +62,14 @@ namespace EasyEmail.Tests
             Assert.Equal(995, found.PortIncoming);
             Assert.True(found.UseSslIncoming);
             Assert.Equal("s3cr'et", found.Password);
+            Assert.Equal(C_Account.TSendMessageMode.SmtpSaveToSent, found.SendMessageMode);
+            Assert.Equal(EasyEmailClassLibrary.C_AntispamTest.AntispamTestModeEnum.Local, found.AntispamMode);
+            Assert.Equal(C_Account.AntispamActionEnum.MoveToTrash, found.AntispamAction);
             Assert.Null(loaded.FindAccount("example.net", login));
 
-            found.RowState = DataRowState.Deleted;
-            loaded.SaveAccounts();
-            Assert.Null(loaded.FindAccount("example.org", login));
+            account.RowState = DataRowState.Deleted;
+            accounts.SaveAccounts();
+            Assert.Null(accounts.FindAccount("example.org", login));
             Assert.Null(Load().FindAccount("example.org", login));
         }
 
