@@ -112,7 +112,7 @@ namespace EasyEmailClient
         private void FormAccountTemplates_KeyDown(object sender, KeyEventArgs e)
         {
             // ctrl + L keys.
-            if (e.Control && e.KeyValue == 76)
+            if (e.Control && e.KeyCode == Keys.L)
             {
                 if (openFileDialogXmlTemplate.ShowDialog() == DialogResult.OK)
                 {

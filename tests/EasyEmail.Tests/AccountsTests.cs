@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -20,7 +21,7 @@ namespace EasyEmail.Tests
 
     /// <summary>
     /// The account list (J01 load, J04 add, J05 edit, J07 delete), the message condition of all
-    /// accounts and an edition check of the unactivated copy.
+    /// accounts, account templates (J08) and an edition check of the unactivated copy.
     /// </summary>
     [Collection("Program")]
     public class AccountsTests
@@ -122,6 +123,36 @@ namespace EasyEmail.Tests
 
             Assert.NotNull(shown);
             Assert.Equal(0, tabs.SelectedIndex);
+        }
+
+        #endregion
+
+        #region Account templates (J08)
+
+        [Fact]
+        public void CtrlLImportsTheChosenTemplatesFile()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "templates" + Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(file, "<DATASET><AccountTemplates><Name>Imported Mail</Name><Domain>imported.example</Domain>" +
+                "<IncomingServerType>IMAP</IncomingServerType><IncomingServer>imap.imported.example</IncomingServer></AccountTemplates></DATASET>");
+            using (FormAccountTemplates form = new FormAccountTemplates())
+            {
+                form.Show();
+                ProgramMail.Field<OpenFileDialog>(form, "openFileDialogXmlTemplate").FileName = file;
+                // Mono's file dialog is a form; its Open button takes the file name it shows.
+                ProgramMail.Dialogs(() => ProgramMail.Call(form, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.L)),
+                    dialog =>
+                    {
+                        Button open = dialog.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Open");
+                        if (open == null)
+                            return false;
+                        open.PerformClick();
+                        return true;
+                    }, null);
+
+                Assert.Contains(ProgramMail.Field<TreeView>(form, "treeViewTemplates").Nodes.Cast<TreeNode>(), n => n.Text == "Imported Mail");
+            }
+            File.Delete(file);
         }
 
         #endregion
