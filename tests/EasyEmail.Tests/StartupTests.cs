@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using EasyEmailClient;
 using FirebirdSql.Data.FirebirdClient;
@@ -73,6 +74,14 @@ namespace EasyEmail.Tests
             Assert.True(sidebar.Width < Screen.PrimaryScreen.WorkingArea.Width / 4);
             Assert.Equal(C_Functions.AppMode.Trial, sidebar.AppMode);
             Assert.False(Program.RestartRequired);
+        }
+
+        [Fact]
+        public void ProductVersionIsTheAssemblyVersionTheUpdateCheckComparesWith()
+        {
+            // Mono's Application.ProductVersion is the entry assembly's informational version.
+            string productVersion = typeof(Program).Assembly.GetCustomAttribute<AssemblyInformationalVersionAttribute>().InformationalVersion;
+            Assert.Equal(typeof(Program).Assembly.GetName().Version, new Version(productVersion));
         }
 
         [Fact]
