@@ -40,6 +40,8 @@ namespace C_UsLibPublic
             labelSubtitle.Text = "Version " + Application.ProductVersion;
             labelAppName.Text = applicationName;
             linkLabelAppInfo.Text = statValue.PurchaseUrl;
+            labelLicenseType.Text = "Edition: " + (EasyEmailClient.C_Functions.AppMode)statValue.AppMode;
+            labelWarning.Text = "Trial days used: " + statValue.ExpiredDays;
             if (showTime != 0)
             {
                 timerAutoClose.Interval = showTime;

@@ -85,6 +85,18 @@ namespace EasyEmail.Tests
         }
 
         [Fact]
+        public void AboutBoxShowsTheEditionAndTrialDaysOfTheLicenceStatus()
+        {
+            C_UsLib.C_AppInfo.TStatValue status = Program.FormBuddies.GetStatValue();
+            using (FormAboutEasyEmail about = new FormAboutEasyEmail())
+            {
+                about.Init(status, 0, status.ApplicationName);
+                Assert.Contains("Trial", ProgramMail.Field<Label>(about, "labelLicenseType").Text);
+                Assert.Contains(status.ExpiredDays.ToString(), ProgramMail.Field<Label>(about, "labelWarning").Text);
+            }
+        }
+
+        [Fact]
         public void AddNewBuddy_ShowsTileAndSavesIt()
         {
             Program.FormBuddies.AddNewBuddy("Anna Example", "anna@example.org");
