@@ -1,7 +1,8 @@
 // Stand-in for C_UsLib.C_AppInfo of the maker's licence library, which is not available here.
 // It never activates: every install runs as the unactivated copy (Trial), and the program's own
 // edition checks limit it. ExpiredDays counts the days since this install's first run, stored on
-// the first call in the user's application data; PurchaseUrl is the App.config key "PurchaseUrl".
+// the first call in the user's application data and never replaced; PurchaseUrl is the App.config
+// key "PurchaseUrl".
 using System;
 using System.Configuration;
 using System.Globalization;
@@ -46,20 +47,24 @@ namespace C_UsLib
         }
 
         /// <summary>
-        /// Reads the status of the application; the first call of an install (or one that finds an
-        /// unreadable or future date) stores now as its first-run date. Never returns null.
+        /// Reads the status of the application; the first call of an install stores now as its
+        /// first-run date, which then stands: an unreadable or future date counts as expired.
+        /// Never returns null.
         /// </summary>
         public static TStatValue GetStatValue(string applicationName)
         {
             string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
                 "C_UsLib", applicationName + ".firstrun");
-            DateTime firstRun;
-            if (!File.Exists(path) || !DateTime.TryParse(File.ReadAllText(path), CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out firstRun)
-                || firstRun.ToUniversalTime() > DateTime.UtcNow)
+            DateTime firstRun = DateTime.UtcNow;
+            if (!File.Exists(path))
             {
-                firstRun = DateTime.UtcNow;
                 Directory.CreateDirectory(Path.GetDirectoryName(path));
                 File.WriteAllText(path, firstRun.ToString("o", CultureInfo.InvariantCulture));
+            }
+            else if (!DateTime.TryParse(File.ReadAllText(path), CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out firstRun)
+                || firstRun.ToUniversalTime() > DateTime.UtcNow)
+            {
+                firstRun = DateTime.SpecifyKind(DateTime.MinValue, DateTimeKind.Utc);
             }
             int expiredDays = (int)(DateTime.UtcNow - firstRun.ToUniversalTime()).TotalDays;
             return new TStatValue(applicationName, ConfigurationManager.AppSettings["PurchaseUrl"], expiredDays, AppModeTrial);

@@ -97,6 +97,21 @@ namespace EasyEmail.Tests
         }
 
         [Fact]
+        public void StoredFirstRunDateStandsAndAFutureOrUnreadableOneCountsAsExpired()
+        {
+            string name = "Trial" + Guid.NewGuid().ToString("N");
+            string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "C_UsLib", name + ".firstrun");
+            Assert.Equal(0, C_UsLib.C_AppInfo.GetStatValue(name).ExpiredDays);
+            foreach (string stored in new[] { DateTime.UtcNow.AddDays(40).ToString("o"), "not a date" })
+            {
+                File.WriteAllText(path, stored);
+                Assert.True(C_UsLib.C_AppInfo.GetStatValue(name).ExpiredDays > 30);
+                Assert.Equal(stored, File.ReadAllText(path));
+            }
+            File.Delete(path);
+        }
+
+        [Fact]
         public void AddNewBuddy_ShowsTileAndSavesIt()
         {
             Program.FormBuddies.AddNewBuddy("Anna Example", "anna@example.org");
