@@ -49,7 +49,8 @@ namespace EasyEmail.Tests
     }
 
     /// <summary>
-    /// Start-up (J01), the buddies sidebar (J02, J22) and the edition from the licence status.
+    /// Start-up (J01), the buddies sidebar (J02, J22), the product version the update check
+    /// compares (J53), and the edition and trial days from the licence status (J52).
     /// </summary>
     [Collection("Program")]
     public class StartupTests
