@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -19,31 +20,39 @@ namespace EasyEmail.Tests
     }
 
     /// <summary>
-    /// The account list (J01 load, J04 add, J07 delete), the message condition of all accounts,
-    /// and an edition check of the unactivated copy.
+    /// The account list (J01 load, J04 add, J05 edit, J07 delete), the message condition of all
+    /// accounts, account templates (J08) and an edition check of the unactivated copy.
     /// </summary>
     [Collection("Program")]
     public class AccountsTests
     {
-        #region Accounts (J01, J04, J07)
+        #region Accounts (J01, J04, J05, J07)
 
         [Fact]
-        public void SavedAccountLoadsFromDatabaseIsFoundByMessageRowKeysAndDeleteRemovesIt()
+        public void SavedAndEditedAccountLoadsFromDatabaseIsFoundByMessageRowKeysAndDeleteRemovesIt()
         {
             string login = "ann" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            C_Accounts accounts = Load();
-            accounts.Add(new C_Account
+            // The list the program loaded at start, from the then empty ACCOUNTS table.
+            C_Accounts accounts = Program.FormSettings.Accounts;
+            C_Account account = new C_Account
             {
                 EmailAddress = login + "@Example.org",
                 LoginName = login + "@example.org",
                 ServerIncoming = "pop.example.org",
                 ServerTypeIncoming = C_Email.AccountType.POP3,
-                PortIncoming = 995,
+                PortIncoming = 110,
                 UseSslIncoming = true,
                 Password = "s3cr'et",
                 RememberPassword = true,
                 RowState = DataRowState.Added
-            });
+            };
+            accounts.Add(account);
+            accounts.SaveAccounts();
+            account.PortIncoming = 995;
+            account.SendMessageMode = C_Account.TSendMessageMode.SmtpSaveToSent;
+            account.AntispamMode = EasyEmailClassLibrary.C_AntispamTest.AntispamTestModeEnum.Local;
+            account.AntispamAction = C_Account.AntispamActionEnum.MoveToTrash;
+            account.RowState = DataRowState.Modified;
             accounts.SaveAccounts();
 
             C_Accounts loaded = Load();
@@ -54,11 +63,14 @@ namespace EasyEmail.Tests
             Assert.Equal(995, found.PortIncoming);
             Assert.True(found.UseSslIncoming);
             Assert.Equal("s3cr'et", found.Password);
+            Assert.Equal(C_Account.TSendMessageMode.SmtpSaveToSent, found.SendMessageMode);
+            Assert.Equal(EasyEmailClassLibrary.C_AntispamTest.AntispamTestModeEnum.Local, found.AntispamMode);
+            Assert.Equal(C_Account.AntispamActionEnum.MoveToTrash, found.AntispamAction);
             Assert.Null(loaded.FindAccount("example.net", login));
 
-            found.RowState = DataRowState.Deleted;
-            loaded.SaveAccounts();
-            Assert.Null(loaded.FindAccount("example.org", login));
+            account.RowState = DataRowState.Deleted;
+            accounts.SaveAccounts();
+            Assert.Null(accounts.FindAccount("example.org", login));
             Assert.Null(Load().FindAccount("example.org", login));
         }
 
@@ -111,6 +123,36 @@ namespace EasyEmail.Tests
 
             Assert.NotNull(shown);
             Assert.Equal(0, tabs.SelectedIndex);
+        }
+
+        #endregion
+
+        #region Account templates (J08)
+
+        [Fact]
+        public void CtrlLImportsTheChosenTemplatesFile()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "templates" + Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(file, "<DATASET><AccountTemplates><Name>Imported Mail</Name><Domain>imported.example</Domain>" +
+                "<IncomingServerType>IMAP</IncomingServerType><IncomingServer>imap.imported.example</IncomingServer></AccountTemplates></DATASET>");
+            using (FormAccountTemplates form = new FormAccountTemplates())
+            {
+                form.Show();
+                ProgramMail.Field<OpenFileDialog>(form, "openFileDialogXmlTemplate").FileName = file;
+                // Mono's file dialog is a form; its Open button takes the file name it shows.
+                ProgramMail.Dialogs(() => ProgramMail.Call(form, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.L)),
+                    dialog =>
+                    {
+                        Button open = dialog.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Open");
+                        if (open == null)
+                            return false;
+                        open.PerformClick();
+                        return true;
+                    }, null);
+
+                Assert.Contains(ProgramMail.Field<TreeView>(form, "treeViewTemplates").Nodes.Cast<TreeNode>(), n => n.Text == "Imported Mail");
+            }
+            File.Delete(file);
         }
 
         #endregion

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using EasyEmailClient;
 using FirebirdSql.Data.FirebirdClient;
@@ -48,7 +49,8 @@ namespace EasyEmail.Tests
     }
 
     /// <summary>
-    /// Start-up (J01), the buddies sidebar (J02, J22) and the edition from the licence status.
+    /// Start-up (J01), the buddies sidebar (J02, J22), the product version the update check
+    /// compares (J53), and the edition and trial days from the licence status (J52).
     /// </summary>
     [Collection("Program")]
     public class StartupTests
@@ -73,6 +75,41 @@ namespace EasyEmail.Tests
             Assert.True(sidebar.Width < Screen.PrimaryScreen.WorkingArea.Width / 4);
             Assert.Equal(C_Functions.AppMode.Trial, sidebar.AppMode);
             Assert.False(Program.RestartRequired);
+        }
+
+        [Fact]
+        public void ProductVersionIsTheAssemblyVersionTheUpdateCheckComparesWith()
+        {
+            // Mono's Application.ProductVersion is the entry assembly's informational version.
+            string productVersion = typeof(Program).Assembly.GetCustomAttribute<AssemblyInformationalVersionAttribute>().InformationalVersion;
+            Assert.Equal(typeof(Program).Assembly.GetName().Version, new Version(productVersion));
+        }
+
+        [Fact]
+        public void AboutBoxShowsTheEditionAndTrialDaysOfTheLicenceStatus()
+        {
+            C_UsLib.C_AppInfo.TStatValue status = Program.FormBuddies.GetStatValue();
+            using (FormAboutEasyEmail about = new FormAboutEasyEmail())
+            {
+                about.Init(status, 0, status.ApplicationName);
+                Assert.Contains("Trial", ProgramMail.Field<Label>(about, "labelLicenseType").Text);
+                Assert.Contains(status.ExpiredDays.ToString(), ProgramMail.Field<Label>(about, "labelWarning").Text);
+            }
+        }
+
+        [Fact]
+        public void StoredFirstRunDateStandsAndAFutureOrUnreadableOneCountsAsExpired()
+        {
+            string name = "Trial" + Guid.NewGuid().ToString("N");
+            string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "C_UsLib", name + ".firstrun");
+            Assert.Equal(0, C_UsLib.C_AppInfo.GetStatValue(name).ExpiredDays);
+            foreach (string stored in new[] { DateTime.UtcNow.AddDays(40).ToString("o"), "not a date" })
+            {
+                File.WriteAllText(path, stored);
+                Assert.True(C_UsLib.C_AppInfo.GetStatValue(name).ExpiredDays > 30);
+                Assert.Equal(stored, File.ReadAllText(path));
+            }
+            File.Delete(path);
         }
 
         [Fact]
