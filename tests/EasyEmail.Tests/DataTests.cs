@@ -41,7 +41,7 @@ namespace EasyEmail.Tests
         }
 
         [Fact]
-        public void FirstRunCopiesTheTemplateWhichHoldsTheRequiredVersion()
+        public void FirstRunCopiesTheTemplateAndStoresTheRequiredVersion()
         {
             C_Data data = TempData();
 

@@ -1,4 +1,5 @@
 using System;
+using System.Data.SQLite;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -11,8 +12,8 @@ namespace EasyEmail.Tests
 {
     /// <summary>
     /// Starts the program once through Program.CreateForms with the data folder pointed at a
-    /// temporary directory (registry value DataPath, read by C_Data), and closes it afterwards.
-    /// Shared by the "Program" collection.
+    /// temporary directory (registry value DataPath, read by C_Data) that holds an old SQLite
+    /// database, and closes it afterwards. Shared by the "Program" collection.
     /// </summary>
     public class StartupFixture : IDisposable
     {
@@ -22,6 +23,13 @@ namespace EasyEmail.Tests
         {
             DataPath = Path.Combine(Path.GetTempPath(), "EasyEmailStartup" + Guid.NewGuid().ToString("N"));
             C_Functions.SetValue("DataPath", DataPath);
+            Directory.CreateDirectory(DataPath);
+            using (SQLiteConnection oldDatabase = new SQLiteConnection("Data Source=" + Path.Combine(DataPath, "EasyEmail.db")))
+            {
+                oldDatabase.Open();
+                new SQLiteCommand("CREATE TABLE Buddies (ID INTEGER PRIMARY KEY, Hidden TEXT, Name TEXT, Email TEXT); " +
+                    "INSERT INTO Buddies (Hidden, Name, Email) VALUES ('False', 'Olga Oldfile', 'olga@example.org')", oldDatabase).ExecuteNonQuery();
+            }
             Program.CreateForms();
         }
 
@@ -73,6 +81,12 @@ namespace EasyEmail.Tests
             Assert.True(sidebar.Width < Screen.PrimaryScreen.WorkingArea.Width / 4);
             Assert.Equal(C_Functions.AppMode.Trial, sidebar.AppMode);
             Assert.False(Program.RestartRequired);
+        }
+
+        [Fact]
+        public void Start_CopiesTheBuddiesOfAnOldSqliteDatabaseIntoTheNewOne()
+        {
+            Assert.Contains(Program.FormBuddies.Buddies.Buddies.Values.Cast<C_Buddy>(), b => b.EmailAddressesString == "olga@example.org");
         }
 
         [Fact]
