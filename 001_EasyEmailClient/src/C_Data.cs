@@ -1036,9 +1036,9 @@ AND Id IN
             // Pooled connections are cleared first so that the file can be deleted while the
             // program is running.
             FbConnection.ClearAllPools();
-            File.Delete(conn.Database);
             // Connections still open keep the database attached in the embedded engine, which
-            // then refuses to replace it; the restore goes to a new file that takes its name.
+            // then refuses to replace it; the restore goes to a new file that takes its name
+            // only when the restore succeeded, so a failed one leaves the database in place.
             string target = Directory.Exists(restoreToPath) ? Path.Combine(restoreToPath, Path.GetFileName(conn.Database)) : restoreToPath;
             C_FirebirdLite.RestoreDatabase(conn, restoreFromPath, target + ".restore", null);
             File.Delete(target);
@@ -1055,11 +1055,9 @@ AND Id IN
             }
             Application.DoEvents();
             Application.DoEvents();
-            // After a restore the program needs a restart; closing the buddies form starts the
-            // shutdown.
+            // After a restore the program needs a restart; FormBuddies.ShowSettings closes the
+            // buddies form once the settings dialog has closed, which starts the shutdown.
             Program.RestartRequired = true;
-            Program.FormBuddies.ForceClose = true;
-            Program.FormBuddies.Close();
         }
 
         public static long GetDatabaseSize()

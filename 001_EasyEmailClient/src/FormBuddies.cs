@@ -154,14 +154,24 @@ namespace EasyEmailClient
 
         /// <summary>
         /// Opens the settings dialog, on the account's security page when an account is given,
-        /// and applies the window settings afterwards.
+        /// and applies the window settings afterwards when it was closed with OK. After a restore
+        /// (Program.RestartRequired) the window closes instead, once the dialog's message loop has
+        /// ended, so that Application.Run returns and the program starts again.
         /// </summary>
         public void ShowSettings(C_Account account)
         {
             Program.FormSettings.FocusedAccount = account;
-            Program.FormSettings.ShowDialog(this);
+            DialogResult result = Program.FormSettings.ShowDialog(this);
             Program.FormSettings.FocusedAccount = null;
-            ApplySettings();
+            if (Program.RestartRequired)
+            {
+                ForceClose = true;
+                Close();
+            }
+            else if (result == DialogResult.OK)
+            {
+                ApplySettings();
+            }
         }
 
         /// <summary>

@@ -1216,7 +1216,8 @@ namespace EasyEmailClient
         }
 
         /// <summary>
-        /// The current data folder text is passed to the restore as its template path.
+        /// The current data folder text is passed to the restore as its template path. A failed
+        /// restore shows its error.
         /// </summary>
         private void button4_Click(object sender, EventArgs e)
         {
@@ -1225,7 +1226,14 @@ namespace EasyEmailClient
             {
                 string fileToRestore = this.openFileDialogRestore.FileName;
                 string fileTemplate = textBoxDataFolder.Text;
-                C_Data.RestoreDatabase(fileToRestore, fileTemplate,this);
+                try
+                {
+                    C_Data.RestoreDatabase(fileToRestore, fileTemplate,this);
+                }
+                catch (Exception exc)
+                {
+                    C_Exception.ShowException(exc);
+                }
             }
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -14,8 +15,8 @@ using Xunit;
 namespace EasyEmail.Tests
 {
     /// <summary>
-    /// The Firebird data layer (J01 start-up, J48 backup, J49 restore) through C_Data and C_FirebirdLite,
-    /// settings Apply (J45, J46) and e-mail templates (J37).
+    /// The Firebird data layer (J01 start-up, J48 backup, J49 restore, J50 shrink) through C_Data and
+    /// C_FirebirdLite, settings Apply and Cancel (J45, J46) and e-mail templates (J37).
     /// In the "Program" collection because C_Data's database is shared with the started program.
     /// </summary>
     [Collection("Program")]
@@ -147,6 +148,51 @@ INSERT INTO NOTES (TEXTFIELD) VALUES ('a;b');
             restored.CloseConnection();
         }
 
+        [Fact]
+        public void RestoreFromAFileThatIsNoBackupThrowsAndLeavesTheDatabase()
+        {
+            string database = new FbConnectionStringBuilder(C_Data.ConnectionString).Database;
+            string notABackup = Path.Combine(_tempFolder, "notabackup.fbk");
+            File.WriteAllText(notABackup, "no backup");
+
+            Assert.ThrowsAny<Exception>(() => C_Data.RestoreDatabase(notABackup, C_Data.DataPath, null));
+            Assert.True(File.Exists(database));
+            Assert.Equal(C_Data.RequiredDataVersion, new C_SqSetings(C_Data.ConnectionString).LoadDataVersion());
+        }
+
+        [Fact]
+        public void RestoreInTheSettingsDialogClosesTheSidebarOnceTheDialogHasClosed()
+        {
+            string backupFile = Path.Combine(_tempFolder, "restart.bak");
+            C_Data.BackupDatabaseTo(backupFile);
+            C_Accounts accounts = Program.FormSettings.Accounts;
+            // A sidebar of its own, with no accounts to receive for, stands for the program's.
+            Program.FormSettings.Accounts = new C_Accounts();
+            FormBuddies sidebar = new FormBuddies();
+            try
+            {
+                sidebar.Show();
+                ProgramMail.Dialogs(() => sidebar.ShowSettings(null), form =>
+                {
+                    if (form != Program.FormSettings)
+                        return false;
+                    // Started from the dialog's message loop as its Restore button is, so the
+                    // timer goes on to answer the message box of the restore.
+                    form.BeginInvoke(new MethodInvoker(() => C_Data.RestoreDatabase(backupFile, _tempFolder, Program.FormSettings)));
+                    return true;
+                }, null);
+
+                Assert.True(Program.RestartRequired);
+                Assert.True(sidebar.IsDisposed);
+            }
+            finally
+            {
+                Program.RestartRequired = false;
+                Program.FormSettings.Accounts = accounts;
+                sidebar.Dispose();
+            }
+        }
+
         private static T Member<T>(object form, string name)
         {
             return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
@@ -178,6 +224,31 @@ INSERT INTO NOTES (TEXTFIELD) VALUES ('a;b');
                 settings.checkBoxStayOnTop.Checked = stayOnTop;
                 language.SelectedIndex = 0;
                 Click(settings, "buttonApply_Click");
+            }
+        }
+
+        [Fact]
+        public void SettingsCancelLeavesTheSidebarAsItWas()
+        {
+            FormBuddies sidebar = Program.FormBuddies;
+            Rectangle bounds = sidebar.Bounds;
+            Point moved = new Point(bounds.X - 100, bounds.Y + 50);
+            try
+            {
+                sidebar.Location = moved;
+                ProgramMail.Dialogs(() => sidebar.ShowSettings(null), form =>
+                {
+                    Program.FormSettings.checkBoxLockPosition.Checked = true;
+                    form.DialogResult = DialogResult.Cancel;
+                    return true;
+                }, null);
+
+                Assert.Equal(moved, sidebar.Location);
+            }
+            finally
+            {
+                Program.FormSettings.checkBoxLockPosition.Checked = false;
+                sidebar.Bounds = bounds;
             }
         }
 
