@@ -1339,6 +1339,7 @@ namespace EasyEmailClient
             this.groupBoxDatabase = new System.Windows.Forms.GroupBox();
             this.label5 = new System.Windows.Forms.Label();
             this.button4 = new System.Windows.Forms.Button();
+            this.button = new System.Windows.Forms.Button();
             this.label4 = new System.Windows.Forms.Label();
             this.buttonBackUp = new System.Windows.Forms.Button();
             this.numericUpDownMaxMessages = new System.Windows.Forms.NumericUpDown();
@@ -1999,6 +2000,7 @@ namespace EasyEmailClient
             this.groupBoxDatabase.Controls.Add(this.label6);
             this.groupBoxDatabase.Controls.Add(this.label5);
             this.groupBoxDatabase.Controls.Add(this.button4);
+            this.groupBoxDatabase.Controls.Add(this.button);
             this.groupBoxDatabase.Controls.Add(this.label4);
             this.groupBoxDatabase.Controls.Add(this.buttonBackUp);
             this.groupBoxDatabase.Controls.Add(this.numericUpDownMaxMessages);
@@ -2021,6 +2023,13 @@ namespace EasyEmailClient
             this.button4.Name = "button4";
             this.button4.UseVisualStyleBackColor = true;
             this.button4.Click += new System.EventHandler(this.button4_Click);
+            // 
+            // button
+            // 
+            resources.ApplyResources(this.button, "button");
+            this.button.Name = "button";
+            this.button.UseVisualStyleBackColor = true;
+            this.button.Click += new System.EventHandler(this.button_Click);
             // 
             // label4
             // 
@@ -2438,6 +2447,7 @@ namespace EasyEmailClient
         private System.Windows.Forms.Label label4;
         public System.Windows.Forms.NumericUpDown numericUpDownMaxMessages;
         private System.Windows.Forms.Button button4;
+        private System.Windows.Forms.Button button;
         private System.Windows.Forms.GroupBox groupBox4;
         private System.Windows.Forms.Label label5;
         private System.Windows.Forms.Button buttonBackUp;

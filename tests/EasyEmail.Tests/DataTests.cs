@@ -193,6 +193,33 @@ INSERT INTO NOTES (TEXTFIELD) VALUES ('a;b');
             }
         }
 
+        [Fact]
+        public void ShrinkAsksThenSweepsTheDatabase()
+        {
+            C_Accounts accounts = Program.FormSettings.Accounts;
+            Program.FormSettings.Accounts = new C_Accounts();
+            List<string> closed = new List<string>();
+            bool asked = false;
+            try
+            {
+                ProgramMail.Dialogs(() => Click(Program.FormSettings, "button_Click"), form =>
+                {
+                    if (asked)
+                        return false;
+                    asked = true;
+                    form.DialogResult = DialogResult.Yes;
+                    return true;
+                }, closed);
+            }
+            finally
+            {
+                Program.FormSettings.Accounts = accounts;
+            }
+
+            Assert.True(asked);
+            Assert.Empty(closed);
+        }
+
         private static T Member<T>(object form, string name)
         {
             return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);

@@ -145,6 +145,15 @@ namespace EasyEmailClassLibrary
 
         private object Execute(DbConnection connection, string sql, TransactionMode withTransaction, List<FbParameter> parameters, bool scalar)
         {
+            // SQLite's "Vacuum" has no Firebird statement; Firebird's own clean-up, a sweep of
+            // the connection's database through the services API, is carried out instead.
+            if (string.Equals(sql.Trim(), "Vacuum", StringComparison.OrdinalIgnoreCase))
+            {
+                FbValidation sweep = new FbValidation(connection.ConnectionString);
+                sweep.Options = FbValidationFlags.SweepDatabase;
+                sweep.Execute();
+                return 0;
+            }
             FbCommand cmd = PrepareCommand(connection, sql, withTransaction);
             try
             {
