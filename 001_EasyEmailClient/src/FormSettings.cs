@@ -926,9 +926,9 @@ namespace EasyEmailClient
 
         /// <summary>
         /// Asks first, then shows the wait form and pumps messages so it paints before the long
-        /// work. Messages for which the AllSql condition is false are deleted, and this step is
-        /// skipped entirely when AllSql is empty. Vacuum runs without a transaction, unlike the
-        /// delete. The wait form and cursor are restored in finally, also on error.
+        /// work. Messages for which the AllSql condition is false are deleted with their bodies, and
+        /// this step is skipped entirely when AllSql is empty. Vacuum (a sweep on Firebird) follows.
+        /// The wait form and cursor are restored in finally, also on error.
         /// </summary>
         public void ShrinkDatabase()
         {
@@ -945,8 +945,10 @@ namespace EasyEmailClient
                     string allSql = Accounts.AllSql;
                     if (!String.IsNullOrEmpty(allSql))
                     {
-                        string deleteSql = @"DELETE From Messages Where NOT " + allSql;
+                        // The account columns are in T_Messages; the bodies in Messages follow by MessageGuid.
+                        string deleteSql = @"DELETE From T_Messages Where NOT " + allSql;
                         sqLite.ExecuteNonQuery(sqLite.Connection, deleteSql, C_FirebirdLite.TransactionMode.NoTransaction);
+                        sqLite.ExecuteNonQuery(sqLite.Connection, "DELETE From Messages Where NOT EXISTS (SELECT 1 From T_Messages Where T_Messages.MessageGuid = Messages.MessageGuid)", C_FirebirdLite.TransactionMode.NoTransaction);
                     }
                     sqLite.ExecuteNonQuery(sqLite.Connection, "Vacuum", C_FirebirdLite.TransactionMode.NoTransaction);
                     sqLite.CloseConnection();

@@ -194,10 +194,20 @@ INSERT INTO NOTES (TEXTFIELD) VALUES ('a;b');
         }
 
         [Fact]
-        public void ShrinkAsksThenSweepsTheDatabase()
+        public void ShrinkAsksThenDeletesTheMessagesOfRemovedAccountsAndSweepsTheDatabase()
         {
             C_Accounts accounts = Program.FormSettings.Accounts;
             Program.FormSettings.Accounts = new C_Accounts();
+            foreach (C_Account account in accounts)
+                Program.FormSettings.Accounts.Add(new C_Account { EmailAddress = account.EmailAddress, ServerIncoming = account.ServerIncoming, LoginName = account.LoginName });
+            Program.FormSettings.Accounts.Add(new C_Account { EmailAddress = "kept@kept.example", ServerIncoming = "kept.example", LoginName = "kept" });
+            string kept = Guid.NewGuid().ToString("N"), removed = Guid.NewGuid().ToString("N");
+            foreach (string guid in new[] { kept, removed })
+            {
+                string account = guid == kept ? "kept" : "removed";
+                MailJobsTests.Scalar("INSERT INTO T_MESSAGES (DATEFIELD, SERVERINCOMING, LOGINNAME, ACCOUNTID, FOLDERID, MESSAGEGUID) VALUES ('2021-06-01', '" + account + ".example', '" + account + "', 0, 0, @p)", guid);
+                MailJobsTests.Scalar("INSERT INTO MESSAGES (MESSAGEGUID) VALUES (@p)", guid);
+            }
             List<string> closed = new List<string>();
             bool asked = false;
             try
@@ -218,6 +228,11 @@ INSERT INTO NOTES (TEXTFIELD) VALUES ('a;b');
 
             Assert.True(asked);
             Assert.Empty(closed);
+            foreach (string table in new[] { "T_MESSAGES", "MESSAGES" })
+            {
+                Assert.Equal(1, Convert.ToInt32(MailJobsTests.Scalar("SELECT COUNT(*) FROM " + table + " WHERE MESSAGEGUID = @p", kept)));
+                Assert.Equal(0, Convert.ToInt32(MailJobsTests.Scalar("SELECT COUNT(*) FROM " + table + " WHERE MESSAGEGUID = @p", removed)));
+            }
         }
 
         private static T Member<T>(object form, string name)
