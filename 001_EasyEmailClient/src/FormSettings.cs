@@ -926,9 +926,9 @@ namespace EasyEmailClient
 
         /// <summary>
         /// Asks first, then shows the wait form and pumps messages so it paints before the long
-        /// work. Messages for which the AllSql condition is false are deleted, and this step is
-        /// skipped entirely when AllSql is empty. Vacuum runs without a transaction, unlike the
-        /// delete. The wait form and cursor are restored in finally, also on error.
+        /// work. Messages for which the AllSql condition is false are deleted with their bodies, and
+        /// this step is skipped entirely when AllSql is empty. Vacuum (a sweep on Firebird) follows.
+        /// The wait form and cursor are restored in finally, also on error.
         /// </summary>
         public void ShrinkDatabase()
         {
@@ -945,8 +945,10 @@ namespace EasyEmailClient
                     string allSql = Accounts.AllSql;
                     if (!String.IsNullOrEmpty(allSql))
                     {
-                        string deleteSql = @"DELETE From Messages Where NOT " + allSql;
+                        // The account columns are in T_Messages; the bodies in Messages follow by MessageGuid.
+                        string deleteSql = @"DELETE From T_Messages Where NOT " + allSql;
                         sqLite.ExecuteNonQuery(sqLite.Connection, deleteSql, C_FirebirdLite.TransactionMode.NoTransaction);
+                        sqLite.ExecuteNonQuery(sqLite.Connection, "DELETE From Messages Where NOT EXISTS (SELECT 1 From T_Messages Where T_Messages.MessageGuid = Messages.MessageGuid)", C_FirebirdLite.TransactionMode.NoTransaction);
                     }
                     sqLite.ExecuteNonQuery(sqLite.Connection, "Vacuum", C_FirebirdLite.TransactionMode.NoTransaction);
                     sqLite.CloseConnection();
@@ -1216,7 +1218,8 @@ namespace EasyEmailClient
         }
 
         /// <summary>
-        /// The current data folder text is passed to the restore as its template path.
+        /// The current data folder text is passed to the restore as its template path. A failed
+        /// restore shows its error.
         /// </summary>
         private void button4_Click(object sender, EventArgs e)
         {
@@ -1225,7 +1228,14 @@ namespace EasyEmailClient
             {
                 string fileToRestore = this.openFileDialogRestore.FileName;
                 string fileTemplate = textBoxDataFolder.Text;
-                C_Data.RestoreDatabase(fileToRestore, fileTemplate,this);
+                try
+                {
+                    C_Data.RestoreDatabase(fileToRestore, fileTemplate,this);
+                }
+                catch (Exception exc)
+                {
+                    C_Exception.ShowException(exc);
+                }
             }
         }
 
@@ -1331,6 +1341,7 @@ namespace EasyEmailClient
             this.groupBoxDatabase = new System.Windows.Forms.GroupBox();
             this.label5 = new System.Windows.Forms.Label();
             this.button4 = new System.Windows.Forms.Button();
+            this.button = new System.Windows.Forms.Button();
             this.label4 = new System.Windows.Forms.Label();
             this.buttonBackUp = new System.Windows.Forms.Button();
             this.numericUpDownMaxMessages = new System.Windows.Forms.NumericUpDown();
@@ -1991,6 +2002,7 @@ namespace EasyEmailClient
             this.groupBoxDatabase.Controls.Add(this.label6);
             this.groupBoxDatabase.Controls.Add(this.label5);
             this.groupBoxDatabase.Controls.Add(this.button4);
+            this.groupBoxDatabase.Controls.Add(this.button);
             this.groupBoxDatabase.Controls.Add(this.label4);
             this.groupBoxDatabase.Controls.Add(this.buttonBackUp);
             this.groupBoxDatabase.Controls.Add(this.numericUpDownMaxMessages);
@@ -2013,6 +2025,13 @@ namespace EasyEmailClient
             this.button4.Name = "button4";
             this.button4.UseVisualStyleBackColor = true;
             this.button4.Click += new System.EventHandler(this.button4_Click);
+            // 
+            // button
+            // 
+            resources.ApplyResources(this.button, "button");
+            this.button.Name = "button";
+            this.button.UseVisualStyleBackColor = true;
+            this.button.Click += new System.EventHandler(this.button_Click);
             // 
             // label4
             // 
@@ -2430,6 +2449,7 @@ namespace EasyEmailClient
         private System.Windows.Forms.Label label4;
         public System.Windows.Forms.NumericUpDown numericUpDownMaxMessages;
         private System.Windows.Forms.Button button4;
+        private System.Windows.Forms.Button button;
         private System.Windows.Forms.GroupBox groupBox4;
         private System.Windows.Forms.Label label5;
         private System.Windows.Forms.Button buttonBackUp;

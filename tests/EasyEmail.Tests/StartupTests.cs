@@ -1,4 +1,5 @@
 using System;
+using System.Data.SQLite;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -12,8 +13,8 @@ namespace EasyEmail.Tests
 {
     /// <summary>
     /// Starts the program once through Program.CreateForms with the data folder pointed at a
-    /// temporary directory (registry value DataPath, read by C_Data), and closes it afterwards.
-    /// Shared by the "Program" collection.
+    /// temporary directory (registry value DataPath, read by C_Data) that holds an old SQLite
+    /// database, and closes it afterwards. Shared by the "Program" collection.
     /// </summary>
     public class StartupFixture : IDisposable
     {
@@ -23,6 +24,13 @@ namespace EasyEmail.Tests
         {
             DataPath = Path.Combine(Path.GetTempPath(), "EasyEmailStartup" + Guid.NewGuid().ToString("N"));
             C_Functions.SetValue("DataPath", DataPath);
+            Directory.CreateDirectory(DataPath);
+            using (SQLiteConnection oldDatabase = new SQLiteConnection("Data Source=" + Path.Combine(DataPath, "EasyEmail.db")))
+            {
+                oldDatabase.Open();
+                new SQLiteCommand("CREATE TABLE Buddies (ID INTEGER PRIMARY KEY, Hidden TEXT, Name TEXT, Email TEXT); " +
+                    "INSERT INTO Buddies (Hidden, Name, Email) VALUES ('False', 'Olga Oldfile', 'olga@example.org')", oldDatabase).ExecuteNonQuery();
+            }
             Program.CreateForms();
         }
 
@@ -110,6 +118,12 @@ namespace EasyEmail.Tests
                 Assert.Equal(stored, File.ReadAllText(path));
             }
             File.Delete(path);
+        }
+
+        [Fact]
+        public void Start_CopiesTheBuddiesOfAnOldSqliteDatabaseIntoTheNewOne()
+        {
+            Assert.Contains(Program.FormBuddies.Buddies.Buddies.Values.Cast<C_Buddy>(), b => b.EmailAddressesString == "olga@example.org");
         }
 
         [Fact]
