@@ -77,6 +77,7 @@ namespace EasyEmailClient {
             InitializeComponent();
             InitForm();
             _bulkMail = bulkMail;
+            // Rows share the mailMessage field and RunAll reads each row's Exception after the handler: send each row before the next.
             _bulkMail.OnMessage += new C_BulkMail.OnMessageDelegate(_bulkMail_OnMessage);
         }
 
@@ -674,7 +675,6 @@ namespace EasyEmailClient {
                     string bodyEnd = "</body>";
                     int bodyEndIndex = htmlBody.IndexOf(bodyEnd, StringComparison.CurrentCultureIgnoreCase);
                     if (bodyEndIndex >= 0) {
-                        htmlBody = htmlBody.Remove(bodyEndIndex, bodyEnd.Length);
                         htmlBody = htmlBody.Insert(bodyEndIndex, string.Format(Properties.Resources.AddBodyText, Program.FormBuddies.GetStatValue().PurchaseUrl));
                     } else {
                         htmlBody += string.Format(Properties.Resources.AddBodyText, Program.FormBuddies.GetStatValue().PurchaseUrl);
@@ -702,7 +702,9 @@ namespace EasyEmailClient {
                     source.ContentStream.Read(data, 0, (int)source.ContentStream.Length);
                     MemoryStream stream = new MemoryStream(data);
                     Attachment attachment = new Attachment(stream, source.Name, source.ContentType.MediaType);
-                    attachment.ContentId = source.ContentId;
+                    if (source.ContentId != null) {
+                        attachment.ContentId = source.ContentId;
+                    }
                     attachment.ContentStream.Seek(0L, SeekOrigin.Begin);
                     if (source.ContentDisposition != null) {
                         attachment.ContentDisposition.Inline = source.ContentDisposition.Inline;
@@ -739,7 +741,11 @@ namespace EasyEmailClient {
                     C_Exception.ShowException(ex);
                 }
             }
-            if (plainView != null) {
+            if (plainView != null && attachmentCount > 0) {
+                // With attachments Mono's SmtpClient leaves the alternate views out of every part unless Body is set: the text goes in Body, the first view.
+                message.Body = Global_Fun.Convert(plainText, Encoding.Default, encoding);
+                message.IsBodyHtml = false;
+            } else if (plainView != null) {
                 message.AlternateViews.Add(plainView);
             }
             if (htmlView != null) {

@@ -13,6 +13,8 @@ using EasyEmailClassLibrary;
 using EasyEmailClient;
 using LumiSoft.Net.IMAP;
 using LumiSoft.Net.IMAP.Client;
+using LumiSoft.Net.Mail;
+using LumiSoft.Net.MIME;
 using LumiSoft.Net.POP3.Client;
 using Xunit;
 
@@ -334,6 +336,21 @@ namespace EasyEmail.Tests
             return MailTests.Headers(new C_Email(), MailTests.Account(C_Email.AccountType.IMAP, 143), folder).TryGetValue(subject, out args) ? args.Flags ?? new string[0] : null;
         }
 
+        /// <summary>The whole message with this subject in the folder of mailtest, as C_Email fetches it.</summary>
+        public static Mail_Message Message(string folder, string subject)
+        {
+            C_Email email = new C_Email();
+            C_Account account = MailTests.Account(C_Email.AccountType.IMAP, 143);
+            string uid = MailTests.Headers(email, account, folder)[subject].MessageUid;
+            C_Email.EmailMessageEventArgs body = null;
+            email.OnMessageData += args => body = args;
+            IMAP_Client client = email.ConnectClientIMAP(account);
+            email.GetAllMessagesIMAP(client, folder);
+            email.GetMessagesIMAP(client, uid, true);
+            client.Disconnect();
+            return body.Email.Mime;
+        }
+
         /// <summary>Pumps the message loop until the condition holds or the time is up.</summary>
         public static bool Wait(Func<bool> condition, int milliseconds)
         {
@@ -491,7 +508,7 @@ namespace EasyEmail.Tests
         }
 
         [Fact]
-        public void DraftIsUploadedToDraftsAndStoredLocally()
+        public void DraftIsUploadedToDraftsWithItsTextAndStoredLocally()
         {
             Assert.NotNull(ProgramMail.Account);
             string subject = "Draft " + Guid.NewGuid().ToString("N");
@@ -499,12 +516,51 @@ namespace EasyEmail.Tests
             compose.Show();
             ProgramMail.Field<TextBox>(compose, "textBoxTo").Text = "someone@localhost";
             compose.textBoxSubject.Text = subject;
+            ProgramMail.Field<UsLibEmailEditor.C_EmailEditor>(compose, "c_EmailEditor").TextHtml = "<html><body><p>Draft text</p></body></html>";
 
             ProgramMail.Call(compose, "buttonDraft_Click");
 
             Assert.Contains(@"\Draft", ProgramMail.Flags("Drafts", subject));
+            Assert.Contains("<p>Draft text</p>", ProgramMail.Message("Drafts", subject).BodyHtmlText);
             Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM T_MESSAGES WHERE SUBJECT = @p", subject)));
             compose.Dispose();
+        }
+
+        [Fact]
+        public void MessageWithAnAttachmentArrivesWithItsTextTheFileAndTheFooterInsideTheBodyAndItsSentCopyKeepsThem()
+        {
+            ProgramMail.Account.SendMessageMode = C_Account.TSendMessageMode.SmtpSaveToSent;
+            string subject = "Attachment " + Guid.NewGuid().ToString("N");
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            byte[] data = new byte[3000];
+            new Random().NextBytes(data);
+            File.WriteAllBytes(Path.Combine(folder, "in report.bin"), data);
+            FormMessage compose = new FormMessage();
+            compose.Show();
+            ProgramMail.Field<TextBox>(compose, "textBoxTo").Text = "mailtest@localhost";
+            compose.textBoxSubject.Text = subject;
+            ProgramMail.Field<UsLibEmailEditor.C_EmailEditor>(compose, "c_EmailEditor").TextHtml = "<html><body><p>Typed text</p></body></html>";
+            compose.AttachFiles(new string[] { Path.Combine(folder, "in report.bin") });
+            List<string> dialogs = new List<string>();
+
+            ProgramMail.Dialogs(() =>
+            {
+                ProgramMail.Call(compose, "buttonSend_Click");
+                ProgramMail.Wait(() => compose.IsDisposed, 15000);
+            }, null, dialogs);
+
+            Assert.Empty(dialogs);
+            Assert.True(ProgramMail.Wait(() => ProgramMail.Flags("INBOX", subject) != null, 10000));
+            Mail_Message received = ProgramMail.Message("INBOX", subject);
+            Assert.Equal("Typed text", received.BodyText.Trim());
+            Assert.EndsWith("</a></p></body></html>", received.BodyHtmlText.Trim());
+            Assert.Equal("in report.bin", received.Attachments.Single().ContentDisposition.Param_FileName);
+            Assert.Equal(data, ((MIME_b_SinglepartBase)received.Attachments.Single().Body).Data);
+            Mail_Message sent = ProgramMail.Message("Sent", subject);
+            Assert.Contains("<p>Typed text</p>", sent.BodyHtmlText);
+            Assert.Equal("in report.bin", sent.Attachments.Single().ContentDisposition.Param_FileName);
+            Assert.Equal(data, ((MIME_b_SinglepartBase)sent.Attachments.Single().Body).Data);
         }
 
         #endregion

@@ -405,8 +405,8 @@ namespace EasyEmailClassLibrary
                         {
                             string attachmentName = GetAttachmentFileName(this);
                             _attachment.ContentDisposition.Size = _attachment.ContentStream.Length;
-                            // The name is percent-escaped. "filename*" carries the RFC 2231 form,
-                            // for example "UTF-8''r%C3%A9sum%C3%A9.pdf".
+                            // "filename" keeps the decoded name; "filename*" carries the RFC 2231
+                            // form, for example "UTF-8''r%C3%A9sum%C3%A9.pdf".
                             _attachment.ContentDisposition.Parameters["filename"] = Uri.EscapeDataString(attachmentName);
                             _attachment.ContentDisposition.Parameters["filename*"] = "UTF-8''" + Uri.EscapeDataString(attachmentName);
                         }

@@ -68,8 +68,17 @@ namespace EasyEmailClassLibrary
                 }
                 ContentType ct = new ContentType("text/html");
                 ct.CharSet = Message.BodyEncoding.WebName;
+                string body = Message.Body;
+                // A text kept in alternate views is written from the last (richest) view.
+                if (Message.AlternateViews.Count > 0)
+                {
+                    AlternateView view = Message.AlternateViews[Message.AlternateViews.Count - 1];
+                    ct = view.ContentType;
+                    view.ContentStream.Position = 0;
+                    body = new System.IO.StreamReader(view.ContentStream, Message.BodyEncoding).ReadToEnd();
+                }
                 MimeString += "Content-Type: " + ct.ToString() + CRLF + CRLF;
-                MimeString += Message.Body;
+                MimeString += body;
                 if (_message.Attachments.Count > 0)
                 {
                     MimeString += CRLF;
@@ -79,7 +88,7 @@ namespace EasyEmailClassLibrary
                         MimeString +=
                             "Content-Type: " + att.ContentType.ToString() + CRLF;
                         MimeString +=
-                            "Content-Disposition: attachment; filename=" + att.Name + CRLF;
+                            "Content-Disposition: attachment; filename=\"" + att.Name + "\"" + CRLF;
                         MimeString += "Content-Transfer-Encoding: base64" + CRLF;
                         MimeString += "X-Attachment-Id: " + att.ContentId + CRLF + CRLF;
                         // The stream is rewound because an earlier read of this property leaves it

@@ -325,7 +325,10 @@ namespace UsLibEmailEditor
                         attachment.ContentStream.Read(bb, 0, (int)attachment.ContentStream.Length);
                         ms = new System.IO.MemoryStream(bb);
                         attachment2 = new Attachment(ms, attachment.Name, attachment.ContentType.MediaType);
-                        attachment2.ContentId = attachment.ContentId;
+                        if (attachment.ContentId != null)
+                        {
+                            attachment2.ContentId = attachment.ContentId;
+                        }
 
                         attachment2.ContentStream.Seek(0, System.IO.SeekOrigin.Begin);
                         if (attachment.ContentDisposition != null)
