@@ -957,7 +957,7 @@ namespace EasyEmailClient {
                 MailAddress toAddress = null;
                 try {
                     if (!string.IsNullOrEmpty(emailTo)) {
-                        toAddress = new MailAddress(emailTo);
+                        toAddress = new MailAddress(EasyEmailClassLibrary.C_EmailAddressParser.Parse(emailTo)[0]);
                     }
                 } catch (Exception ex) {
                     C_Exception.ShowException(ex);

@@ -563,6 +563,43 @@ namespace EasyEmail.Tests
             Assert.Equal(data, ((MIME_b_SinglepartBase)sent.Attachments.Single().Body).Data);
         }
 
+        [Fact]
+        public void ReplyAndForwardOfAMessageToSeveralRecipientsOpenWithoutAnErrorAndTheForwardKeepsTheAttachmentName()
+        {
+            ProgramMail.Account.SendMessageMode = C_Account.TSendMessageMode.SmtpSaveToSent;
+            DataTable table = new DataTable("T_MESSAGES");
+            foreach (string column in new string[] { "EmailTo", "EmailFrom", "Subject", "DateField", "BodyType" })
+                table.Columns.Add(column);
+            table.Columns.Add("BodyText", typeof(byte[]));
+            table.Columns.Add("Source", typeof(byte[]));
+            DataRow row = table.Rows.Add("mailtest@localhost, \"Bob Other\" <bob@localhost>", "\"Ann\" <ann@localhost>", "Report", "2021-06-01 10:00:00", "TEXT", Encoding.UTF8.GetBytes("See the report."),
+                Encoding.UTF8.GetBytes("From: Ann <ann@localhost>\r\nTo: mailtest@localhost, Bob Other <bob@localhost>\r\nSubject: Report\r\nMIME-Version: 1.0\r\n"
+                + "Content-Type: multipart/mixed; boundary=\"b1\"\r\n\r\n--b1\r\nContent-Type: text/plain\r\n\r\nSee the report.\r\n"
+                + "--b1\r\nContent-Type: application/pdf\r\nContent-Transfer-Encoding: base64\r\nContent-Disposition: attachment; filename=\"in report.pdf\"\r\n\r\nAQID\r\n--b1--\r\n"));
+            FormMessage reply = new FormMessage();
+            FormMessage forward = new FormMessage();
+            List<string> dialogs = new List<string>();
+
+            ProgramMail.Dialogs(() => reply.LoadFromRow(row, FormMessage.MessageType.Reply), null, dialogs);
+            ProgramMail.Dialogs(() => forward.LoadFromRow(row, FormMessage.MessageType.Forward), null, dialogs);
+            reply.Dispose();
+            Assert.Empty(dialogs);
+            Assert.Equal("in report.pdf", forward.c_AttachmentPanelButtons.c_AttachmentsPanel.Attachments.Single().ContentDisposition.FileName);
+            string subject = "Forward " + Guid.NewGuid().ToString("N");
+            forward.Show();
+            ProgramMail.Field<TextBox>(forward, "textBoxTo").Text = "mailtest@localhost";
+            forward.textBoxSubject.Text = subject;
+            ProgramMail.Dialogs(() =>
+            {
+                ProgramMail.Call(forward, "buttonSend_Click");
+                ProgramMail.Wait(() => forward.IsDisposed, 15000);
+            }, null, dialogs);
+
+            Assert.Empty(dialogs);
+            Assert.True(ProgramMail.Wait(() => ProgramMail.Flags("INBOX", subject) != null, 10000));
+            Assert.Equal("in report.pdf", ProgramMail.Message("INBOX", subject).Attachments.Single().ContentDisposition.Param_FileName);
+        }
+
         #endregion
 
         private static C_Account LoadedAccount()

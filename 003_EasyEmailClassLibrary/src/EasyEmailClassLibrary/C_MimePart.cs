@@ -384,7 +384,7 @@ namespace EasyEmailClassLibrary
 
                         //Ok
                         MemoryStream attachmentStream = new MemoryStream(_attachmentContent);
-                        _attachment = new Attachment(attachmentStream, fileName, _contentType.Value);
+                        _attachment = new Attachment(attachmentStream, fileName ?? GetAttachmentFileName(this), _contentType.Value);
 
                         if (contentId != null)
                         {
@@ -407,7 +407,7 @@ namespace EasyEmailClassLibrary
                             _attachment.ContentDisposition.Size = _attachment.ContentStream.Length;
                             // "filename" keeps the decoded name; "filename*" carries the RFC 2231
                             // form, for example "UTF-8''r%C3%A9sum%C3%A9.pdf".
-                            _attachment.ContentDisposition.Parameters["filename"] = Uri.EscapeDataString(attachmentName);
+                            _attachment.ContentDisposition.Parameters["filename"] = attachmentName;
                             _attachment.ContentDisposition.Parameters["filename*"] = "UTF-8''" + Uri.EscapeDataString(attachmentName);
                         }
                         catch
