@@ -195,6 +195,8 @@ namespace EasyEmailClient {
             } catch (Exception ex) {
                 C_Exception.ShowException(ex);
             }
+            // Only a template picked after this asks first: Mono raises SelectedIndexChanged more than once while the combo binds.
+            _firstTimeSetTemplate = false;
         }
 
         private void BindEmailTemplate() {
@@ -231,7 +233,7 @@ namespace EasyEmailClient {
                     int bodyIndex = templateText.IndexOf("%body%", 0, StringComparison.CurrentCultureIgnoreCase);
                     if (bodyIndex >= 0) {
                         templateText = templateText.Remove(bodyIndex, 6);
-                        bodyText = templateText.Insert(bodyIndex, bodyText);
+                        templateText = templateText.Insert(bodyIndex, _firstTimeSetTemplate ? bodyText : c_EmailEditor.BodyHtml);
                     }
                     c_EmailEditor.TextHtml = templateText;
                 } catch (Exception ex) {
@@ -1477,7 +1479,6 @@ namespace EasyEmailClient {
                     _cancelTemplate = true;
                     comboBoxTemplate.SelectedIndex = previousPosition;
                 }
-                _firstTimeSetTemplate = false;
             }
         }
 

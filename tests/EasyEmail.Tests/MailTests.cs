@@ -600,6 +600,52 @@ namespace EasyEmail.Tests
             Assert.Equal("in report.pdf", ProgramMail.Message("INBOX", subject).Attachments.Single().ContentDisposition.Param_FileName);
         }
 
+        [Fact]
+        public void ComposeOpensWithoutAQuestionAndAPickedTemplatePutsTheTypedTextAtBody()
+        {
+            Assert.NotNull(ProgramMail.Account);
+            string name = "Greeting " + Guid.NewGuid().ToString("N");
+            C_EmailTemplates templates = new C_EmailTemplates();
+            DataSet dataSet = new DataSet("DATASET");
+            templates.LoadEmailTemplates(dataSet);
+            foreach (string text in new string[] { "<p>Plain</p>", "<html><body><p>Dear friend,</p>%body%<p>Regards</p></body></html>" })
+            {
+                DataRow template = dataSet.Tables[0].NewRow();
+                template["TemplateName"] = text == "<p>Plain</p>" ? "Plain " + name : name;
+                template["TemplateText"] = text;
+                template["OrderIndex"] = 1000 + dataSet.Tables[0].Rows.Count;
+                dataSet.Tables[0].Rows.Add(template);
+            }
+            templates.SaveEmailTemplates(dataSet);
+            try
+            {
+                FormMessage compose = null;
+                List<string> dialogs = new List<string>();
+
+                ProgramMail.Dialogs(() => compose = new FormMessage(), null, dialogs);
+                compose.Show();
+                UsLibEmailEditor.C_EmailEditor editor = ProgramMail.Field<UsLibEmailEditor.C_EmailEditor>(compose, "c_EmailEditor");
+                editor.TextHtml = "<html><body><p>Typed words</p></body></html>";
+                ComboBox combo = ProgramMail.Field<ComboBox>(compose, "comboBoxTemplate");
+                ProgramMail.Dialogs(() => combo.SelectedIndex = combo.FindStringExact(name), form =>
+                {
+                    form.DialogResult = DialogResult.Yes;
+                    return true;
+                }, null);
+
+                Assert.Empty(dialogs);
+                Assert.Contains("<p>Dear friend,</p><p>Typed words</p><p>Regards</p>", editor.TextHtml);
+                compose.Dispose();
+            }
+            finally
+            {
+                templates.LoadEmailTemplates(dataSet);
+                foreach (DataRow template in dataSet.Tables[0].Select("TemplateName LIKE '%" + name + "'"))
+                    template.Delete();
+                templates.SaveEmailTemplates(dataSet);
+            }
+        }
+
         #endregion
 
         private static C_Account LoadedAccount()
