@@ -78,6 +78,7 @@ namespace EasyEmailClient {
             InitForm();
             _bulkMail = bulkMail;
             // Rows share the mailMessage field and RunAll reads each row's Exception after the handler: send each row before the next.
+            _sendAsynchronously = false;
             _bulkMail.OnMessage += new C_BulkMail.OnMessageDelegate(_bulkMail_OnMessage);
         }
 

@@ -370,10 +370,14 @@ namespace EasyEmail.Tests
         public static void Dialogs(Action action, Func<Form, bool> answer, List<string> closed)
         {
             HashSet<Form> seen = new HashSet<Form>();
+            HashSet<Form> closing = new HashSet<Form>();
             using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 })
             {
                 timer.Tick += delegate
                 {
+                    // A form closed while another modal form ran above it can stay open: it is closed again.
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(closing.Contains).ToList())
+                        form.Close();
                     foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !seen.Contains(f)).ToList())
                     {
                         seen.Add(form);
@@ -381,6 +385,7 @@ namespace EasyEmail.Tests
                         {
                             if (closed != null)
                                 closed.Add(form.GetType().Name + " " + form.Text);
+                            closing.Add(form);
                             form.Close();
                         }
                     }
@@ -417,7 +422,8 @@ namespace EasyEmail.Tests
 
     /// <summary>
     /// The mail jobs as the program joins them: account wizard and connection test (J04, J06),
-    /// receive and counters (J10, J11), password prompts (J09), compose, reply and drafts (J33-J35).
+    /// receive and counters (J10, J11), password prompts (J09), compose, reply and drafts (J33-J35),
+    /// templates (J37), bulk mail (J38) and attachments (J39).
     /// </summary>
     [Collection("Program")]
     public class MailJobsTests
@@ -644,6 +650,28 @@ namespace EasyEmail.Tests
                     template.Delete();
                 templates.SaveEmailTemplates(dataSet);
             }
+        }
+
+        [Fact]
+        public void BulkListSendsEveryRowAndFilesEachInSentWithoutAnError()
+        {
+            ProgramMail.Account.SendMessageMode = C_Account.TSendMessageMode.SmtpSaveToSent;
+            string subject = "Bulk " + Guid.NewGuid().ToString("N");
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(folder, "Archive"));
+            File.WriteAllText(Path.Combine(folder, "list.csv"), "To;Subject;Body\r\nmailtest@localhost;" + subject + " 1;<p>one</p>\r\nmailtest@localhost;" + subject + " 2;<p>two</p>\r\n");
+            List<string> dialogs = new List<string>();
+
+            ProgramMail.Dialogs(() =>
+            {
+                ProgramMail.Call(Program.FormBuddies, "fileSystemWatcherBulk_Created", null, new FileSystemEventArgs(WatcherChangeTypes.Created, folder, "list.csv"));
+                ProgramMail.Wait(() => ProgramMail.Flags("Sent", subject + " 1") != null && ProgramMail.Flags("Sent", subject + " 2") != null, 20000);
+            }, null, dialogs);
+
+            Assert.Empty(dialogs);
+            Assert.NotNull(ProgramMail.Flags("Sent", subject + " 1"));
+            Assert.NotNull(ProgramMail.Flags("Sent", subject + " 2"));
+            Assert.True(File.Exists(Path.Combine(folder, "Archive", "list.csv")));
         }
 
         #endregion
