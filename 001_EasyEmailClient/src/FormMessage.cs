@@ -77,6 +77,8 @@ namespace EasyEmailClient {
             InitializeComponent();
             InitForm();
             _bulkMail = bulkMail;
+            // Rows share the mailMessage field and RunAll reads each row's Exception after the handler: send each row before the next.
+            _sendAsynchronously = false;
             _bulkMail.OnMessage += new C_BulkMail.OnMessageDelegate(_bulkMail_OnMessage);
         }
 
@@ -194,6 +196,8 @@ namespace EasyEmailClient {
             } catch (Exception ex) {
                 C_Exception.ShowException(ex);
             }
+            // Only a template picked after this asks first: Mono raises SelectedIndexChanged more than once while the combo binds.
+            _firstTimeSetTemplate = false;
         }
 
         private void BindEmailTemplate() {
@@ -230,7 +234,7 @@ namespace EasyEmailClient {
                     int bodyIndex = templateText.IndexOf("%body%", 0, StringComparison.CurrentCultureIgnoreCase);
                     if (bodyIndex >= 0) {
                         templateText = templateText.Remove(bodyIndex, 6);
-                        bodyText = templateText.Insert(bodyIndex, bodyText);
+                        templateText = templateText.Insert(bodyIndex, _firstTimeSetTemplate ? bodyText : c_EmailEditor.BodyHtml);
                     }
                     c_EmailEditor.TextHtml = templateText;
                 } catch (Exception ex) {
@@ -674,7 +678,6 @@ namespace EasyEmailClient {
                     string bodyEnd = "</body>";
                     int bodyEndIndex = htmlBody.IndexOf(bodyEnd, StringComparison.CurrentCultureIgnoreCase);
                     if (bodyEndIndex >= 0) {
-                        htmlBody = htmlBody.Remove(bodyEndIndex, bodyEnd.Length);
                         htmlBody = htmlBody.Insert(bodyEndIndex, string.Format(Properties.Resources.AddBodyText, Program.FormBuddies.GetStatValue().PurchaseUrl));
                     } else {
                         htmlBody += string.Format(Properties.Resources.AddBodyText, Program.FormBuddies.GetStatValue().PurchaseUrl);
@@ -702,7 +705,9 @@ namespace EasyEmailClient {
                     source.ContentStream.Read(data, 0, (int)source.ContentStream.Length);
                     MemoryStream stream = new MemoryStream(data);
                     Attachment attachment = new Attachment(stream, source.Name, source.ContentType.MediaType);
-                    attachment.ContentId = source.ContentId;
+                    if (source.ContentId != null) {
+                        attachment.ContentId = source.ContentId;
+                    }
                     attachment.ContentStream.Seek(0L, SeekOrigin.Begin);
                     if (source.ContentDisposition != null) {
                         attachment.ContentDisposition.Inline = source.ContentDisposition.Inline;
@@ -739,7 +744,11 @@ namespace EasyEmailClient {
                     C_Exception.ShowException(ex);
                 }
             }
-            if (plainView != null) {
+            if (plainView != null && attachmentCount > 0) {
+                // With attachments Mono's SmtpClient leaves the alternate views out of every part unless Body is set: the text goes in Body, the first view.
+                message.Body = Global_Fun.Convert(plainText, Encoding.Default, encoding);
+                message.IsBodyHtml = false;
+            } else if (plainView != null) {
                 message.AlternateViews.Add(plainView);
             }
             if (htmlView != null) {
@@ -951,7 +960,7 @@ namespace EasyEmailClient {
                 MailAddress toAddress = null;
                 try {
                     if (!string.IsNullOrEmpty(emailTo)) {
-                        toAddress = new MailAddress(emailTo);
+                        toAddress = new MailAddress(EasyEmailClassLibrary.C_EmailAddressParser.Parse(emailTo)[0]);
                     }
                 } catch (Exception ex) {
                     C_Exception.ShowException(ex);
@@ -1471,7 +1480,6 @@ namespace EasyEmailClient {
                     _cancelTemplate = true;
                     comboBoxTemplate.SelectedIndex = previousPosition;
                 }
-                _firstTimeSetTemplate = false;
             }
         }
 

@@ -13,6 +13,8 @@ using EasyEmailClassLibrary;
 using EasyEmailClient;
 using LumiSoft.Net.IMAP;
 using LumiSoft.Net.IMAP.Client;
+using LumiSoft.Net.Mail;
+using LumiSoft.Net.MIME;
 using LumiSoft.Net.POP3.Client;
 using Xunit;
 
@@ -334,6 +336,21 @@ namespace EasyEmail.Tests
             return MailTests.Headers(new C_Email(), MailTests.Account(C_Email.AccountType.IMAP, 143), folder).TryGetValue(subject, out args) ? args.Flags ?? new string[0] : null;
         }
 
+        /// <summary>The whole message with this subject in the folder of mailtest, as C_Email fetches it.</summary>
+        public static Mail_Message Message(string folder, string subject)
+        {
+            C_Email email = new C_Email();
+            C_Account account = MailTests.Account(C_Email.AccountType.IMAP, 143);
+            string uid = MailTests.Headers(email, account, folder)[subject].MessageUid;
+            C_Email.EmailMessageEventArgs body = null;
+            email.OnMessageData += args => body = args;
+            IMAP_Client client = email.ConnectClientIMAP(account);
+            email.GetAllMessagesIMAP(client, folder);
+            email.GetMessagesIMAP(client, uid, true);
+            client.Disconnect();
+            return body.Email.Mime;
+        }
+
         /// <summary>Pumps the message loop until the condition holds or the time is up.</summary>
         public static bool Wait(Func<bool> condition, int milliseconds)
         {
@@ -353,10 +370,14 @@ namespace EasyEmail.Tests
         public static void Dialogs(Action action, Func<Form, bool> answer, List<string> closed)
         {
             HashSet<Form> seen = new HashSet<Form>();
+            HashSet<Form> closing = new HashSet<Form>();
             using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 })
             {
                 timer.Tick += delegate
                 {
+                    // A form closed while another modal form ran above it can stay open: it is closed again.
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(closing.Contains).ToList())
+                        form.Close();
                     foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !seen.Contains(f)).ToList())
                     {
                         seen.Add(form);
@@ -364,6 +385,7 @@ namespace EasyEmail.Tests
                         {
                             if (closed != null)
                                 closed.Add(form.GetType().Name + " " + form.Text);
+                            closing.Add(form);
                             form.Close();
                         }
                     }
@@ -400,7 +422,8 @@ namespace EasyEmail.Tests
 
     /// <summary>
     /// The mail jobs as the program joins them: account wizard and connection test (J04, J06),
-    /// receive and counters (J10, J11), password prompts (J09), compose, reply and drafts (J33-J35).
+    /// receive and counters (J10, J11), password prompts (J09), compose, reply and drafts (J33-J35),
+    /// templates (J37), bulk mail (J38) and attachments (J39).
     /// </summary>
     [Collection("Program")]
     public class MailJobsTests
@@ -535,7 +558,7 @@ namespace EasyEmail.Tests
         }
 
         [Fact]
-        public void DraftIsUploadedToDraftsAndStoredLocally()
+        public void DraftIsUploadedToDraftsWithItsTextAndStoredLocally()
         {
             Assert.NotNull(ProgramMail.Account);
             string subject = "Draft " + Guid.NewGuid().ToString("N");
@@ -543,12 +566,156 @@ namespace EasyEmail.Tests
             compose.Show();
             ProgramMail.Field<TextBox>(compose, "textBoxTo").Text = "someone@localhost";
             compose.textBoxSubject.Text = subject;
+            ProgramMail.Field<UsLibEmailEditor.C_EmailEditor>(compose, "c_EmailEditor").TextHtml = "<html><body><p>Draft text</p></body></html>";
 
             ProgramMail.Call(compose, "buttonDraft_Click");
 
             Assert.Contains(@"\Draft", ProgramMail.Flags("Drafts", subject));
+            Assert.Contains("<p>Draft text</p>", ProgramMail.Message("Drafts", subject).BodyHtmlText);
             Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM T_MESSAGES WHERE SUBJECT = @p", subject)));
             compose.Dispose();
+        }
+
+        [Fact]
+        public void MessageWithAnAttachmentArrivesWithItsTextTheFileAndTheFooterInsideTheBodyAndItsSentCopyKeepsThem()
+        {
+            ProgramMail.Account.SendMessageMode = C_Account.TSendMessageMode.SmtpSaveToSent;
+            string subject = "Attachment " + Guid.NewGuid().ToString("N");
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            byte[] data = new byte[3000];
+            new Random().NextBytes(data);
+            File.WriteAllBytes(Path.Combine(folder, "in report.bin"), data);
+            FormMessage compose = new FormMessage();
+            compose.Show();
+            ProgramMail.Field<TextBox>(compose, "textBoxTo").Text = "mailtest@localhost";
+            compose.textBoxSubject.Text = subject;
+            ProgramMail.Field<UsLibEmailEditor.C_EmailEditor>(compose, "c_EmailEditor").TextHtml = "<html><body><p>Typed text</p></body></html>";
+            compose.AttachFiles(new string[] { Path.Combine(folder, "in report.bin") });
+            List<string> dialogs = new List<string>();
+
+            ProgramMail.Dialogs(() =>
+            {
+                ProgramMail.Call(compose, "buttonSend_Click");
+                ProgramMail.Wait(() => compose.IsDisposed, 15000);
+            }, null, dialogs);
+
+            Assert.Empty(dialogs);
+            Assert.True(ProgramMail.Wait(() => ProgramMail.Flags("INBOX", subject) != null, 10000));
+            Mail_Message received = ProgramMail.Message("INBOX", subject);
+            Assert.Equal("Typed text", received.BodyText.Trim());
+            Assert.EndsWith("</a></p></body></html>", received.BodyHtmlText.Trim());
+            Assert.Equal("in report.bin", received.Attachments.Single().ContentDisposition.Param_FileName);
+            Assert.Equal(data, ((MIME_b_SinglepartBase)received.Attachments.Single().Body).Data);
+            Mail_Message sent = ProgramMail.Message("Sent", subject);
+            Assert.Contains("<p>Typed text</p>", sent.BodyHtmlText);
+            Assert.Equal("in report.bin", sent.Attachments.Single().ContentDisposition.Param_FileName);
+            Assert.Equal(data, ((MIME_b_SinglepartBase)sent.Attachments.Single().Body).Data);
+        }
+
+        [Fact]
+        public void ReplyAndForwardOfAMessageToSeveralRecipientsOpenWithoutAnErrorAndTheForwardKeepsTheAttachmentName()
+        {
+            ProgramMail.Account.SendMessageMode = C_Account.TSendMessageMode.SmtpSaveToSent;
+            DataTable table = new DataTable("T_MESSAGES");
+            foreach (string column in new string[] { "EmailTo", "EmailFrom", "Subject", "DateField", "BodyType" })
+                table.Columns.Add(column);
+            table.Columns.Add("BodyText", typeof(byte[]));
+            table.Columns.Add("Source", typeof(byte[]));
+            DataRow row = table.Rows.Add("mailtest@localhost, \"Bob Other\" <bob@localhost>", "\"Ann\" <ann@localhost>", "Report", "2021-06-01 10:00:00", "TEXT", Encoding.UTF8.GetBytes("See the report."),
+                Encoding.UTF8.GetBytes("From: Ann <ann@localhost>\r\nTo: mailtest@localhost, Bob Other <bob@localhost>\r\nSubject: Report\r\nMIME-Version: 1.0\r\n"
+                + "Content-Type: multipart/mixed; boundary=\"b1\"\r\n\r\n--b1\r\nContent-Type: text/plain\r\n\r\nSee the report.\r\n"
+                + "--b1\r\nContent-Type: application/pdf\r\nContent-Transfer-Encoding: base64\r\nContent-Disposition: attachment; filename=\"in report.pdf\"\r\n\r\nAQID\r\n--b1--\r\n"));
+            FormMessage reply = new FormMessage();
+            FormMessage forward = new FormMessage();
+            List<string> dialogs = new List<string>();
+
+            ProgramMail.Dialogs(() => reply.LoadFromRow(row, FormMessage.MessageType.Reply), null, dialogs);
+            ProgramMail.Dialogs(() => forward.LoadFromRow(row, FormMessage.MessageType.Forward), null, dialogs);
+            reply.Dispose();
+            Assert.Empty(dialogs);
+            Assert.Equal("in report.pdf", forward.c_AttachmentPanelButtons.c_AttachmentsPanel.Attachments.Single().ContentDisposition.FileName);
+            string subject = "Forward " + Guid.NewGuid().ToString("N");
+            forward.Show();
+            ProgramMail.Field<TextBox>(forward, "textBoxTo").Text = "mailtest@localhost";
+            forward.textBoxSubject.Text = subject;
+            ProgramMail.Dialogs(() =>
+            {
+                ProgramMail.Call(forward, "buttonSend_Click");
+                ProgramMail.Wait(() => forward.IsDisposed, 15000);
+            }, null, dialogs);
+
+            Assert.Empty(dialogs);
+            Assert.True(ProgramMail.Wait(() => ProgramMail.Flags("INBOX", subject) != null, 10000));
+            Assert.Equal("in report.pdf", ProgramMail.Message("INBOX", subject).Attachments.Single().ContentDisposition.Param_FileName);
+        }
+
+        [Fact]
+        public void ComposeOpensWithoutAQuestionAndAPickedTemplatePutsTheTypedTextAtBody()
+        {
+            Assert.NotNull(ProgramMail.Account);
+            string name = "Greeting " + Guid.NewGuid().ToString("N");
+            C_EmailTemplates templates = new C_EmailTemplates();
+            DataSet dataSet = new DataSet("DATASET");
+            templates.LoadEmailTemplates(dataSet);
+            foreach (string text in new string[] { "<p>Plain</p>", "<html><body><p>Dear friend,</p>%body%<p>Regards</p></body></html>" })
+            {
+                DataRow template = dataSet.Tables[0].NewRow();
+                template["TemplateName"] = text == "<p>Plain</p>" ? "Plain " + name : name;
+                template["TemplateText"] = text;
+                template["OrderIndex"] = 1000 + dataSet.Tables[0].Rows.Count;
+                dataSet.Tables[0].Rows.Add(template);
+            }
+            templates.SaveEmailTemplates(dataSet);
+            try
+            {
+                FormMessage compose = null;
+                List<string> dialogs = new List<string>();
+
+                ProgramMail.Dialogs(() => compose = new FormMessage(), null, dialogs);
+                compose.Show();
+                UsLibEmailEditor.C_EmailEditor editor = ProgramMail.Field<UsLibEmailEditor.C_EmailEditor>(compose, "c_EmailEditor");
+                editor.TextHtml = "<html><body><p>Typed words</p></body></html>";
+                ComboBox combo = ProgramMail.Field<ComboBox>(compose, "comboBoxTemplate");
+                ProgramMail.Dialogs(() => combo.SelectedIndex = combo.FindStringExact(name), form =>
+                {
+                    form.DialogResult = DialogResult.Yes;
+                    return true;
+                }, null);
+
+                Assert.Empty(dialogs);
+                Assert.Contains("<p>Dear friend,</p><p>Typed words</p><p>Regards</p>", editor.TextHtml);
+                compose.Dispose();
+            }
+            finally
+            {
+                templates.LoadEmailTemplates(dataSet);
+                foreach (DataRow template in dataSet.Tables[0].Select("TemplateName LIKE '%" + name + "'"))
+                    template.Delete();
+                templates.SaveEmailTemplates(dataSet);
+            }
+        }
+
+        [Fact]
+        public void BulkListSendsEveryRowAndFilesEachInSentWithoutAnError()
+        {
+            ProgramMail.Account.SendMessageMode = C_Account.TSendMessageMode.SmtpSaveToSent;
+            string subject = "Bulk " + Guid.NewGuid().ToString("N");
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(folder, "Archive"));
+            File.WriteAllText(Path.Combine(folder, "list.csv"), "To;Subject;Body\r\nmailtest@localhost;" + subject + " 1;<p>one</p>\r\nmailtest@localhost;" + subject + " 2;<p>two</p>\r\n");
+            List<string> dialogs = new List<string>();
+
+            ProgramMail.Dialogs(() =>
+            {
+                ProgramMail.Call(Program.FormBuddies, "fileSystemWatcherBulk_Created", null, new FileSystemEventArgs(WatcherChangeTypes.Created, folder, "list.csv"));
+                ProgramMail.Wait(() => ProgramMail.Flags("Sent", subject + " 1") != null && ProgramMail.Flags("Sent", subject + " 2") != null, 20000);
+            }, null, dialogs);
+
+            Assert.Empty(dialogs);
+            Assert.NotNull(ProgramMail.Flags("Sent", subject + " 1"));
+            Assert.NotNull(ProgramMail.Flags("Sent", subject + " 2"));
+            Assert.True(File.Exists(Path.Combine(folder, "Archive", "list.csv")));
         }
 
         #endregion

@@ -384,7 +384,7 @@ namespace EasyEmailClassLibrary
 
                         //Ok
                         MemoryStream attachmentStream = new MemoryStream(_attachmentContent);
-                        _attachment = new Attachment(attachmentStream, fileName, _contentType.Value);
+                        _attachment = new Attachment(attachmentStream, fileName ?? GetAttachmentFileName(this), _contentType.Value);
 
                         if (contentId != null)
                         {
@@ -405,9 +405,9 @@ namespace EasyEmailClassLibrary
                         {
                             string attachmentName = GetAttachmentFileName(this);
                             _attachment.ContentDisposition.Size = _attachment.ContentStream.Length;
-                            // The name is percent-escaped. "filename*" carries the RFC 2231 form,
-                            // for example "UTF-8''r%C3%A9sum%C3%A9.pdf".
-                            _attachment.ContentDisposition.Parameters["filename"] = Uri.EscapeDataString(attachmentName);
+                            // "filename" keeps the decoded name; "filename*" carries the RFC 2231
+                            // form, for example "UTF-8''r%C3%A9sum%C3%A9.pdf".
+                            _attachment.ContentDisposition.Parameters["filename"] = attachmentName;
                             _attachment.ContentDisposition.Parameters["filename*"] = "UTF-8''" + Uri.EscapeDataString(attachmentName);
                         }
                         catch
