@@ -119,6 +119,19 @@ namespace EasyEmailClient
         #endregion ATTACHMENT
 
         #region SEARCH
+        /// <summary>
+        /// Mono's image cells throw on a DBNull value (no flag or attachment icon) instead of showing
+        /// nothing, so such a cell shows an empty image.
+        /// </summary>
+        private void dataGridViewMessages_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+        {
+            if (e.Value == DBNull.Value && e.DesiredType == typeof(Image))
+            {
+                e.Value = this._emptyImage;
+                e.FormattingApplied = true;
+            }
+        }
+
         void dataGridViewMessages_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
         {
             DataGridView dataGridView = sender as DataGridView;
@@ -507,6 +520,9 @@ namespace EasyEmailClient
                             this.dsMessages = null;
                             this.dsMessages = searchData.DataSet;
                             this.bindingSourceMessages.DataSource = this.dsMessages;
+                            // Mono binds the grid's columns only when the grid's DataSource is set
+                            this.dataGridViewMessages.DataSource = null;
+                            this.dataGridViewMessages.DataSource = this.bindingSourceMessages;
                             this.enableSynchro = true;
                             firstDisplayedScrollingRowIndex = 0;
 

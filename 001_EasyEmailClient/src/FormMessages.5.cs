@@ -228,10 +228,11 @@ AND
         }
 
         void SetCurrentRow() {
-            _currentRow = bindingSourceMessages.Current as DataRowView;
+            _currentRow = null;
             try {
-                // Any failure, such as no current row or an unreadable value, leaves CurrentGuid
-                // as Guid.Empty.
+                // Any failure, such as no current row, a stale position or an unreadable value,
+                // leaves CurrentGuid as Guid.Empty.
+                _currentRow = bindingSourceMessages.Current as DataRowView;
                 CurrentGuid = new Guid(_currentRow["MessageGuid"].ToString());
             } catch {
                 CurrentGuid = Guid.Empty;

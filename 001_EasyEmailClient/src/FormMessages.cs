@@ -50,6 +50,8 @@ namespace EasyEmailClient
         private byte[] bytesClosed;
         private byte[] bytesClosedStar;
         private byte[] bytesAttachment;
+        /// <summary>Shown by the image columns for a row without an icon (DBNull).</summary>
+        private readonly System.Drawing.Bitmap _emptyImage = new System.Drawing.Bitmap(1, 1);
         private int messagesCount;
         private int messagesUnread;
         private MemoryStream memoryStreamSource;

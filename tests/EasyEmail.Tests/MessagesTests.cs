@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -115,6 +116,12 @@ namespace EasyEmail.Tests
             return nodes.Cast<TreeNode>().Select(n => n.Text == text ? n : Node(n.Nodes, text)).FirstOrDefault(n => n != null);
         }
 
+        /// <summary>The values of a field of the messages table in the order the list shows them.</summary>
+        private static List<string> Values(DataGridView grid, string field)
+        {
+            return grid.Rows.Cast<DataGridViewRow>().Select(r => ((DataRowView)r.DataBoundItem)[field]).Select(v => v == DBNull.Value ? null : v.ToString()).ToList();
+        }
+
         /// <summary>Runs a list command and waits until its flag/move worker is done.</summary>
         private static void Command(FormMessages window, string handler, params object[] args)
         {
@@ -140,6 +147,38 @@ namespace EasyEmail.Tests
             Directory.CreateDirectory(folder);
             attachment.SaveAttachment(folder);
             Assert.Equal("attached text", File.ReadAllText(Path.Combine(folder, "note.txt")));
+            window.Dispose();
+        }
+
+        [Fact]
+        public void RowsShowTheirMessageAndTheStatusBarCountsTheList()
+        {
+            string subject;
+            FormMessages window = OpenWithNewMessage(out subject);
+            DataGridView grid = ProgramMail.Field<DataGridView>(window, "dataGridViewMessages");
+            int unread = Values(grid, "Flags").Count(f => f == null || !f.ToLower().Contains(@"\seen"));
+
+            Assert.StartsWith(subject + "\r\n", (string)grid.CurrentRow.Cells["ColumnTitle"].Value);
+            Assert.Equal("Messages: " + grid.Rows.Count + ", unread: " + unread, ProgramMail.Field<ToolStripItem>(window, "toolStripStatusLabelCounts").Text);
+            Command(window, "toolStripButtonRead_Click");
+            Assert.IsAssignableFrom<Image>(grid.Rows[Row(grid, subject)].Cells["ColumnFlag"].FormattedValue);
+            window.Dispose();
+        }
+
+        [Fact]
+        public void PrevStarredGoesToTheNearestStarredRowAbove()
+        {
+            string subject;
+            FormMessages window = OpenWithNewMessage(out subject);
+            DataGridView grid = ProgramMail.Field<DataGridView>(window, "dataGridViewMessages");
+            Command(window, "toolStripButtonStar_Click");
+            int last = grid.Rows.Count - 1;
+            int starred = Values(grid, "Flags").FindLastIndex(last - 1, f => f != null && f.Contains(@"\Flagged"));
+            grid.CurrentCell = grid.Rows[last].Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+
+            ProgramMail.Call(window, "toolStripButtonPrevStared_Click");
+
+            Assert.Equal(starred, grid.CurrentRow.Index);
             window.Dispose();
         }
 
