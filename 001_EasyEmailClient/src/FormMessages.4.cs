@@ -953,12 +953,12 @@ namespace EasyEmailClient
         #region Sort by message
         private void sortByFromToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            dataGridViewMessages.Sort(ColumnEmailFrom, ListSortDirection.Ascending);
+            SortMessages(ColumnEmailFrom, ListSortDirection.Ascending);
         }
 
         private void sortByToToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            dataGridViewMessages.Sort(ColumnEmailFrom, ListSortDirection.Descending);
+            SortMessages(ColumnEmailFrom, ListSortDirection.Descending);
         }
 
         private void sortByFromToolStripMenuItem_CheckedChanged(object sender, EventArgs e)

@@ -449,42 +449,42 @@ namespace EasyEmailClient
 
         private void sortByDateAscendingToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            dataGridViewMessages.Sort(ColumnDateStr, ListSortDirection.Ascending);
+            SortMessages(ColumnDateStr, ListSortDirection.Ascending);
         }
 
         private void sortByDateDescendingToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            dataGridViewMessages.Sort(ColumnDateStr, ListSortDirection.Descending);
+            SortMessages(ColumnDateStr, ListSortDirection.Descending);
         }
 
         private void sortBySubjectAscendingToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            dataGridViewMessages.Sort(ColumnSubject, ListSortDirection.Ascending);
+            SortMessages(ColumnSubject, ListSortDirection.Ascending);
         }
 
         private void sortBySubjectDescendingToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            dataGridViewMessages.Sort(ColumnSubject, ListSortDirection.Descending);
+            SortMessages(ColumnSubject, ListSortDirection.Descending);
         }
 
         private void sortByFlagAscendingToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            dataGridViewMessages.Sort(ColumnFlag, ListSortDirection.Ascending);
+            SortMessages(ColumnFlags, ListSortDirection.Ascending);
         }
 
         private void sortByFlagDescendingToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            dataGridViewMessages.Sort(ColumnFlag, ListSortDirection.Descending);
+            SortMessages(ColumnFlags, ListSortDirection.Descending);
         }
 
         private void sortBySizeAscendingToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            dataGridViewMessages.Sort(ColumnSize, ListSortDirection.Ascending);
+            SortMessages(ColumnSize, ListSortDirection.Ascending);
         }
 
         private void sortBySizeDescendingToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            dataGridViewMessages.Sort(ColumnSize, ListSortDirection.Descending);
+            SortMessages(ColumnSize, ListSortDirection.Descending);
         }
 
         private void sortByToToolStripMenuItem_CheckedChanged(object sender, EventArgs e)
@@ -494,6 +494,17 @@ namespace EasyEmailClient
         private void buttonSort_Click(object sender, EventArgs e)
         {
             contextMenuStripGrid.Show(buttonSort, new Point(0, buttonSort.Height));
+        }
+
+        /// <summary>
+        /// Orders the list by the column's field of the messages table through the binding source
+        /// (Mono's grid does not sort on its hidden columns, and Mono's binding source takes a
+        /// field's name only as the table spells it).
+        /// </summary>
+        private void SortMessages(DataGridViewColumn column, ListSortDirection direction)
+        {
+            string field = dsMessages.Tables["T_Messages"].Columns[column.DataPropertyName].ColumnName;
+            bindingSourceMessages.Sort = field + (direction == ListSortDirection.Ascending ? " ASC" : " DESC");
         }
 
         #endregion

@@ -183,6 +183,20 @@ namespace EasyEmail.Tests
         }
 
         [Fact]
+        public void SortItemsOrderTheListBySubjectAndByFlags()
+        {
+            string subject;
+            FormMessages window = OpenWithNewMessage(out subject);
+            DataGridView grid = ProgramMail.Field<DataGridView>(window, "dataGridViewMessages");
+
+            ProgramMail.Call(window, "sortBySubjectAscendingToolStripMenuItem_Click");
+            Assert.Equal(Values(grid, "Subject").OrderBy(v => v, StringComparer.CurrentCultureIgnoreCase), Values(grid, "Subject"));
+            ProgramMail.Call(window, "sortByFlagDescendingToolStripMenuItem_Click");
+            Assert.Equal(Values(grid, "Flags").OrderByDescending(v => v, StringComparer.CurrentCultureIgnoreCase), Values(grid, "Flags"));
+            window.Dispose();
+        }
+
+        [Fact]
         public void ReaderWindowShowsTheMessageAndNextGoesToTheFollowingRow()
         {
             string subject;
