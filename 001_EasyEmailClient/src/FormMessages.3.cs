@@ -820,6 +820,10 @@ namespace EasyEmailClient
             // MARK MULTIPLE ROWS
             try
             {
+                // Mono's check box raises no CurrentCellDirtyStateChanged, so its tick is committed here,
+                // and the row's edit is ended so that the Mark is seen by the marked-rows selects
+                this.dataGridViewMessages.CommitEdit(DataGridViewDataErrorContexts.Commit);
+                this.bindingSourceMessages.EndEdit();
                 if (this._gridCtrlPressed)
                 {
                     if (this.dataGridViewMessages.CurrentRow != null)

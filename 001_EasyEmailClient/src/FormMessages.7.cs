@@ -551,7 +551,7 @@ namespace EasyEmailClient
         }
 
         /// <summary>
-        /// Value of a Mark cell ("True"/"False" text, or empty) as a bool.
+        /// Value of a Mark cell (a bool, "True"/"False" text, or empty) as a bool.
         /// </summary>
         internal static bool GetBoolValue(object value)
         {

@@ -778,7 +778,8 @@ namespace EasyEmailClient
                 // refer to the same table for the grid's mark column to bind.
                 if (!dsMessages.Tables[0].Columns.Contains("Mark"))
                 {
-                    dsMessages.Tables[0].Columns.Add("Mark");
+                    // Typed bool: Mono's check box cells read only bool values.
+                    dsMessages.Tables[0].Columns.Add("Mark", typeof(bool));
                 }
                 if (!dsMessages.Tables["T_Messages"].Columns.Contains("DateTime"))
                 {

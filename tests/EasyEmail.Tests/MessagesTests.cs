@@ -116,6 +116,16 @@ namespace EasyEmail.Tests
             return nodes.Cast<TreeNode>().Select(n => n.Text == text ? n : Node(n.Nodes, text)).FirstOrDefault(n => n != null);
         }
 
+        /// <summary>Clicks the middle of a cell with the left mouse button, as the user does.</summary>
+        private static void ClickCell(DataGridView grid, int column, int row)
+        {
+            Rectangle cell = grid.GetCellDisplayRectangle(column, row, false);
+            MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
+            ProgramMail.Call(grid, "OnMouseDown", click);
+            ProgramMail.Call(grid, "OnMouseUp", click);
+            ProgramMail.Call(grid, "OnMouseClick", click);
+        }
+
         /// <summary>The values of a field of the messages table in the order the list shows them.</summary>
         private static List<string> Values(DataGridView grid, string field)
         {
@@ -193,6 +203,22 @@ namespace EasyEmail.Tests
             Assert.Equal(Values(grid, "Subject").OrderBy(v => v, StringComparer.CurrentCultureIgnoreCase), Values(grid, "Subject"));
             ProgramMail.Call(window, "sortByFlagDescendingToolStripMenuItem_Click");
             Assert.Equal(Values(grid, "Flags").OrderByDescending(v => v, StringComparer.CurrentCultureIgnoreCase), Values(grid, "Flags"));
+            window.Dispose();
+        }
+
+        [Fact]
+        public void ClickingTheMarkBoxMarksTheRowAndClickingAgainUnmarksIt()
+        {
+            string subject;
+            FormMessages window = OpenWithNewMessage(out subject);
+            DataGridView grid = ProgramMail.Field<DataGridView>(window, "dataGridViewMessages");
+            Func<IEnumerable<string>> marked = () => ProgramMail.Field<DataSet>(window, "dsMessages").Tables["T_Messages"].Select("Mark='True'").Select(r => r["Subject"].ToString());
+            int mark = grid.Columns["ColumnMark"].Index;
+
+            ClickCell(grid, mark, grid.CurrentRow.Index);
+            Assert.Equal(new[] { subject }, marked());
+            ClickCell(grid, mark, grid.CurrentRow.Index);
+            Assert.Empty(marked());
             window.Dispose();
         }
 
