@@ -424,7 +424,7 @@ namespace EasyEmailClient
 
         private void toolStripButtonPrevMessage_Click(object sender, EventArgs e)
         {
-            if (_currentCell.RowIndex >= 0)
+            if (_currentCell.DataGridView != null && _currentCell.RowIndex >= 0)
             {
                 _currentCell.DataGridView.CurrentCell = _currentCell;
             }
@@ -435,7 +435,7 @@ namespace EasyEmailClient
 
         private void toolStripButtonNextMessage_Click(object sender, EventArgs e)
         {
-            if (_currentCell.RowIndex >= 0)
+            if (_currentCell.DataGridView != null && _currentCell.RowIndex >= 0)
             {
                 _currentCell.DataGridView.CurrentCell = _currentCell;
             }
@@ -446,7 +446,7 @@ namespace EasyEmailClient
 
         private void toolStripButtonPrevUnread_Click(object sender, EventArgs e)
         {
-            if (_currentCell.RowIndex >= 0)
+            if (_currentCell.DataGridView != null && _currentCell.RowIndex >= 0)
             {
                 _currentCell.DataGridView.CurrentCell = _currentCell;
             }
@@ -457,7 +457,7 @@ namespace EasyEmailClient
 
         private void toolStripButtonNextUnread_Click(object sender, EventArgs e)
         {
-            if (_currentCell.RowIndex >= 0)
+            if (_currentCell.DataGridView != null && _currentCell.RowIndex >= 0)
             {
                 _currentCell.DataGridView.CurrentCell = _currentCell;
             }

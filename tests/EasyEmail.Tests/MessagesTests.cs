@@ -228,18 +228,24 @@ namespace EasyEmail.Tests
             string subject;
             FormMessages window = OpenWithNewMessage(out subject);
             string shown = null, next = null;
+            Exception error = null;
 
             ProgramMail.Dialogs(() => ProgramMail.Call(window, "OpenMessage"), form =>
             {
                 if (!(form is FormMessageReadOnly))
                     return false;
                 shown = ProgramMail.Field<Label>(form, "labelSubject").Text;
-                ProgramMail.Call(form, "toolStripButtonNextMessage_Click");
+                // the list is loaded again (as after the auto-read), which replaces its rows
+                window.BindData(true, 0);
+                ProgramMail.Wait(() => !ProgramMail.Field<System.ComponentModel.BackgroundWorker>(window, "backgroundWorkerSearch").IsBusy, 10000);
+                ProgramMail.Wait(() => false, 500);
+                error = Record.Exception(() => ProgramMail.Call(form, "toolStripButtonNextMessage_Click"));
                 next = ProgramMail.Field<Label>(form, "labelSubject").Text;
                 form.Close();
                 return true;
             }, null);
 
+            Assert.Null(error);
             Assert.Equal(subject, shown);
             Assert.NotNull(next);
             Assert.NotEqual(subject, next);
