@@ -50,6 +50,8 @@ namespace EasyEmailClient
         private byte[] bytesClosed;
         private byte[] bytesClosedStar;
         private byte[] bytesAttachment;
+        /// <summary>Shown by the image columns for a row without an icon (DBNull).</summary>
+        private readonly System.Drawing.Bitmap _emptyImage = new System.Drawing.Bitmap(1, 1);
         private int messagesCount;
         private int messagesUnread;
         private MemoryStream memoryStreamSource;
@@ -776,7 +778,8 @@ namespace EasyEmailClient
                 // refer to the same table for the grid's mark column to bind.
                 if (!dsMessages.Tables[0].Columns.Contains("Mark"))
                 {
-                    dsMessages.Tables[0].Columns.Add("Mark");
+                    // Typed bool: Mono's check box cells read only bool values.
+                    dsMessages.Tables[0].Columns.Add("Mark", typeof(bool));
                 }
                 if (!dsMessages.Tables["T_Messages"].Columns.Contains("DateTime"))
                 {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -116,6 +117,22 @@ namespace EasyEmail.Tests
             return nodes.Cast<TreeNode>().Select(n => n.Text == text ? n : Node(n.Nodes, text)).FirstOrDefault(n => n != null);
         }
 
+        /// <summary>Clicks the middle of a cell with the left mouse button, as the user does.</summary>
+        private static void ClickCell(DataGridView grid, int column, int row)
+        {
+            Rectangle cell = grid.GetCellDisplayRectangle(column, row, false);
+            MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
+            ProgramMail.Call(grid, "OnMouseDown", click);
+            ProgramMail.Call(grid, "OnMouseUp", click);
+            ProgramMail.Call(grid, "OnMouseClick", click);
+        }
+
+        /// <summary>The values of a field of the messages table in the order the list shows them.</summary>
+        private static List<string> Values(DataGridView grid, string field)
+        {
+            return grid.Rows.Cast<DataGridViewRow>().Select(r => ((DataRowView)r.DataBoundItem)[field]).Select(v => v == DBNull.Value ? null : v.ToString()).ToList();
+        }
+
         /// <summary>Runs a list command and waits until its flag/move worker is done.</summary>
         private static void Command(FormMessages window, string handler, params object[] args)
         {
@@ -145,23 +162,91 @@ namespace EasyEmail.Tests
         }
 
         [Fact]
+        public void RowsShowTheirMessageAndTheStatusBarCountsTheList()
+        {
+            string subject;
+            FormMessages window = OpenWithNewMessage(out subject);
+            DataGridView grid = ProgramMail.Field<DataGridView>(window, "dataGridViewMessages");
+            int unread = Values(grid, "Flags").Count(f => f == null || !f.ToLower().Contains(@"\seen"));
+
+            Assert.StartsWith(subject + "\r\n", (string)grid.CurrentRow.Cells["ColumnTitle"].Value);
+            Assert.Equal("Messages: " + grid.Rows.Count + ", unread: " + unread, ProgramMail.Field<ToolStripItem>(window, "toolStripStatusLabelCounts").Text);
+            Command(window, "toolStripButtonRead_Click");
+            Assert.IsAssignableFrom<Image>(grid.Rows[Row(grid, subject)].Cells["ColumnFlag"].FormattedValue);
+            window.Dispose();
+        }
+
+        [Fact]
+        public void PrevStarredGoesToTheNearestStarredRowAbove()
+        {
+            string subject;
+            FormMessages window = OpenWithNewMessage(out subject);
+            DataGridView grid = ProgramMail.Field<DataGridView>(window, "dataGridViewMessages");
+            Command(window, "toolStripButtonStar_Click");
+            int last = grid.Rows.Count - 1;
+            int starred = Values(grid, "Flags").FindLastIndex(last - 1, f => f != null && f.Contains(@"\Flagged"));
+            grid.CurrentCell = grid.Rows[last].Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+
+            ProgramMail.Call(window, "toolStripButtonPrevStared_Click");
+
+            Assert.Equal(starred, grid.CurrentRow.Index);
+            window.Dispose();
+        }
+
+        [Fact]
+        public void SortItemsOrderTheListBySubjectAndByFlags()
+        {
+            string subject;
+            FormMessages window = OpenWithNewMessage(out subject);
+            DataGridView grid = ProgramMail.Field<DataGridView>(window, "dataGridViewMessages");
+
+            ProgramMail.Call(window, "sortBySubjectAscendingToolStripMenuItem_Click");
+            Assert.Equal(Values(grid, "Subject").OrderBy(v => v, StringComparer.CurrentCultureIgnoreCase), Values(grid, "Subject"));
+            ProgramMail.Call(window, "sortByFlagDescendingToolStripMenuItem_Click");
+            Assert.Equal(Values(grid, "Flags").OrderByDescending(v => v, StringComparer.CurrentCultureIgnoreCase), Values(grid, "Flags"));
+            window.Dispose();
+        }
+
+        [Fact]
+        public void ClickingTheMarkBoxMarksTheRowAndClickingAgainUnmarksIt()
+        {
+            string subject;
+            FormMessages window = OpenWithNewMessage(out subject);
+            DataGridView grid = ProgramMail.Field<DataGridView>(window, "dataGridViewMessages");
+            Func<IEnumerable<string>> marked = () => ProgramMail.Field<DataSet>(window, "dsMessages").Tables["T_Messages"].Select("Mark='True'").Select(r => r["Subject"].ToString());
+            int mark = grid.Columns["ColumnMark"].Index;
+
+            ClickCell(grid, mark, grid.CurrentRow.Index);
+            Assert.Equal(new[] { subject }, marked());
+            ClickCell(grid, mark, grid.CurrentRow.Index);
+            Assert.Empty(marked());
+            window.Dispose();
+        }
+
+        [Fact]
         public void ReaderWindowShowsTheMessageAndNextGoesToTheFollowingRow()
         {
             string subject;
             FormMessages window = OpenWithNewMessage(out subject);
             string shown = null, next = null;
+            Exception error = null;
 
             ProgramMail.Dialogs(() => ProgramMail.Call(window, "OpenMessage"), form =>
             {
                 if (!(form is FormMessageReadOnly))
                     return false;
                 shown = ProgramMail.Field<Label>(form, "labelSubject").Text;
-                ProgramMail.Call(form, "toolStripButtonNextMessage_Click");
+                // the list is loaded again (as after the auto-read), which replaces its rows
+                window.BindData(true, 0);
+                ProgramMail.Wait(() => !ProgramMail.Field<System.ComponentModel.BackgroundWorker>(window, "backgroundWorkerSearch").IsBusy, 10000);
+                ProgramMail.Wait(() => false, 500);
+                error = Record.Exception(() => ProgramMail.Call(form, "toolStripButtonNextMessage_Click"));
                 next = ProgramMail.Field<Label>(form, "labelSubject").Text;
                 form.Close();
                 return true;
             }, null);
 
+            Assert.Null(error);
             Assert.Equal(subject, shown);
             Assert.NotNull(next);
             Assert.NotEqual(subject, next);
