@@ -239,7 +239,7 @@ namespace EasyEmailClient
             checkBoxAutoOpenFirstMessage.Checked = C_Functions.GetBooleanValue("AutoOpenFirstMessage", false);
             checkBoxBulk.Checked = C_Functions.GetBooleanValue("BulkSending", true);
             checkBoxBulkPreview.Checked = C_Functions.GetBooleanValue("BulkPreview", false);
-            textBoxBulk.Text = C_Functions.GetValue("BulkPath", C_Data.DataPath + "\\EmailInterface").ToString();
+            textBoxBulk.Text = C_Functions.GetValue("BulkPath", System.IO.Path.Combine(C_Data.DataPath, "EmailInterface")).ToString();
             textBoxBulkMask.Text = C_Functions.GetValue("BulkMask", "*.*").ToString();
             textBoxBulkFieldSeparator.Text = C_Functions.GetValue("BulkFieldSeparator", ";").ToString();
             checkBoxOpenButton.Checked = C_Functions.GetBooleanValue("ShowOpenButton", true);

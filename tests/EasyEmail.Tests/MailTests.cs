@@ -701,21 +701,34 @@ namespace EasyEmail.Tests
         {
             ProgramMail.Account.SendMessageMode = C_Account.TSendMessageMode.SmtpSaveToSent;
             string subject = "Bulk " + Guid.NewGuid().ToString("N");
-            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            // the list goes into the bulk folder of the settings, which the sidebar watches; the
+            // watcher hands its events to the sidebar's window, which a shown sidebar has
+            Assert.NotEqual(IntPtr.Zero, Program.FormBuddies.Handle);
+            Program.FormSettings.checkBoxBulk.Checked = true;
+            Program.FormBuddies.SetBulkSending();
+            string folder = Program.FormSettings.textBoxBulk.Text;
+            string list = subject + ".csv";
             Directory.CreateDirectory(Path.Combine(folder, "Archive"));
-            File.WriteAllText(Path.Combine(folder, "list.csv"), "To;Subject;Body\r\nmailtest@localhost;" + subject + " 1;<p>one</p>\r\nmailtest@localhost;" + subject + " 2;<p>two</p>\r\n");
             List<string> dialogs = new List<string>();
 
-            ProgramMail.Dialogs(() =>
+            try
             {
-                ProgramMail.Call(Program.FormBuddies, "fileSystemWatcherBulk_Created", null, new FileSystemEventArgs(WatcherChangeTypes.Created, folder, "list.csv"));
-                ProgramMail.Wait(() => ProgramMail.Flags("Sent", subject + " 1") != null && ProgramMail.Flags("Sent", subject + " 2") != null, 20000);
-            }, null, dialogs);
+                ProgramMail.Dialogs(() =>
+                {
+                    File.WriteAllText(Path.Combine(folder, list), "To;Subject;Body\r\nmailtest@localhost;" + subject + " 1;<p>one</p>\r\nmailtest@localhost;" + subject + " 2;<p>two</p>\r\n");
+                    ProgramMail.Wait(() => ProgramMail.Flags("Sent", subject + " 1") != null && ProgramMail.Flags("Sent", subject + " 2") != null, 20000);
+                }, null, dialogs);
+            }
+            finally
+            {
+                Program.FormSettings.checkBoxBulk.Checked = false;
+                Program.FormBuddies.SetBulkSending();
+            }
 
             Assert.Empty(dialogs);
             Assert.NotNull(ProgramMail.Flags("Sent", subject + " 1"));
             Assert.NotNull(ProgramMail.Flags("Sent", subject + " 2"));
-            Assert.True(File.Exists(Path.Combine(folder, "Archive", "list.csv")));
+            Assert.True(File.Exists(Path.Combine(folder, "Archive", list)));
         }
 
         #endregion
