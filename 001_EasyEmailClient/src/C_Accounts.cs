@@ -266,8 +266,7 @@ namespace EasyEmailClient
 
         private static T GetEnum<T>(DataRow row, string fieldName, T defaultValue) where T : struct
         {
-            T value;
-            return Enum.TryParse(C_Functions.GetFieldValueString(row, fieldName), true, out value) ? value : defaultValue;
+            return GetEnum(C_Functions.GetFieldValueString(row, fieldName), defaultValue);
         }
 
         /// <summary>
