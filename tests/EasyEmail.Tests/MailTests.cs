@@ -364,6 +364,19 @@ namespace EasyEmail.Tests
         }
 
         /// <summary>
+        /// Presses Send in the compose window and waits until it has closed, handling the dialogs
+        /// on the way as Dialogs does.
+        /// </summary>
+        public static void PressSend(FormMessage compose, Func<Form, bool> answer, List<string> closed)
+        {
+            Dialogs(() =>
+            {
+                Call(compose, "buttonSend_Click");
+                Wait(() => compose.IsDisposed, 15000);
+            }, answer, closed);
+        }
+
+        /// <summary>
         /// Runs the action while a timer hands every modal form to answer (true = answered) or else
         /// closes it; the captions of closed forms go to closed.
         /// </summary>
@@ -537,11 +550,7 @@ namespace EasyEmail.Tests
             ProgramMail.Field<TextBox>(compose, "textBoxTo").Text = "mailtest@localhost";
             compose.textBoxSubject.Text = subject;
 
-            ProgramMail.Dialogs(() =>
-            {
-                ProgramMail.Call(compose, "buttonSend_Click");
-                ProgramMail.Wait(() => compose.IsDisposed, 15000);
-            }, form =>
+            ProgramMail.PressSend(compose, form =>
             {
                 FormOutgoingPassword password = form as FormOutgoingPassword;
                 if (password == null)
@@ -594,11 +603,7 @@ namespace EasyEmail.Tests
             compose.AttachFiles(new string[] { Path.Combine(folder, "in report.bin") });
             List<string> dialogs = new List<string>();
 
-            ProgramMail.Dialogs(() =>
-            {
-                ProgramMail.Call(compose, "buttonSend_Click");
-                ProgramMail.Wait(() => compose.IsDisposed, 15000);
-            }, null, dialogs);
+            ProgramMail.PressSend(compose, null, dialogs);
 
             Assert.Empty(dialogs);
             Assert.True(ProgramMail.Wait(() => ProgramMail.Flags("INBOX", subject) != null, 10000));
@@ -639,11 +644,7 @@ namespace EasyEmail.Tests
             forward.Show();
             ProgramMail.Field<TextBox>(forward, "textBoxTo").Text = "mailtest@localhost";
             forward.textBoxSubject.Text = subject;
-            ProgramMail.Dialogs(() =>
-            {
-                ProgramMail.Call(forward, "buttonSend_Click");
-                ProgramMail.Wait(() => forward.IsDisposed, 15000);
-            }, null, dialogs);
+            ProgramMail.PressSend(forward, null, dialogs);
 
             Assert.Empty(dialogs);
             Assert.True(ProgramMail.Wait(() => ProgramMail.Flags("INBOX", subject) != null, 10000));
