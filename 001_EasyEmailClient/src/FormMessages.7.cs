@@ -205,7 +205,6 @@ namespace EasyEmailClient
             {
                 Cursor = Cursors.WaitCursor;
                 DataRowCollection rows = messages.GetFolderMessages(sqLite.Connection, folder, true).Tables[0].Rows;
-                toolStripProgressBar.Maximum = rows.Count;
                 toolStripProgressBar.Visible = true;
                 foreach (DataRow row in rows)
                 {
@@ -215,6 +214,8 @@ namespace EasyEmailClient
                     count++;
                     File.WriteAllBytes(Path.Combine(path, ExportFileName(count, C_Functions.GetFieldValueString(row, "Subject"))), source);
                     toolStripStatusLabel.Text = string.Format(Resources.ExportProgress, count, rows.Count);
+                    // set on each step: the list's refresh, run by DoEvents, sets its own Maximum
+                    toolStripProgressBar.Maximum = rows.Count;
                     toolStripProgressBar.Value = count;
                     Application.DoEvents();
                 }

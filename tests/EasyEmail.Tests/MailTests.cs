@@ -705,6 +705,12 @@ namespace EasyEmail.Tests
             // the list goes into the bulk folder of the settings, which the sidebar watches; the
             // watcher hands its events to the sidebar's window, which a shown sidebar has
             Assert.NotEqual(IntPtr.Zero, Program.FormBuddies.Handle);
+            // xunit may run this test on another thread than the one that made the sidebar, whose
+            // queue nobody pumps then; the events go to this thread through a window made here.
+            FileSystemWatcher watcher = ProgramMail.Field<FileSystemWatcher>(Program.FormBuddies, "fileSystemWatcherBulk");
+            Form host = new Form();
+            Assert.NotEqual(IntPtr.Zero, host.Handle);
+            watcher.SynchronizingObject = host;
             Program.FormSettings.checkBoxBulk.Checked = true;
             Program.FormBuddies.SetBulkSending();
             string folder = Program.FormSettings.textBoxBulk.Text;
@@ -724,6 +730,8 @@ namespace EasyEmail.Tests
             {
                 Program.FormSettings.checkBoxBulk.Checked = false;
                 Program.FormBuddies.SetBulkSending();
+                watcher.SynchronizingObject = Program.FormBuddies;
+                host.Dispose();
             }
 
             Assert.Empty(dialogs);

@@ -433,6 +433,8 @@ namespace EasyEmail.Tests
                 + "\r\nDate: Tue, 01 Jun 2021 10:00:00 +0000\r\nMessage-ID: <" + imported.Replace(" ", "") + "@example.org>\r\nMIME-Version: 1.0\r\n"
                 + "Content-Type: text/plain; charset=utf-8\r\n\r\nImported body\r\n");
             C_Folder inbox = window.SelectedFolder;
+            // the preview of the opened message downloads its source, which the export needs
+            Assert.True(ProgramMail.Wait(() => Convert.ToInt32(MailJobsTests.Scalar("SELECT COUNT(*) FROM T_MESSAGES t JOIN MESSAGES m ON m.MESSAGEGUID = t.MESSAGEGUID WHERE t.SUBJECT = @p AND m.SOURCE IS NOT NULL", subject)) > 0, 15000));
 
             ProgramMail.Dialogs(() => new C_ImportEml(inbox, import, "*.eml").Import(), null, null);
             ProgramMail.Dialogs(() => ProgramMail.Call(window, "ExportMessages", inbox, export), null, null);
