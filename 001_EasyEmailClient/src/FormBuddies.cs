@@ -655,13 +655,16 @@ namespace EasyEmailClient
         /// </summary>
         private void fileSystemWatcherBulk_Created(object sender, FileSystemEventArgs e)
         {
-            if (!File.Exists(e.FullPath))
+            // Mono's managed watcher (used where inotify can't be had) gives Name as the full path,
+            // and its FullPath then repeats the folder.
+            string path = Path.Combine(fileSystemWatcherBulk.Path, e.Name);
+            if (!File.Exists(path))
             {
                 return;
             }
             try
             {
-                C_BulkMail bulkMail = new C_BulkMail(e.FullPath, Program.FormSettings.textBoxBulkFieldSeparator.Text, Program.FormSettings.checkBoxBulkPreview.Checked);
+                C_BulkMail bulkMail = new C_BulkMail(path, Program.FormSettings.textBoxBulkFieldSeparator.Text, Program.FormSettings.checkBoxBulkPreview.Checked);
                 bulkMail.BulkEmailsEnabled = true;
                 FormMessage formMessage = new FormMessage(bulkMail);
                 if (!formMessage.IsDisposed)

@@ -3,7 +3,8 @@
 # Two runs: the tests that start the program run in the test host's own AppDomain, because Mono hangs unloading an AppDomain
 # in which embedded Firebird ran; LibTests keep xunit's AppDomain, whose configuration file holds the App.config settings.
 cd "$(dirname "$0")/../.." || exit 1
-export FIREBIRD_LOCK=${FIREBIRD_LOCK:-$(mktemp -d)} MONO_IOMAP=all
+# The bulk folder is watched by Mono's polling watcher, as on a machine whose inotify instances are used up.
+export FIREBIRD_LOCK=${FIREBIRD_LOCK:-$(mktemp -d)} MONO_IOMAP=all MONO_MANAGED_WATCHER=1
 log=$(mktemp /tmp/easyemail-test.XXXXXX)
 dotnet build EasyEmail.slnx > $log 2>&1 || { cat $log; echo "0 passed, 1 failed"; exit 1; }
 run() {
