@@ -179,11 +179,24 @@ namespace EasyEmail.Tests
         [Fact]
         public void PrevStarredGoesToTheNearestStarredRowAbove()
         {
-            string subject;
-            FormMessages window = OpenWithNewMessage(out subject);
+            // three new messages a second apart (the list orders by the received time, in seconds):
+            // the upper two are starred, and the search starts from the lowest
+            string[] subjects = new string[3];
+            for (int i = 0; i < 2; i++)
+            {
+                subjects[i] = ProgramMail.Send();
+                ProgramMail.Wait(() => false, 1000);
+            }
+            FormMessages window = OpenWithNewMessage(out subjects[2]);
             DataGridView grid = ProgramMail.Field<DataGridView>(window, "dataGridViewMessages");
-            Command(window, "toolStripButtonStar_Click");
-            int last = grid.Rows.Count - 1;
+            Assert.True(ProgramMail.Wait(() => subjects.All(s => Row(grid, s) >= 0), 10000));
+            subjects = subjects.OrderBy(s => Row(grid, s)).ToArray();
+            for (int i = 0; i < 2; i++)
+            {
+                grid.CurrentCell = grid.Rows[Row(grid, subjects[i])].Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                Command(window, "toolStripButtonStar_Click");
+            }
+            int last = Row(grid, subjects[2]);
             int starred = Values(grid, "Flags").FindLastIndex(last - 1, f => f != null && f.Contains(@"\Flagged"));
             grid.CurrentCell = grid.Rows[last].Cells.Cast<DataGridViewCell>().First(c => c.Visible);
 
@@ -227,6 +240,9 @@ namespace EasyEmail.Tests
         public void ReaderWindowShowsTheMessageAndNextGoesToTheFollowingRow()
         {
             string subject;
+            // an older message follows the new one (the list orders by the received time, in seconds)
+            ProgramMail.Send();
+            ProgramMail.Wait(() => false, 1000);
             FormMessages window = OpenWithNewMessage(out subject);
             string shown = null, next = null;
             Exception error = null;
