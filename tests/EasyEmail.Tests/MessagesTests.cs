@@ -101,7 +101,7 @@ namespace EasyEmail.Tests
             DataGridView grid = ProgramMail.Field<DataGridView>(window, "dataGridViewMessages");
             string wanted = subject;
             Assert.True(ProgramMail.Wait(() => Row(grid, wanted) >= 0, 10000));
-            grid.CurrentCell = grid.Rows[Row(grid, subject)].Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+            MakeCurrent(grid, Row(grid, subject));
             ProgramMail.Wait(() => false, 1500);
             return window;
         }
@@ -110,6 +110,12 @@ namespace EasyEmail.Tests
         {
             DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => r.DataBoundItem is DataRowView && ((DataRowView)r.DataBoundItem)["Subject"].ToString() == subject);
             return row == null ? -1 : row.Index;
+        }
+
+        /// <summary>Makes the row current through its first visible cell, as a click on the row does.</summary>
+        private static void MakeCurrent(DataGridView grid, int row)
+        {
+            grid.CurrentCell = grid.Rows[row].Cells.Cast<DataGridViewCell>().First(c => c.Visible);
         }
 
         private static TreeNode Node(TreeNodeCollection nodes, string text)
@@ -193,12 +199,12 @@ namespace EasyEmail.Tests
             subjects = subjects.OrderBy(s => Row(grid, s)).ToArray();
             for (int i = 0; i < 2; i++)
             {
-                grid.CurrentCell = grid.Rows[Row(grid, subjects[i])].Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                MakeCurrent(grid, Row(grid, subjects[i]));
                 Command(window, "toolStripButtonStar_Click");
             }
             int last = Row(grid, subjects[2]);
             int starred = Values(grid, "Flags").FindLastIndex(last - 1, f => f != null && f.Contains(@"\Flagged"));
-            grid.CurrentCell = grid.Rows[last].Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+            MakeCurrent(grid, last);
 
             ProgramMail.Call(window, "toolStripButtonPrevStared_Click");
 
