@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace EasyEmailClient
@@ -37,12 +38,21 @@ namespace EasyEmailClient
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            Application.ThreadException += Application_ThreadException;
             CreateForms();
             Application.Run(FormBuddies);
             if (RestartRequired)
             {
                 Application.Restart();
             }
+        }
+
+        /// <summary>
+        /// Shows an error that no handler caught and lets the program go on (Mono would end it).
+        /// </summary>
+        static void Application_ThreadException(object sender, ThreadExceptionEventArgs e)
+        {
+            C_Exception.ShowException(e.Exception);
         }
     }
 }
