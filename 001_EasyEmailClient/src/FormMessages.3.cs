@@ -462,6 +462,7 @@ namespace EasyEmailClient
                 ds.Tables.Add(messagesTable);
                 AddVirtualColumns(ds);
                 sqLite.Fill(sqLite.Connection, ds, searchData.Sql, "T_Messages");
+                AddVirtualColumns(ds);
 
                 if (ds != null && ds.Tables.Count == 1)
                 {
@@ -520,6 +521,8 @@ namespace EasyEmailClient
                             this.dsMessages = null;
                             this.dsMessages = searchData.DataSet;
                             this.bindingSourceMessages.DataSource = this.dsMessages;
+                            // Mono keeps the chosen order's text but applies it only when it is set
+                            this.bindingSourceMessages.Sort = this.bindingSourceMessages.Sort;
                             // Mono binds the grid's columns only when the grid's DataSource is set
                             this.dataGridViewMessages.DataSource = null;
                             this.dataGridViewMessages.DataSource = this.bindingSourceMessages;

@@ -470,12 +470,12 @@ namespace EasyEmailClient
 
         private void sortByFlagAscendingToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            SortMessages(ColumnFlags, ListSortDirection.Ascending);
+            bindingSourceMessages.Sort = "Starred ASC";
         }
 
         private void sortByFlagDescendingToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            SortMessages(ColumnFlags, ListSortDirection.Descending);
+            bindingSourceMessages.Sort = "Starred DESC";
         }
 
         private void sortBySizeAscendingToolStripMenuItem_Click(object sender, EventArgs e)

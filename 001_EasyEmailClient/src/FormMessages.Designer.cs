@@ -441,7 +441,7 @@ namespace EasyEmailClient
             this.dataGridViewMessages.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.dataGridViewMessages.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridViewMessages_CellClick);
             this.dataGridViewMessages.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridViewMessages_CellContentClick);
-            this.dataGridViewMessages.CellContentDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridViewMessages_CellContentDoubleClick);
+            this.dataGridViewMessages.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridViewMessages_CellContentDoubleClick);
             this.dataGridViewMessages.CellFormatting += new System.Windows.Forms.DataGridViewCellFormattingEventHandler(this.dataGridViewMessages_CellFormatting);
             this.dataGridViewMessages.CellPainting += new System.Windows.Forms.DataGridViewCellPaintingEventHandler(this.dataGridViewMessages_CellPainting);
             this.dataGridViewMessages.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridViewMessages_CellValueChanged);

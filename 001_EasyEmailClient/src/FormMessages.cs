@@ -797,6 +797,12 @@ namespace EasyEmailClient
                     // the cached envelope icons.
                     dsMessages.Tables["T_Messages"].Columns.Add("Flag", typeof(byte[]));
                 }
+                if (!dsMessages.Tables["T_Messages"].Columns.Contains("Starred") && dsMessages.Tables["T_Messages"].Columns.Contains("Flags"))
+                {
+                    // 1 for a starred message, so the Flag sort items group the starred rows;
+                    // added once the filled table holds Flags.
+                    dsMessages.Tables["T_Messages"].Columns.Add("Starred", typeof(int), @"IIF(ISNULL(Flags, '') LIKE '%\Flagged%', 1, 0)");
+                }
                 if (!dsMessages.Tables["T_Messages"].Columns.Contains("Attachment"))
                 {
                     dsMessages.Tables["T_Messages"].Columns.Add("Attachment", typeof(byte[]));

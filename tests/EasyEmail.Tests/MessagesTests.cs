@@ -213,16 +213,30 @@ namespace EasyEmail.Tests
         }
 
         [Fact]
-        public void SortItemsOrderTheListBySubjectAndByFlags()
+        public void SortItemsOrderTheListBySubjectAndPutStarredRowsFirstAlsoAfterARefresh()
         {
+            // an older message, starred, below a new one that is not
+            string older = ProgramMail.Send();
+            ProgramMail.Wait(() => false, 1000);
             string subject;
             FormMessages window = OpenWithNewMessage(out subject);
             DataGridView grid = ProgramMail.Field<DataGridView>(window, "dataGridViewMessages");
+            Assert.True(ProgramMail.Wait(() => Row(grid, older) > Row(grid, subject), 10000));
+            MakeCurrent(grid, Row(grid, older));
+            Command(window, "toolStripButtonStar_Click");
+            Func<List<bool>> starred = () => Values(grid, "Flags").Select(f => f != null && f.Contains(@"\Flagged")).ToList();
 
             ProgramMail.Call(window, "sortBySubjectAscendingToolStripMenuItem_Click");
             Assert.Equal(Values(grid, "Subject").OrderBy(v => v, StringComparer.CurrentCultureIgnoreCase), Values(grid, "Subject"));
             ProgramMail.Call(window, "sortByFlagDescendingToolStripMenuItem_Click");
-            Assert.Equal(Values(grid, "Flags").OrderByDescending(v => v, StringComparer.CurrentCultureIgnoreCase), Values(grid, "Flags"));
+            Assert.Equal(starred().OrderByDescending(s => s), starred());
+            Assert.True(Row(grid, older) < Row(grid, subject));
+            DataSet shown = ProgramMail.Field<DataSet>(window, "dsMessages");
+            ProgramMail.Call(window, "RefreshMessages");
+            Assert.True(ProgramMail.Wait(() => ProgramMail.Field<DataSet>(window, "dsMessages") != shown, 10000));
+            ProgramMail.Wait(() => false, 500);
+            Assert.Equal(starred().OrderByDescending(s => s), starred());
+            Assert.True(Row(grid, older) < Row(grid, subject));
             window.Dispose();
         }
 
@@ -243,7 +257,7 @@ namespace EasyEmail.Tests
         }
 
         [Fact]
-        public void ReaderWindowShowsTheMessageAndNextGoesToTheFollowingRow()
+        public void DoubleClickedRowOpensTheReaderWhoseNextGoesToTheFollowingRow()
         {
             string subject;
             // an older message follows the new one (the list orders by the received time, in seconds)
@@ -252,11 +266,14 @@ namespace EasyEmail.Tests
             FormMessages window = OpenWithNewMessage(out subject);
             string shown = null, next = null;
             Exception error = null;
+            DataGridView grid = ProgramMail.Field<DataGridView>(window, "dataGridViewMessages");
+            int opened = 0;
 
-            ProgramMail.Dialogs(() => ProgramMail.Call(window, "OpenMessage"), form =>
+            ProgramMail.Dialogs(() => ProgramMail.Call(grid, "OnCellDoubleClick", new DataGridViewCellEventArgs(0, grid.CurrentRow.Index)), form =>
             {
                 if (!(form is FormMessageReadOnly))
                     return false;
+                opened++;
                 shown = ProgramMail.Field<Label>(form, "labelSubject").Text;
                 // the list is loaded again (as after the auto-read), which replaces its rows
                 window.BindData(true, 0);
@@ -269,6 +286,7 @@ namespace EasyEmail.Tests
             }, null);
 
             Assert.Null(error);
+            Assert.Equal(1, opened);
             Assert.Equal(subject, shown);
             Assert.NotNull(next);
             Assert.NotEqual(subject, next);
