@@ -1959,6 +1959,8 @@ namespace EasyEmailClient
                     {
                         POP3_Client pop3Client = email.ConnectClientPOP3(_account, true);
                         _account.Pop3Client = pop3Client;
+                        // Each pass that logs in clears the mark of a failed one, new mail or not.
+                        _account.IsLive = pop3Client.IsAuthenticated;
                         string lastMessageIX = null;
 
                         try
@@ -1987,8 +1989,6 @@ namespace EasyEmailClient
 
                                 if (pop3Client != null)
                                 {
-                                    _account.IsLive = pop3Client.IsAuthenticated;
-
                                     if (!pop3Client.IsConnected)
                                     {
                                         throw new Exception(EasyEmailClient.Properties.Resources.NotConnected);

@@ -343,8 +343,9 @@ namespace EasyEmailClient
         {
             try
             {
+                // Only an inbox list that no buddy or search narrows counts all the account's unread.
                 if (_selectedFolder != null && _selectedFolder.Account != null &&
-                _selectedFolder.AttributesStr.ToLower().Contains(@"\inbox"))
+                _selectedFolder.AttributesStr.ToLower().Contains(@"\inbox") && SelectedBuddy == null && string.IsNullOrEmpty(SearchText))
                 {
                     try
                     {

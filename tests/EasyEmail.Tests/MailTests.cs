@@ -517,6 +517,58 @@ namespace EasyEmail.Tests
         }
 
         [Fact]
+        public void Pop3AccountLosesTheErrorMarkOfAWrongPasswordOnTheNextGoodCheckWithoutNewMail()
+        {
+            Assert.NotNull(ProgramMail.Account);
+            C_Account account = MailTests.Account(C_Email.AccountType.POP3, 110);
+            account.EmailAddress = "mailtest@127.0.0.1";
+            Program.FormSettings.Accounts.Add(account);
+            try
+            {
+                ProgramMail.Send();
+                ProgramMail.Receive();
+                account.Password = "wrong";
+                ProgramMail.Receive();
+                Assert.Equal(-1, account.NotifyPanel.NumericValue);
+                account.Password = "secret";
+
+                ProgramMail.Receive();
+
+                Assert.NotEqual(-1, account.NotifyPanel.NumericValue);
+            }
+            finally
+            {
+                ProgramMail.Field<List<C_Account>>(Program.FormSettings.Accounts, "_accounts").Remove(account);
+            }
+        }
+
+        [Fact]
+        public void SidebarShowsTheAccountsLinkBesideItsCounterAndTheLinkOpensTheAccountsList()
+        {
+            C_Account account = ProgramMail.Account;
+            // an unread message, so the counter shows
+            ProgramMail.Send();
+            ProgramMail.Receive();
+            FlowLayoutPanel accounts = ProgramMail.Field<FlowLayoutPanel>(Program.FormBuddies, "panelAccounts");
+            LinkLabel link = accounts.Controls.Cast<Control>().SelectMany(r => r.Controls.OfType<LinkLabel>()).Single(l => l.Tag == account);
+            Program.FormBuddies.Show();
+            try
+            {
+                ProgramMail.Wait(() => false, 500);
+                Assert.True(link.Left >= account.NotifyPanel.Right && link.Top < account.NotifyPanel.Bottom, "link at " + link.Bounds);
+                Assert.True(link.Right <= link.Parent.Width && link.Bottom <= link.Parent.Height, "link at " + link.Bounds + " in " + link.Parent.Size);
+                ProgramMail.Call(link, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(link.Links[0]));
+                FormMessages window = Application.OpenForms.OfType<FormMessages>().Last();
+                Assert.Same(account, window.OpenAccount);
+                window.Dispose();
+            }
+            finally
+            {
+                Program.FormBuddies.Hide();
+            }
+        }
+
+        [Fact]
         public void AccountWithoutRememberedPasswordAsksForItOnCheck()
         {
             C_Account account = new C_Account { LoginName = "mailtest", ServerIncoming = "127.0.0.1", Password = "old", RememberPassword = false };

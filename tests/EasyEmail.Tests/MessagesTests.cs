@@ -213,6 +213,26 @@ namespace EasyEmail.Tests
         }
 
         [Fact]
+        public void BuddysListLeavesTheAccountsUnreadCounterAsItIs()
+        {
+            string subject = ProgramMail.Send();
+            ProgramMail.Receive();
+            C_NotifyPanel counter = ProgramMail.Account.NotifyPanel;
+            counter.NumericValue = 1000;
+            Program.FormBuddies.AddNewBuddy("Sender", "sender@localhost");
+            C_Buddy buddy = Program.FormBuddies.Buddies.panelBuddies.Controls.OfType<C_Buddy>().Last(b => b.labelBuddyName.Text == "Sender");
+
+            ProgramMail.Call(buddy, "C_Buddy_Click", buddy, EventArgs.Empty);
+
+            FormMessages window = Application.OpenForms.OfType<FormMessages>().Last();
+            DataGridView grid = ProgramMail.Field<DataGridView>(window, "dataGridViewMessages");
+            Assert.True(ProgramMail.Wait(() => Row(grid, subject) >= 0, 10000));
+            ProgramMail.Wait(() => false, 1500);
+            Assert.Equal(1000, counter.NumericValue);
+            window.Dispose();
+        }
+
+        [Fact]
         public void SortItemsOrderTheListBySubjectAndPutStarredRowsFirstAlsoAfterARefresh()
         {
             // an older message, starred, below a new one that is not

@@ -59,7 +59,7 @@ namespace EasyEmailClient
             this.MaximumSize = new System.Drawing.Size(29, 20);
             this.MinimumSize = new System.Drawing.Size(29, 20);
             this.Name = "C_NotifyPanel";
-            this.Size = new System.Drawing.Size(25, 16);
+            this.Size = new System.Drawing.Size(29, 20);
             this.ResumeLayout(false);
 
         }
