@@ -495,12 +495,7 @@ namespace EasyEmail.Tests
         [Fact]
         public void NewPop3MailCountsAsArrivedAndRaisesTheCounterToTheUnreadMessages()
         {
-            Assert.NotNull(ProgramMail.Account);
-            // Its own domain keeps its messages apart from those of the IMAP account of the same mailbox.
-            C_Account account = MailTests.Account(C_Email.AccountType.POP3, 110);
-            account.EmailAddress = "mailtest@127.0.0.1";
-            Program.FormSettings.Accounts.Add(account);
-            try
+            WithPop3Account(account =>
             {
                 ProgramMail.Receive();
                 ProgramMail.Send();
@@ -509,21 +504,13 @@ namespace EasyEmail.Tests
 
                 Assert.True(account.NewEmailArrived);
                 Assert.Equal(Convert.ToInt32(Scalar("SELECT COUNT(*) FROM T_MESSAGES WHERE SERVERINCOMING = @p AND (FLAGS IS NULL OR FLAGS NOT LIKE '%Seen%')", "127.0.0.1")), account.NotifyPanel.NumericValue);
-            }
-            finally
-            {
-                ProgramMail.Field<List<C_Account>>(Program.FormSettings.Accounts, "_accounts").Remove(account);
-            }
+            });
         }
 
         [Fact]
         public void Pop3AccountLosesTheErrorMarkOfAWrongPasswordOnTheNextGoodCheckWithoutNewMail()
         {
-            Assert.NotNull(ProgramMail.Account);
-            C_Account account = MailTests.Account(C_Email.AccountType.POP3, 110);
-            account.EmailAddress = "mailtest@127.0.0.1";
-            Program.FormSettings.Accounts.Add(account);
-            try
+            WithPop3Account(account =>
             {
                 ProgramMail.Send();
                 ProgramMail.Receive();
@@ -535,11 +522,7 @@ namespace EasyEmail.Tests
                 ProgramMail.Receive();
 
                 Assert.NotEqual(-1, account.NotifyPanel.NumericValue);
-            }
-            finally
-            {
-                ProgramMail.Field<List<C_Account>>(Program.FormSettings.Accounts, "_accounts").Remove(account);
-            }
+            });
         }
 
         [Fact]
@@ -793,6 +776,27 @@ namespace EasyEmail.Tests
         }
 
         #endregion
+
+        /// <summary>
+        /// Runs the test with a POP3 account of mailtest among the program's accounts, removed
+        /// afterwards; its own domain keeps its messages apart from those of the IMAP account of
+        /// the same mailbox.
+        /// </summary>
+        private static void WithPop3Account(Action<C_Account> test)
+        {
+            Assert.NotNull(ProgramMail.Account);
+            C_Account account = MailTests.Account(C_Email.AccountType.POP3, 110);
+            account.EmailAddress = "mailtest@127.0.0.1";
+            Program.FormSettings.Accounts.Add(account);
+            try
+            {
+                test(account);
+            }
+            finally
+            {
+                ProgramMail.Field<List<C_Account>>(Program.FormSettings.Accounts, "_accounts").Remove(account);
+            }
+        }
 
         private static C_Account LoadedAccount()
         {
