@@ -112,6 +112,17 @@ namespace EasyEmail.Tests
             return row == null ? -1 : row.Index;
         }
 
+        /// <summary>
+        /// Sends a message that the list shows below those sent after it: the list orders by the
+        /// received time, in seconds, so the next message waits a second.
+        /// </summary>
+        private static string SendOlder()
+        {
+            string subject = ProgramMail.Send();
+            ProgramMail.Wait(() => false, 1000);
+            return subject;
+        }
+
         /// <summary>Makes the row current through its first visible cell, as a click on the row does.</summary>
         private static void MakeCurrent(DataGridView grid, int row)
         {
@@ -185,13 +196,11 @@ namespace EasyEmail.Tests
         [Fact]
         public void PrevStarredGoesToTheNearestStarredRowAbove()
         {
-            // three new messages a second apart (the list orders by the received time, in seconds):
-            // the upper two are starred, and the search starts from the lowest
+            // three new messages: the upper two are starred, and the search starts from the lowest
             string[] subjects = new string[3];
             for (int i = 0; i < 2; i++)
             {
-                subjects[i] = ProgramMail.Send();
-                ProgramMail.Wait(() => false, 1000);
+                subjects[i] = SendOlder();
             }
             FormMessages window = OpenWithNewMessage(out subjects[2]);
             DataGridView grid = ProgramMail.Field<DataGridView>(window, "dataGridViewMessages");
@@ -236,8 +245,7 @@ namespace EasyEmail.Tests
         public void SortItemsOrderTheListBySubjectAndPutStarredRowsFirstAlsoAfterARefresh()
         {
             // an older message, starred, below a new one that is not
-            string older = ProgramMail.Send();
-            ProgramMail.Wait(() => false, 1000);
+            string older = SendOlder();
             string subject;
             FormMessages window = OpenWithNewMessage(out subject);
             DataGridView grid = ProgramMail.Field<DataGridView>(window, "dataGridViewMessages");
@@ -280,9 +288,8 @@ namespace EasyEmail.Tests
         public void DoubleClickedRowOpensTheReaderWhoseNextGoesToTheFollowingRow()
         {
             string subject;
-            // an older message follows the new one (the list orders by the received time, in seconds)
-            ProgramMail.Send();
-            ProgramMail.Wait(() => false, 1000);
+            // an older message follows the new one
+            SendOlder();
             FormMessages window = OpenWithNewMessage(out subject);
             string shown = null, next = null;
             Exception error = null;
