@@ -21,10 +21,23 @@ namespace LumiSoft.Net.Mail
             _list = list;
         }
 
-        /// <summary>The addresses, comma separated, e.g. "Ann &lt;ann@x.org&gt;, bob@y.org".</summary>
+        /// <summary>The addresses, comma separated, e.g. "Ann &lt;ann@x.org&gt;, &lt;bob@y.org&gt;".</summary>
         public override string ToString()
         {
-            return _list.ToString();
+            return Format(_list);
+        }
+
+        /// <summary>The addresses, comma separated, each as <see cref="Format(InternetAddress)"/> writes it.</summary>
+        internal static string Format(InternetAddressList list)
+        {
+            return string.Join(", ", list.Select(Format));
+        }
+
+        /// <summary>A mailbox as "Name &lt;address&gt;", or "&lt;address&gt;" when it has no name; a group as MimeKit writes it.</summary>
+        internal static string Format(InternetAddress address)
+        {
+            MailboxAddress mailbox = address as MailboxAddress;
+            return mailbox != null && string.IsNullOrEmpty(mailbox.Name) ? "<" + mailbox.Address + ">" : address.ToString();
         }
     }
 
@@ -41,7 +54,7 @@ namespace LumiSoft.Net.Mail
         /// <summary>The mailboxes, comma separated.</summary>
         public override string ToString()
         {
-            return _list.ToString();
+            return Mail_t_AddressList.Format(_list);
         }
     }
 
@@ -55,10 +68,10 @@ namespace LumiSoft.Net.Mail
             _mailbox = mailbox;
         }
 
-        /// <summary>The mailbox, e.g. "ann@x.org".</summary>
+        /// <summary>The mailbox, e.g. "&lt;ann@x.org&gt;".</summary>
         public override string ToString()
         {
-            return _mailbox.ToString();
+            return Mail_t_AddressList.Format(_mailbox);
         }
     }
 

@@ -300,11 +300,11 @@ namespace EasyEmail.Tests
             }
         }
 
-        /// <summary>Sends a message with a text attachment from sender@localhost to mailtest (the body given, HTML when it starts with "&lt;html"); returns its subject.</summary>
-        public static string Send(string body = null)
+        /// <summary>Sends a message with a text attachment from sender@localhost (or from) to mailtest (the body given, HTML when it starts with "&lt;html"); returns its subject.</summary>
+        public static string Send(string body = null, string from = "Sender <sender@localhost>")
         {
             string subject = "ProgramMail " + Guid.NewGuid().ToString("N");
-            using (MailMessage message = new MailMessage("Sender <sender@localhost>", "mailtest@localhost", subject, body ?? "body of " + subject) { IsBodyHtml = body != null && body.StartsWith("<html") })
+            using (MailMessage message = new MailMessage(from, "mailtest@localhost", subject, body ?? "body of " + subject) { IsBodyHtml = body != null && body.StartsWith("<html") })
             using (SmtpClient smtp = new SmtpClient("127.0.0.1", 25))
             {
                 message.Attachments.Add(new Attachment(new MemoryStream(Encoding.ASCII.GetBytes("attached text")), "note.txt", "text/plain"));

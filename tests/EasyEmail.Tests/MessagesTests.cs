@@ -222,9 +222,10 @@ namespace EasyEmail.Tests
         }
 
         [Fact]
-        public void BuddysListLeavesTheAccountsUnreadCounterAsItIs()
+        public void BuddysListHoldsItsMessagesWithAndWithoutTheSendersNameAndLeavesTheAccountsUnreadCounterAsItIs()
         {
             string subject = ProgramMail.Send();
+            string unnamed = ProgramMail.Send(null, "sender@localhost");
             ProgramMail.Receive();
             C_NotifyPanel counter = ProgramMail.Account.NotifyPanel;
             counter.NumericValue = 1000;
@@ -236,6 +237,7 @@ namespace EasyEmail.Tests
             FormMessages window = Application.OpenForms.OfType<FormMessages>().Last();
             DataGridView grid = ProgramMail.Field<DataGridView>(window, "dataGridViewMessages");
             Assert.True(ProgramMail.Wait(() => Row(grid, subject) >= 0, 10000));
+            Assert.True(Row(grid, unnamed) >= 0);
             ProgramMail.Wait(() => false, 1500);
             Assert.Equal(1000, counter.NumericValue);
             window.Dispose();
