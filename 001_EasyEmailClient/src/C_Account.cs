@@ -923,7 +923,8 @@ namespace EasyEmailClient
                     }
                     else if (!(this.Pop3Client.IsConnected) | !(this.Pop3Client.IsAuthenticated))
                     {
-                        this.Pop3Client.Disconnect();
+                        if (this.Pop3Client.IsConnected)
+                            this.Pop3Client.Disconnect();
                         this.Pop3Client = email.ConnectClientPOP3(this, true);
                     }
                     break;
