@@ -87,14 +87,17 @@ namespace EasyEmailClient
 
         private void backgroundWorkerSyncFolder_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            C_SyncFolderData data = e.Result as C_SyncFolderData;
+            C_SyncFolderData data = e.Error == null ? e.Result as C_SyncFolderData : null;
 
             // Filters run after each finished folder, in the completion handler.
             C_Filters filters = new C_Filters();
 
-            FbConnection connectionFb = new FbConnection(C_Data.ConnectionString);
-            filters.DoFilters(connectionFb, data.Folder.Account);
-            connectionFb.Close();
+            if (data != null)
+            {
+                FbConnection connectionFb = new FbConnection(C_Data.ConnectionString);
+                filters.DoFilters(connectionFb, data.Folder.Account);
+                connectionFb.Close();
+            }
 
             // Starts queued items one at a time, polling every 100 ms and pumping messages. The
             // completion handlers of those runs, each with its own filters and rebind, can execute
@@ -111,7 +114,7 @@ namespace EasyEmailClient
 
             // Rebinds only open message lists that are not already updated. It does so only when
             // notifications are enabled and the buddies form allows updates.
-            if (data.BindDataWhenDone)
+            if (data != null && data.BindDataWhenDone)
             {
                 if (Program.FormSettings.checkBoxNotifyMessages.Checked && Program.FormBuddies.CanUpdateMessages)
                 {
