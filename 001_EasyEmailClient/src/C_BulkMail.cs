@@ -307,8 +307,8 @@ namespace EasyEmailClient
                     _messageEventArgs.TemplateName = valTemplateName;
                 }
 
-                // ImportBody names a file whose text becomes the body; a read failure is shown but
-                // the message still goes ahead.
+                // ImportBody names a file whose text is appended to the body; a read failure is
+                // shown but the message still goes ahead.
                 string valImportBody = Global_Fun.GetFieldValueString(row, "ImportBody");
                 if (!string.IsNullOrEmpty(valImportBody))
                 {
@@ -317,7 +317,7 @@ namespace EasyEmailClient
                         string txt = File.ReadAllText(valImportBody);
                         if (!string.IsNullOrEmpty(txt))
                         {
-                            _messageEventArgs.Body = txt;
+                            _messageEventArgs.Body += txt;
                         }
                     }
                     catch (Exception ex)
