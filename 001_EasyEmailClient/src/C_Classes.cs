@@ -389,6 +389,7 @@ namespace EasyEmailClient
 				sqLiteDest = new EasyEmailClassLibrary.C_FirebirdLite(destConnectionString); 
 				sqLiteTemp = new EasyEmailClassLibrary.C_FirebirdLite(templateConnectionString);
 
+				dsTemplateTables = new DataSet();
 				sqLiteTemp.Fill(sqLiteTemp.Connection,
 								dsTemplateTables,
 								"select * from sqlite_master where type = 'table' AND Not Name = 'sqlite_sequence'");
@@ -397,13 +398,13 @@ namespace EasyEmailClient
 				{ 
 					foreach(DataRow row in dsTemplateTables.Tables[0].Rows)
 					{
-						string cmd = "IF NOT EXISTS " + row["Sql"].ToString();
+						string cmd = row["Sql"].ToString().Insert("CREATE TABLE".Length, " IF NOT EXISTS");
 
 						int r = sqLiteDest.ExecuteNonQuery(sqLiteDest.Connection, cmd);
-						// A result of zero or less counts as a failed create. The command text
+						// A result below -1 counts as a failed create. The command text
 						// travels as the inner exception and reaches the caller as the return
 						// value, not as a throw.
-						if (r <= 0)
+						if (r < -1)
 						{
 							throw new Exception("Error creating table " + row["tbl_name"].ToString() + ".", new Exception(cmd));
 						}
@@ -440,7 +441,7 @@ namespace EasyEmailClient
                     } catch { }
 				}
 
-				DataSet dsTable = null;
+				DataSet dsTable = new DataSet();
 				sqLiteSource.Fill(dsTable, "select * from " + sourceTableName);
 
 				int rowIndex = 0;
