@@ -289,7 +289,7 @@ namespace EasyEmailClient
         /// </summary>
         public void DoFilters(DbConnection dbConnection, C_Account account)
         {
-            string sql = "Select * From Filters Where (Enabled is NOT null OR Enabled <> '') ";
+            string sql = "Select * From Filters Where (Enabled is NOT null AND Enabled <> '') ";
             sql += " AND (";
             sql += " (ServerIncoming) = '" + EscapeSql(account.EmailDomain) + "' ";
             sql += " AND (LoginName) = '" + EscapeSql(account.LoginNameToLowerShort) + "' ";
