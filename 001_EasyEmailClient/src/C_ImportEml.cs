@@ -55,8 +55,8 @@ namespace EasyEmailClient
                     mess.MessageSource = mess.Mime.ToByte(null, null);
                     FirebirdSql.Data.FirebirdClient.FbParameterCollection pa = messages.MessageToParameters(_folder, mess, new string[] { @"\Seen" }, mess.Mime.MessageID, uid, null, DateTime.MinValue);
                     // Insert failures are collected for the report; parse failures fall to the
-                    // outer catch, which skips the file silently, without a report entry and
-                    // without moving the progress bar.
+                    // outer catch, which lists the file in the report without moving the
+                    // progress bar.
                     try
                     {
                         _folders.AddMessage(pa, true);
@@ -79,8 +79,9 @@ namespace EasyEmailClient
                     }
                     uid++;
                 }
-                catch
+                catch (Exception ex)
                 {
+                    errorList.Add("File=" + path + " Error=" + ex.Message + "\r\n\r\n");
                 }
             }
             form.Close();

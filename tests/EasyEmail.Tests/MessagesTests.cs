@@ -489,7 +489,7 @@ namespace EasyEmail.Tests
         }
 
         [Fact]
-        public void ImportedEmlIsListedInTheFolderAndExportedBackAsEml()
+        public void ImportedEmlIsListedInTheFolderAndExportedBackAsEmlAndAFileThatIsNoMessageIsReported()
         {
             string subject;
             FormMessages window = OpenWithNewMessage(out subject);
@@ -501,6 +501,8 @@ namespace EasyEmail.Tests
             File.WriteAllText(Path.Combine(import, "a.eml"), "From: Ann <ann@example.org>\r\nTo: mailtest@localhost\r\nSubject: " + imported
                 + "\r\nDate: Tue, 01 Jun 2021 10:00:00 +0000\r\nMessage-ID: <" + imported.Replace(" ", "") + "@example.org>\r\nMIME-Version: 1.0\r\n"
                 + "Content-Type: text/plain; charset=utf-8\r\n\r\nImported body\r\n");
+            // a file that is no message is named in the report
+            File.WriteAllText(Path.Combine(import, "b.eml"), "");
             C_Folder inbox = window.SelectedFolder;
             // the preview of the opened message downloads its source, which the export needs
             Assert.True(ProgramMail.Wait(() => Convert.ToInt32(MailJobsTests.Scalar("SELECT COUNT(*) FROM T_MESSAGES t JOIN MESSAGES m ON m.MESSAGEGUID = t.MESSAGEGUID WHERE t.SUBJECT = @p AND m.SOURCE IS NOT NULL", subject)) > 0, 15000));
@@ -509,6 +511,9 @@ namespace EasyEmail.Tests
             ProgramMail.Dialogs(() => ProgramMail.Call(window, "ExportMessages", inbox, export), null, null);
 
             Assert.Equal(1, Convert.ToInt32(MailJobsTests.Scalar("SELECT COUNT(*) FROM T_MESSAGES WHERE SUBJECT = @p", imported)));
+            FormReport report = Application.OpenForms.OfType<FormReport>().Single();
+            Assert.Contains(Path.Combine(import, "b.eml"), report.textBoxErrors.Text);
+            report.Dispose();
             Assert.Contains(Directory.GetFiles(export), f => File.ReadAllText(f).Contains("Subject: " + imported));
             Assert.Contains(Directory.GetFiles(export), f => File.ReadAllText(f).Contains(subject));
             window.Dispose();
