@@ -228,7 +228,8 @@ namespace EasyEmailClient
         }
         public DataTable FindTemplates(string filterExpression, string sort)
         {
-            DataTable tabTemplatesFind = new DataTable(TemplateName);
+            DataTable tabTemplatesFind = TabTemplates.Clone();
+            tabTemplatesFind.TableName = TemplateName;
             DataRow[] rows = TabTemplates.Select(filterExpression, sort);
             foreach (DataRow row in rows)
             {
