@@ -231,7 +231,15 @@ namespace EasyEmailClient
 
         private void linkLabelFrom_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            MailAddress ma = new MailAddress(labelFrom.Text);
+            MailAddress ma;
+            try
+            {
+                ma = new MailAddress(labelFrom.Text);
+            }
+            catch (FormatException)
+            {
+                return;
+            }
             Program.FormBuddies.AddNewBuddy(ma.DisplayName, ma.Address);
         }
 
@@ -577,7 +585,12 @@ namespace EasyEmailClient
 
         private void richTextBoxMessage_LinkClicked(object sender, LinkClickedEventArgs e)
         {
-            System.Diagnostics.Process.Start(e.LinkText);
+            Uri uri;
+            if (Uri.TryCreate(e.LinkText, UriKind.Absolute, out uri)
+                && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps || uri.Scheme == Uri.UriSchemeMailto))
+            {
+                System.Diagnostics.Process.Start(uri.AbsoluteUri);
+            }
 }
 
         private void FormMessageReadOnly_Shown(object sender, EventArgs e)
