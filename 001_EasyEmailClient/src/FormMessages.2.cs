@@ -1169,7 +1169,9 @@ namespace EasyEmailClient
             {
                 e.Cancel = true;
 
-                Process.Start(s);
+                var scheme = e.Url.Scheme;
+                if (scheme == Uri.UriSchemeHttp || scheme == Uri.UriSchemeHttps || scheme == Uri.UriSchemeMailto)
+                    Process.Start(s);
             }
         }
 
