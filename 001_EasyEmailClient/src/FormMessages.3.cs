@@ -549,9 +549,9 @@ namespace EasyEmailClient
                                 int i = 0;
                                 foreach (DataRow dataRow1 in dataRows1)
                                 {
-                                    while ((int)dataRow1["Id"] > (int)dataRows2[i]["Id"])
+                                    while (i < dataRows2.Length && (int)dataRow1["Id"] > (int)dataRows2[i]["Id"])
                                         i++;
-                                    if ((int)dataRow1["Id"] == (int)dataRows2[i]["Id"])
+                                    if (i < dataRows2.Length && (int)dataRow1["Id"] == (int)dataRows2[i]["Id"])
                                         dataRows2[i]["Mark"] = Boolean.TrueString;
                                 }
                             }
@@ -624,7 +624,10 @@ namespace EasyEmailClient
                         this.BindDataGridAfter();
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                C_Exception.ShowException(ex);
+            }
             finally
             {
                 this._autoReadEnabled = true;
