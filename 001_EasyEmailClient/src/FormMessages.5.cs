@@ -24,7 +24,7 @@ namespace EasyEmailClient {
             }
 
             Application.DoEvents();
-            DataRowView drv = dataGridViewMessages.Rows[0].DataBoundItem as DataRowView;
+            DataRowView drv = dataGridViewMessages.Rows.Count > 0 ? dataGridViewMessages.Rows[0].DataBoundItem as DataRowView : null;
 
             if (drv != null) {
                 DataRow drSelect = drv.Row;
