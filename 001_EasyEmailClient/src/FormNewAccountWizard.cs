@@ -103,6 +103,7 @@ namespace EasyEmailClient
 
     private bool gotoFinish = false;
     private System.Windows.Forms.TabPage _lastTabPage;
+    private C_Account _addedAccount = null;
 
     #region c_TabControlWizard_Selecting
     /// <summary>
@@ -141,10 +142,14 @@ namespace EasyEmailClient
       // dialog.
       if (c_TabControlWizard.SelectedTab == tabPageFinish)
       {
-        C_Account account = CreateAccount();
-        Program.FormSettings.Accounts.Add(account);
-        Program.FormSettings.Accounts.SaveAccounts();
-        Program.FormSettings.Accounts.ShowAccounts();
+        C_Account account = _addedAccount ?? CreateAccount();
+        if (_addedAccount == null)
+        {
+          _addedAccount = account;
+          Program.FormSettings.Accounts.Add(account);
+          Program.FormSettings.Accounts.SaveAccounts();
+          Program.FormSettings.Accounts.ShowAccounts();
+        }
 
         try
         {
@@ -472,6 +477,7 @@ namespace EasyEmailClient
 
       C_Account account = CreateAccount();
       _testException = null;
+      testConnectionResult = null;
       //Just run this in the background and time-out
       if (backgroundWorkerTestConnection.IsBusy == true)
       {
@@ -513,8 +519,8 @@ namespace EasyEmailClient
           System.Threading.Thread.Sleep(2000);
         }
 
-        // testConnectionResult is a form field that is never reset here. A result left over from
-        // an earlier test can therefore be read again when the current test set no new result.
+        // testConnectionResult is reset at the start of each test, so only a result set by the
+        // current test is read here.
         if ((testConnectionResult != null) && (testConnectionResult.Cancel == false))
         {
           _testException = testConnectionResult.Account.TestConnectionException;
@@ -1098,9 +1104,9 @@ namespace EasyEmailClient
     private void buttonTestConnection_Click(object sender, EventArgs e)
     {
       this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+      bool gotoFinish = false;
       try
       {
-        bool gotoFinish = false;
         TestConnection(ref gotoFinish);
       }
       catch
@@ -1108,15 +1114,19 @@ namespace EasyEmailClient
       }
       this.Cursor = System.Windows.Forms.Cursors.Default;
 
-      // An error from an earlier test can remain in _testException when this test set nothing, for
-      // example after a timeout, so it may still be shown here.
+      // _testException holds only an error from this test. A timeout sets none, so success is
+      // reported only when the test connected and authenticated.
       if (_testException != null)
       {
         MessageBox.Show(this, _testException.Message);
       }
-      else
+      else if (gotoFinish)
       {
         MessageBox.Show(this, Properties.Resources.TestConnectionOk);
+      }
+      else
+      {
+        MessageBox.Show(this, Properties.Resources.ServerNotFound, Properties.Resources.Warning, MessageBoxButtons.OK, MessageBoxIcon.Warning);
       }
     }
 

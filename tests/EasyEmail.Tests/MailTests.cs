@@ -289,6 +289,9 @@ namespace EasyEmail.Tests
                     Dialogs(() => Field<Button>(wizard, "buttonTestConnection").PerformClick(), null, WizardDialogs);
                     WizardTestPassed = Field<Exception>(wizard, "_testException") == null;
                     Field<Button>(wizard, "buttonNext").PerformClick();
+                    // back from the finish page and on to it again, which keeps the one account
+                    Field<Button>(wizard, "buttonBack").PerformClick();
+                    Field<Button>(wizard, "buttonNext").PerformClick();
                     Field<Button>(wizard, "buttonNext").PerformClick();
                     _account = Program.FormSettings.Accounts.FindAccount("localhost", "mailtest");
                     // Settings OK then starts a receive, which stores the account's folders; the tests
@@ -444,7 +447,7 @@ namespace EasyEmail.Tests
         #region Account and receive
 
         [Fact]
-        public void WizardWithoutDetectedServerSavesTheTypedImapAccountAfterAPassedConnectionTest()
+        public void WizardWithoutDetectedServerSavesTheTypedImapAccountOnceAfterAPassedConnectionTest()
         {
             C_Account account = ProgramMail.Account;
 
@@ -455,6 +458,7 @@ namespace EasyEmail.Tests
             Assert.Equal(143, account.PortIncoming);
             Assert.Same(account, Program.FormSettings.Accounts.DefaultAccount);
             Assert.NotNull(LoadedAccount());
+            Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM ACCOUNTS WHERE EMAILADDRESS = @p", "mailtest@localhost")));
         }
 
         [Fact]
