@@ -811,7 +811,7 @@ namespace EasyEmailClient
 
         private void dataGridViewFilters_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.RowIndex >= 0 && e.ColumnIndex >= this.ColumnEnabled.Index)
+            if (e.RowIndex >= 0 && e.ColumnIndex == this.ColumnEnabled.Index)
             {
                 DataRowView view = dataGridViewFilters.Rows[e.RowIndex].Cells[e.ColumnIndex].OwningRow.DataBoundItem as DataRowView;
                 DataRow row = view.Row;
