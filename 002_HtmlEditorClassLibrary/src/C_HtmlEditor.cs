@@ -376,8 +376,8 @@ namespace HtmlEditorClassLibrary
                     this.webBrowserEditor.DocumentText = "<html></html>";
                     if (!this._readOnly)
                     {
-                        this._ihtmlDocument = this.webBrowserEditor.Document.DomDocument as IHTMLDocument2;
-                        if ((webBrowserEditor.Document != null) && (this._ihtmlDocument.readyState == "loading"))
+                        this._ihtmlDocument = (this.webBrowserEditor.Document != null) ? this.webBrowserEditor.Document.DomDocument as IHTMLDocument2 : null;
+                        if ((this._ihtmlDocument != null) && (this._ihtmlDocument.readyState == "loading"))
                         {
                             // Waits at most 1000 x 10 ms, about 10 seconds. DoEvents pumps
                             // messages so the browser can keep loading while this thread sleeps.
@@ -488,6 +488,9 @@ namespace HtmlEditorClassLibrary
                 this.panelWebBrowser.Enabled = true;                
             }
             this.EnableFocus = true;            
+            EventHandler handler = this.DocumentCompleted;
+            if (handler != null)
+                handler(this, EventArgs.Empty);
         }
 
         private void EditHtmlSource()
