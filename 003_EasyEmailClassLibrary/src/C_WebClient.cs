@@ -37,7 +37,7 @@ public class C_WebClient : System.Net.WebClient
         /* Certificate validation callback and supported security protocols.
          * */
         ServicePointManager.ServerCertificateValidationCallback = new RemoteCertificateValidationCallback(AcceptAllCertifications);
-        ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls12;
+        ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls12;
 
         this._webRequest.KeepAlive = true;
         this._webRequest.Pipelined = true;
