@@ -275,11 +275,10 @@ namespace EasyEmailClassLibrary
                         // Loop recipient blocks and write those to stream
                         foreach (LumiSoft.Net.MIME.MIME_h_Collection recipientBlock in deliveryStatus.RecipientBlocks)
                         {
-                            // A new stream is made for each recipient block, so only the last
-                            // block ends up in the attachment. With no blocks the stream keeps its
-                            // earlier value.
-                            _msAttachment = null;
-                            _msAttachment = new System.IO.MemoryStream();
+                            // One stream is made for the first recipient block and every block is
+                            // written to it. With no blocks the stream keeps its earlier value.
+                            if (_msAttachment == null)
+                                _msAttachment = new System.IO.MemoryStream();
                             recipientBlock.ToStream(_msAttachment, null, null);
                         }
 
