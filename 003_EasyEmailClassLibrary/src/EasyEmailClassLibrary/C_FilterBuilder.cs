@@ -264,7 +264,7 @@ namespace EasyEmailClassLibrary
     {
       get
       {
-        return GetSql(this._dataSet);
+        return GetSql(this.GetDataSetXmlString());
       }
     }
 
