@@ -233,10 +233,10 @@ namespace EasyEmailClassLibrary
 
             if (addOperator == true)
             {
-                sql += comboBoxOperator.SelectedValue;
+                sql += comboBoxOperator.Text;
             }
 
-            sql += " " + comboBoxNot.SelectedValue + " ";
+            sql += " " + comboBoxNot.Text + " ";
             sql += string.Format(comboBoxCondition.SelectedValue.ToString(), comboBoxFields.SelectedValue, textBoxValue.Text.Replace("'", "''"));
 
             return sql;
