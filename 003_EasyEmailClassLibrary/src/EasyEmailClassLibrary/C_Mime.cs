@@ -187,7 +187,8 @@ namespace EasyEmailClassLibrary
             try
             {
                 int _count = messageText.IndexOf("\n\r");
-                if (_count < 0) _count = messageText.IndexOf("\n\n");
+                bool _bareLf = false;
+                if (_count < 0) { _count = messageText.IndexOf("\n\n"); _bareLf = true; }
 
                 if (_count >= (1))
                 {
@@ -196,7 +197,10 @@ namespace EasyEmailClassLibrary
 
                     _fullHeaders = _fullHeaders.Replace("\r", "");
                     _fullHeaders = _fullHeaders.Replace("\n", "\r\n");
-                    _messageText = _fullHeaders + "\r" + _bodyText;
+                    if (_bareLf)
+                        _messageText = _fullHeaders + _bodyText.Replace("\r\n", "\n").Replace("\n", "\r\n");
+                    else
+                        _messageText = _fullHeaders + "\r" + _bodyText;
                 }
             }
             catch { }
@@ -510,8 +514,10 @@ namespace EasyEmailClassLibrary
         public static string GetRfcEmailAddress(string value)
         {
             int _lastAtSignIndex = value.LastIndexOf("@");
-            int _i1 = value.LastIndexOfAny(new char[] { ' ', ':', ';', ',' }, _lastAtSignIndex) + 1;
-            int _i2 = value.IndexOfAny(new char[] { ' ', ':', ';', ',' }, _lastAtSignIndex) - 1;
+            if (_lastAtSignIndex < 0)
+                return value;
+            int _i1 = value.LastIndexOfAny(new char[] { ' ', ':', ';', ',', '<', '>' }, _lastAtSignIndex) + 1;
+            int _i2 = value.IndexOfAny(new char[] { ' ', ':', ';', ',', '<', '>' }, _lastAtSignIndex) - 1;
 
             if (_i2 < 0)
                 _i2 = value.Length - 1;
