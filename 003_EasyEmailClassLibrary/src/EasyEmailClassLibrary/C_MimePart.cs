@@ -377,10 +377,10 @@ namespace EasyEmailClassLibrary
                     if (mimeType != null)
                     {
                         string attachmentContent = null;
-                        // Lines are joined with no separator, which base64 decoding needs. The
+                        // Lines are joined with CRLF, which base64 decoding skips as whitespace. The
                         // range is this part's body as set by Parse.
-                        attachmentContent = string.Join(null, lines, startBoundary, endBoundary-startBoundary);
-                        _attachmentContent = ContentTransferDecoding(contentTransfer, _contentType.PropertyEncoding, ref attachmentContent);
+                        attachmentContent = string.Join("\r\n", lines, startBoundary, endBoundary-startBoundary);
+                        _attachmentContent = ContentTransferDecoding(contentTransfer ?? "7bit", _contentType.PropertyEncoding, ref attachmentContent);
 
                         //Ok
                         MemoryStream attachmentStream = new MemoryStream(_attachmentContent);
@@ -669,7 +669,7 @@ namespace EasyEmailClassLibrary
             else if (_charSet != null && _charSet!=_defaultEncoding) //Do this if ther is no transfer.
             { 
                 byte[] buffer = _charSet.GetBytes(bodyText.Value);
-                bodyText.Value = Encoding.UTF8.GetString(buffer);
+                bodyText.Value = _charSet.GetString(buffer);
             }
             return bodyText;
         }
