@@ -190,24 +190,31 @@ namespace EasyEmailClassLibrary
             UTF8Encoding utfe = new UTF8Encoding();
             while (pos < sInput.Length)
             {
-                if (sInput.IndexOf("=", pos) > -1)
+                pos = sInput.IndexOf("=", pos);
+                if (pos == -1) break;
+                int step = 1;
+                if (pos + 6 <= sInput.Length)
                 {
                     // At least five characters must follow pos.
                     strTemp = sInput.Substring(pos + 1, 5);
                     string[] parts = strTemp.Split('=');
-                    if (parts.Length == 2)
+                    int b0, b1;
+                    if (parts.Length == 2 && parts[0].Length == 2
+                        && int.TryParse(parts[0], System.Globalization.NumberStyles.HexNumber, null, out b0)
+                        && int.TryParse(parts[1], System.Globalization.NumberStyles.HexNumber, null, out b1))
                     {
-                        bTemp[0] = Convert.ToByte(int.Parse(parts[0], System.Globalization.NumberStyles.HexNumber));
-                        bTemp[1] = Convert.ToByte(int.Parse(parts[1], System.Globalization.NumberStyles.HexNumber));
+                        bTemp[0] = Convert.ToByte(b0);
+                        bTemp[1] = Convert.ToByte(b1);
 
                         LastChunk = utfe.GetString(bTemp);
                         // Replace changes every occurrence of this chunk in the string, not only
                         // the one at pos.
                         sInput = sInput.Replace("=" + strTemp, LastChunk);
+                        step = LastChunk.Length;
                     }
                 }
 
-                pos = pos + 6;
+                pos = pos + step;
             }
 
             return (sInput);
