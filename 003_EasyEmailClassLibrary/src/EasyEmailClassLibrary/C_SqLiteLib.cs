@@ -144,7 +144,7 @@ namespace EasyEmailClassLibrary
 
                 result = cmd.ExecuteScalar();
 
-                if ((this._transaction != null) && (this._transaction.Connection != null))
+                if ((this._transaction != null) && (this._transaction.Connection != null) && (withTransaction == TransactionMode.CommitTransaction))
                     this._transaction.Commit();
             }
             catch (System.Exception e)
@@ -273,6 +273,7 @@ namespace EasyEmailClassLibrary
                 {
                     if (this._transaction != null)
                         _transaction.Rollback();
+                    throw;
                 }
             }
             if (withTransaction == C_SqLiteLib.TransactionMode.CommitTransaction && _transaction.Connection != null)
