@@ -496,10 +496,15 @@ namespace EasyEmailClassLibrary
                         string sourceTableName = row["tbl_name"].ToString();
                         string destTableName = sourceTableName;
                         bool cancel = false;
-                        // Errors returned per table are not collected; only cancel stops the loop.
-                        DbCopyTable(sourceConnectionString, destConnectionString, 
+                        // An error returned for a table is kept and stops the loop, as does cancel.
+                        System.Exception tableError = DbCopyTable(sourceConnectionString, destConnectionString, 
                             sourceTableName, destTableName, dropDestTable, 
                             dsMaster.Tables[0].Rows.Count, tabIndex, out cancel);
+                        if (tableError != null)
+                        {
+                            exception = tableError;
+                            break;
+                        }
 
                         if (cancel)
                             break;
