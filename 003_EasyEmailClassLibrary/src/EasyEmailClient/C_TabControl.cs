@@ -119,7 +119,7 @@ namespace EasyEmailClient
         {
             get
             {
-                if ((this.SelectedIndex > 0) && (this._pageControls.Count > this.SelectedIndex))
+                if ((this.SelectedIndex >= 0) && (this._pageControls.Count > this.SelectedIndex))
                 {
                     return ((C_TabPage)this._pageControls[this.SelectedIndex]).OrderIndex;
                 }
@@ -130,7 +130,7 @@ namespace EasyEmailClient
             }
             set
             {
-                if ((this.SelectedIndex > 0) && (this._pageControls.Count > this.SelectedIndex))
+                if ((this.SelectedIndex >= 0) && (this._pageControls.Count > this.SelectedIndex))
                 {
                     ((C_TabPage)this._pageControls[this.SelectedIndex]).OrderIndex = value;
                 }
@@ -161,7 +161,7 @@ namespace EasyEmailClient
         {
             if (this._pageControls.Contains(tabPage))
             {
-                TabPages.Insert(((C_TabPage)this._pageControls[tabPage]).OrderIndex, tabPage);
+                TabPages.Insert(System.Math.Min(((C_TabPage)this._pageControls[tabPage]).OrderIndex, TabPages.Count), tabPage);
             }
         }
 
