@@ -59,8 +59,10 @@ public static class Global_Fun
       dx += (int)s.Width + 1;
     }
 
+    ms = new MemoryStream();
     result.Save(ms, System.Drawing.Imaging.ImageFormat.Bmp);
     ms.Flush();
+    ms.Position = 0;
     return Image.FromStream(ms);
   }
 
@@ -100,7 +102,7 @@ public static class Global_Fun
       return text;
     }
 
-    for (int index = text.IndexOf(name, stringComparison); index >= 0; index = text.IndexOf(name, stringComparison))
+    for (int index = text.IndexOf(name, stringComparison); index >= 0; index = text.IndexOf(name, index + value.Length, stringComparison))
     {
       text = text.Remove(index, name.Length);
       text = text.Insert(index, value);
@@ -149,7 +151,7 @@ public static class Global_Fun
 
     if ((postFix != null) && (index >= 0))
     {
-      stopIndex = text.IndexOf(postFix, index + preFix.Length + 1, stringComparison);
+      stopIndex = text.IndexOf(postFix, index + preFix.Length, stringComparison);
     }
     if ((index >= 0) && (stopIndex > index))
     {
@@ -339,6 +341,7 @@ public static class Global_Fun
       {
         bool foundEqual = false;
         bool foundChar = false;
+        startIndex = index + 3;
         for (int i = index + 3; i < sourceHtml.Length; i++)
         {
           char ch = sourceHtml[i];
@@ -481,7 +484,7 @@ public static class Global_Fun
       int endPossition = sourceString.IndexOf(endString, startPossition + startString.Length, StringComparison.CurrentCultureIgnoreCase);
       if (endPossition < 0)
       {
-        endPossition = sourceString.Length - 1;
+        endPossition = sourceString.Length;
       }
       if (endPossition > startPossition)
       {
