@@ -182,6 +182,11 @@ namespace UsLibEmailEditor
                 {
                     _bodyHtml = value;
 
+                    if (_textHtml == null && string.IsNullOrEmpty(_bodyHtml) == false)
+                    {
+                        _textHtml = AlternateView.CreateAlternateViewFromString(_bodyHtml, _encoding, "text/html");
+                    }
+
                     DetectMessageMode();
                 }
             }
@@ -294,23 +299,31 @@ namespace UsLibEmailEditor
                 C_HtmlParser htmlParser = new C_HtmlParser();
                 htmlParser.OnHtmlAttribute += new C_HtmlParser.HtmlAttributeHandler(htmlParser_OnHtmlAttribute);
 
-                _bodyEmbeded = htmlParser.ParseHtml(_bodyHtml, "img", "src");
+                _bodyEmbeded = _bodyHtml == null ? null : htmlParser.ParseHtml(_bodyHtml, "img", "src");
 
-                AlternateView htmlBody = AlternateView.CreateAlternateViewFromString(_bodyEmbeded, _encoding, "text/html");
+                AlternateView htmlBody = _bodyEmbeded == null ? null : AlternateView.CreateAlternateViewFromString(_bodyEmbeded, _encoding, "text/html");
 
-                if (_textHtml != null)
+                if (_textHtml != null && htmlBody != null)
                 {
-                    _textHtml.ContentStream.SetLength(0);
+                    System.IO.MemoryStream htmlStream = new System.IO.MemoryStream();
 
                     byte[] buffer = new byte[htmlBody.ContentStream.Length];
                     htmlBody.ContentStream.Seek(0, System.IO.SeekOrigin.Begin);
                     htmlBody.ContentStream.Read(buffer, 0, (int)htmlBody.ContentStream.Length);
 
-                    _textHtml.ContentStream.Write(buffer, 0, buffer.Length);
+                    htmlStream.Write(buffer, 0, buffer.Length);
                     htmlBody.ContentStream.Close();
                     htmlBody.ContentStream.Dispose();
                     buffer = null;
-                    _textHtml.ContentStream.Seek(0, System.IO.SeekOrigin.Begin);
+                    htmlStream.Seek(0, System.IO.SeekOrigin.Begin);
+
+                    AlternateView newHtml = new AlternateView(htmlStream, new ContentType(htmlBody.ContentType.ToString()));
+                    newHtml.TransferEncoding = htmlBody.TransferEncoding;
+                    foreach (LinkedResource resource in _textHtml.LinkedResources)
+                    {
+                        newHtml.LinkedResources.Add(resource);
+                    }
+                    _textHtml = newHtml;
                 }
                 Attachment[] attachments = new Attachment[_emailMessage.Attachments.Count];
 
@@ -752,7 +765,7 @@ namespace UsLibEmailEditor
                                         }
                                         else
                                         {
-                                            htmlSource = htmlSource.Insert(evt.AttrStartPosition, evt.AttrValue);
+                                            htmlSource = htmlSource.Insert(evt.AttrStartPosition, evt.AttrValue + attrCharToTrim);
                                         }
                                     }
                                 }
