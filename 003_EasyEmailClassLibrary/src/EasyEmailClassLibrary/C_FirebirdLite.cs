@@ -276,20 +276,14 @@ namespace EasyEmailClassLibrary
         }
 
         /// <summary>
-        /// Writes every table of the set; a table that fails is rolled back and skipped.
+        /// Writes every table of the set; a table that fails is rolled back and its error thrown.
         /// </summary>
         public int Update(DataSet dataSet, TransactionMode withTransaction)
         {
             int nUpdate = 0;
             foreach (DataTable t in dataSet.Tables)
             {
-                try
-                {
-                    nUpdate += Update(t, withTransaction);
-                }
-                catch
-                {
-                }
+                nUpdate += Update(t, withTransaction);
             }
             return nUpdate;
         }
