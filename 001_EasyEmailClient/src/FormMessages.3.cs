@@ -261,7 +261,15 @@ namespace EasyEmailClient
 
         private void linkLabelFrom_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            var address = new MailAddress(this.labelFrom.Text);
+            MailAddress address;
+            try
+            {
+                address = new MailAddress(this.labelFrom.Text);
+            }
+            catch (FormatException)
+            {
+                return;
+            }
             Program.FormBuddies.AddNewBuddy(address.DisplayName, address.Address);
         }
 

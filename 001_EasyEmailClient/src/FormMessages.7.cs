@@ -426,7 +426,12 @@ namespace EasyEmailClient
 
         private void richTextBoxMessage_LinkClicked(object sender, LinkClickedEventArgs e)
         {
-            Process.Start(e.LinkText);
+            Uri uri;
+            if (Uri.TryCreate(e.LinkText, UriKind.Absolute, out uri)
+                && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps || uri.Scheme == Uri.UriSchemeMailto))
+            {
+                Process.Start(uri.AbsoluteUri);
+            }
         }
 
         private void linkLabelLicenseExpired_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
