@@ -20,13 +20,13 @@ namespace EasyEmail.Tests
     }
 
     /// <summary>
-    /// The account list (J01 load, J04 add, J05 edit, J07 delete), the message condition of all
-    /// accounts, account templates (J08) and an edition check of the unactivated copy.
+    /// The account list (load, add, edit, delete), the message condition of all
+    /// accounts, account templates and an edition check of the unactivated copy.
     /// </summary>
     [Collection("Program")]
     public class AccountsTests
     {
-        #region Accounts (J01, J04, J05, J07)
+        #region Accounts
 
         [Fact]
         public void SavedAndEditedAccountLoadsFromDatabaseIsFoundByMessageRowKeysAndDeleteRemovesIt()
@@ -95,7 +95,7 @@ namespace EasyEmail.Tests
 
         #endregion
 
-        #region Edition of the unactivated copy (J13)
+        #region Edition of the unactivated copy
 
         [Fact]
         public void FiltersTabOfTrialCopyOpensLimitationAndGoesBackToFirstTab()
@@ -127,7 +127,7 @@ namespace EasyEmail.Tests
 
         #endregion
 
-        #region Account templates (J08)
+        #region Account templates
 
         [Fact]
         public void CtrlLImportsTheChosenTemplatesFile()
@@ -157,7 +157,7 @@ namespace EasyEmail.Tests
 
         #endregion
 
-        #region Filters of an account (J13)
+        #region Filters of an account
 
         [Fact]
         public void NewFilterFromAccountFiltersIsSavedWithItsConditions()

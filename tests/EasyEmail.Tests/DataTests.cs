@@ -15,8 +15,8 @@ using Xunit;
 namespace EasyEmail.Tests
 {
     /// <summary>
-    /// The Firebird data layer (J01 start-up, J48 backup, J49 restore, J50 shrink) through C_Data and
-    /// C_FirebirdLite, settings Apply and Cancel (J45, J46) and e-mail templates (J37).
+    /// The Firebird data layer (start-up, backup, restore, shrink) through C_Data and
+    /// C_FirebirdLite, settings Apply and Cancel and e-mail templates.
     /// In the "Program" collection because C_Data's database is shared with the started program.
     /// </summary>
     [Collection("Program")]

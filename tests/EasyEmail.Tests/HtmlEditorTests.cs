@@ -4,7 +4,7 @@ using Xunit;
 namespace EasyEmail.Tests
 {
     /// <summary>
-    /// The HTML editor control of 002 (J55, J57).
+    /// The HTML editor control of 002.
     /// </summary>
     public class HtmlEditorTests
     {

@@ -22,7 +22,7 @@ namespace EasyEmail.Tests
     {
         private const string Gtube = "XJS*C4JDBQADN1.NSBN3*2IDNEN*GTUBE-STANDARD-ANTI-UBE-TEST-EMAIL*C.34X";
 
-        #region Attachments (J16, J17, J39)
+        #region Attachments
 
         [Fact]
         public void AttachmentsPanel_ShowsMessageAttachmentsAndAddedOnesInOrder()
@@ -64,7 +64,7 @@ namespace EasyEmail.Tests
 
         #endregion
 
-        #region Antispam (J12)
+        #region Antispam
 
         [Fact]
         public void AntispamTest_LocalModeFlagsGtubeAndPassesPlainMail()
@@ -107,7 +107,7 @@ namespace EasyEmail.Tests
 
         #endregion
 
-        #region Autoconfig (J01 wizard)
+        #region Autoconfig (wizard)
 
         private const string AutoconfigXml = @"<?xml version=""1.0"" encoding=""UTF-8""?>
 <clientConfig version=""1.1"">

@@ -437,9 +437,9 @@ namespace EasyEmail.Tests
     }
 
     /// <summary>
-    /// The mail jobs as the program joins them: account wizard and connection test (J04, J06),
-    /// receive and counters (J10, J11), password prompts (J09), compose, reply and drafts (J33-J35),
-    /// templates (J37), bulk mail (J38) and attachments (J39).
+    /// The mail jobs as the program joins them: account wizard and connection test,
+    /// receive and counters, password prompts, compose, reply and drafts,
+    /// templates, bulk mail and attachments.
     /// </summary>
     [Collection("Program")]
     public class MailJobsTests

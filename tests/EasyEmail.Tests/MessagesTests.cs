@@ -13,15 +13,15 @@ using Xunit;
 namespace EasyEmail.Tests
 {
     /// <summary>
-    /// Rules of the message list window: moving between messages (J18), marking rows (J29) and
-    /// export file names (J43).
+    /// Rules of the message list window: moving between messages, marking rows and
+    /// export file names.
     /// </summary>
     public class MessagesTests
     {
         // Row flags of a list: 0 read, 1 unread (no flags), 2 read+starred, 3 unread+starred, 4 read.
         private static readonly string[] Rows = { @"\Seen", null, @"\Seen,\Flagged", @"\Flagged", @"\Seen" };
 
-        #region Previous / next (J18)
+        #region Previous / next
 
         [Fact]
         public void NextAndPreviousUnreadSkipReadRowsAndCountMissingFlagsAsUnread()
@@ -48,7 +48,7 @@ namespace EasyEmail.Tests
 
         #endregion
 
-        #region Mark (J29)
+        #region Mark
 
         [Fact]
         public void MarkComboChoicesMarkMatchingRowsAndUnmarkTheOthers()
@@ -65,7 +65,7 @@ namespace EasyEmail.Tests
 
         #endregion
 
-        #region Export (J43)
+        #region Export
 
         [Fact]
         public void ExportFileNameIsNumberedWithTheSubjectMadeSafeAndShort()
@@ -79,7 +79,7 @@ namespace EasyEmail.Tests
     }
 
     /// <summary>
-    /// The message list window as its user works it (J03, J15-J17, J23-J28, J40-J43), against the
+    /// The message list window as its user works it, against the
     /// account and server of ProgramMail.
     /// </summary>
     [Collection("Program")]

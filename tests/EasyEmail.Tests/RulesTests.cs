@@ -15,13 +15,13 @@ using Xunit;
 namespace EasyEmail.Tests
 {
     /// <summary>
-    /// Rules of the white list (J14) and of message filters (J13), each on its own temporary
+    /// Rules of the white list and of message filters, each on its own temporary
     /// Firebird database; C_Filter and C_Filters need the started program.
     /// </summary>
     [Collection("Program")]
     public class RulesTests
     {
-        #region White list (J14)
+        #region White list
 
         [Fact]
         public void WhiteListSkipsAntispamOnlyForEnabledWhiteListedAddressOrDomain()
@@ -78,7 +78,7 @@ namespace EasyEmail.Tests
 
         #endregion
 
-        #region Filters (J13)
+        #region Filters
 
         [Theory]
         [InlineData("ConditionContains", " ", "EmailFrom", "SHOP", new[] { 1, 2 })]

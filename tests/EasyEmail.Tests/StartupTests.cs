@@ -57,8 +57,8 @@ namespace EasyEmail.Tests
     }
 
     /// <summary>
-    /// Start-up (J01), the buddies sidebar (J02, J22), the product version the update check
-    /// compares (J53), and the edition and trial days from the licence status (J52).
+    /// Start-up, the buddies sidebar, the product version the update check
+    /// compares, and the edition and trial days from the licence status.
     /// </summary>
     [Collection("Program")]
     public class StartupTests
