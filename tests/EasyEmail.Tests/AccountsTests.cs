@@ -118,7 +118,7 @@ namespace EasyEmail.Tests
                 typeof(FormSettings).GetMethod("tabPageFilters_Enter", BindingFlags.Instance | BindingFlags.NonPublic)
                     .Invoke(Program.FormSettings, new object[] { null, EventArgs.Empty });
                 // The switch back and the dialog run once the tab switch has finished.
-                Application.DoEvents();
+                ProgramMail.Wait(() => shown != null, 5000);
             }
 
             Assert.NotNull(shown);
