@@ -586,8 +586,7 @@ namespace EasyEmailClient
         private void richTextBoxMessage_LinkClicked(object sender, LinkClickedEventArgs e)
         {
             Uri uri;
-            if (Uri.TryCreate(e.LinkText, UriKind.Absolute, out uri)
-                && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps || uri.Scheme == Uri.UriSchemeMailto))
+            if (Uri.TryCreate(e.LinkText, UriKind.Absolute, out uri) && C_HtmlEditor.IsExternalLink(uri))
             {
                 System.Diagnostics.Process.Start(uri.AbsoluteUri);
             }

@@ -1169,8 +1169,7 @@ namespace EasyEmailClient
             {
                 e.Cancel = true;
 
-                var scheme = e.Url.Scheme;
-                if (scheme == Uri.UriSchemeHttp || scheme == Uri.UriSchemeHttps || scheme == Uri.UriSchemeMailto)
+                if (HtmlEditorClassLibrary.C_HtmlEditor.IsExternalLink(e.Url))
                     Process.Start(s);
             }
         }

@@ -948,7 +948,10 @@ namespace HtmlEditorClassLibrary
             }
         }
 
-        private static bool IsExternalLink(Uri url)
+        /// <summary>
+        /// True for an absolute http, https or mailto link, the only links handed to the shell.
+        /// </summary>
+        public static bool IsExternalLink(Uri url)
         {
             return url != null && url.IsAbsoluteUri &&
                 (url.Scheme == Uri.UriSchemeHttp || url.Scheme == Uri.UriSchemeHttps || url.Scheme == Uri.UriSchemeMailto);
