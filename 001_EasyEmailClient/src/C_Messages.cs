@@ -3407,15 +3407,21 @@ namespace EasyEmailClient
                         {
                             email.CopyMessagesIMAP(firstMessageCommand.Folder, firstMessageCommand.ToFolder.FullPath, uidStr, true, false);
                         }
-                        // init next Command
-                        uidStr = string.Empty;
-                        firstMessageCommand = moveMessage;
-                        possition++;
-                        handler = OnMoveMessage;
-                        if (handler != null)
-                        {
-                            handler(new MoveMessageArg(firstMessageCommand.MessageCommand, maxPossition, possition, firstMessageCommand.ToFolder));
-                        }
+                    }
+                    // The POP3 uids of the closing group are deleted on its own account's server.
+                    if (uids.Count > 0 && firstMessageCommand.IsInboxFolder && !firstMessageCommand.Folder.Account.LeaveDeletedMessages && firstMessageCommand.MessageCommand == C_MoveMessage.TMessageCommand.MoveMessage)
+                    {
+                        email.DeleteMessagesPOP3(firstMessageCommand.Folder, uids);
+                    }
+                    // init next Command, also after a POP3 group, which leaves no IMAP uids
+                    uidStr = string.Empty;
+                    uids = new List<string>();
+                    firstMessageCommand = moveMessage;
+                    possition++;
+                    handler = OnMoveMessage;
+                    if (handler != null)
+                    {
+                        handler(new MoveMessageArg(firstMessageCommand.MessageCommand, maxPossition, possition, firstMessageCommand.ToFolder));
                     }
                 }
                 if (moveMessage.Folder.Account.ServerTypeIncoming == C_Email.AccountType.IMAP)

@@ -213,6 +213,28 @@ namespace EasyEmail.Tests
             client.Disconnect();
         }
 
+        [Fact]
+        public void QueuedMoveOfAnImapMessageAfterAPop3GroupIsMadeOnTheImapAccount()
+        {
+            string subject = Send();
+            C_Email email = new C_Email();
+            C_Account imap = Account(C_Email.AccountType.IMAP, 143);
+            string uid = WaitForMessage(email, imap, subject).MessageUid;
+            C_Account pop3 = Account(C_Email.AccountType.POP3, 110);
+            pop3.EmailAddress = "mailtest@127.0.0.1";
+            C_Folder pop3Folder = new C_Folder(pop3, null, 1, 1, "Archive", "Archive", '/', new string[0]);
+            C_Folder inbox = new C_Folder(imap, null, 0, 0, "INBOX", "INBOX", '/', new string[] { @"\Inbox" });
+            C_Folder junk = new C_Folder(imap, null, 1, 1, "Junk", "Junk", '/', new string[] { @"\Junk" });
+            Queue<C_MoveMessage> queue = new Queue<C_MoveMessage>();
+            queue.Enqueue(new C_MoveMessage(pop3Folder, junk, "1", true, ""));
+            queue.Enqueue(new C_MoveMessage(inbox, junk, uid, true, ""));
+
+            new C_Messages().MoveMessagesOnServer(queue);
+
+            Assert.False(Headers(email, imap, "INBOX").ContainsKey(subject));
+            Assert.True(Headers(email, imap, "Junk").ContainsKey(subject));
+        }
+
         #endregion
 
         #region MIME
