@@ -111,9 +111,11 @@ namespace EasyEmailClient
                     try
                     {
                         // Existing rows are deleted before saving, and a failed delete is ignored.
-                        // The connection is closed in the finally block either way.
+                        // The delete opens the transaction that the save commits, so a failing
+                        // save rolls the delete back too. The connection is closed in the finally
+                        // block either way.
                         sqLite.ExecuteNonQuery(sqLite.Connection, "Delete FROM AccountTemplates", 
-                            C_FirebirdLite.TransactionMode.NoTransaction);
+                            C_FirebirdLite.TransactionMode.Transaction);
                     }
                     catch
                     {

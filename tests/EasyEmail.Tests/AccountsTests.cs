@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -135,22 +136,29 @@ namespace EasyEmail.Tests
             string file = Path.Combine(Path.GetTempPath(), "templates" + Guid.NewGuid().ToString("N") + ".xml");
             File.WriteAllText(file, "<DATASET><AccountTemplates><Name>Imported Mail</Name><Domain>imported.example</Domain>" +
                 "<IncomingServerType>IMAP</IncomingServerType><IncomingServer>imap.imported.example</IncomingServer></AccountTemplates></DATASET>");
+            // Mono's file dialog is a form; its Open button takes the file name it shows.
+            Func<Form, bool> openFile = dialog =>
+            {
+                Button open = dialog.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Open");
+                if (open == null)
+                    return false;
+                open.PerformClick();
+                return true;
+            };
             using (FormAccountTemplates form = new FormAccountTemplates())
             {
                 form.Show();
                 ProgramMail.Field<OpenFileDialog>(form, "openFileDialogXmlTemplate").FileName = file;
-                // Mono's file dialog is a form; its Open button takes the file name it shows.
-                ProgramMail.Dialogs(() => ProgramMail.Call(form, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.L)),
-                    dialog =>
-                    {
-                        Button open = dialog.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Open");
-                        if (open == null)
-                            return false;
-                        open.PerformClick();
-                        return true;
-                    }, null);
+                ProgramMail.Dialogs(() => ProgramMail.Call(form, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.L)), openFile, null);
 
                 Assert.Contains(ProgramMail.Field<TreeView>(form, "treeViewTemplates").Nodes.Cast<TreeNode>(), n => n.Text == "Imported Mail");
+
+                // a template whose name is longer than its column fails to save and leaves the stored ones
+                File.WriteAllText(file, "<DATASET><AccountTemplates><Name>" + new string('x', 100) + "</Name></AccountTemplates></DATASET>");
+                List<string> closed = new List<string>();
+                ProgramMail.Dialogs(() => ProgramMail.Call(form, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.L)), openFile, closed);
+                Assert.Single(closed);
+                Assert.Equal(1, Convert.ToInt32(MailJobsTests.Scalar("SELECT COUNT(*) FROM ACCOUNTTEMPLATES WHERE NAME = @p", "Imported Mail")));
             }
             File.Delete(file);
         }
