@@ -838,10 +838,12 @@ AND Id IN
                 }
                 catch
                 {
+                    throw;
                 }
             }
             // The shared transaction opened by the per-row commands is committed once after all
-            // rows; a row that throws is skipped and is not counted.
+            // rows; a row that throws rolls it back and its error reaches the caller, so no row
+            // is accepted as saved.
             if (_sqLite.Transaction != null && _sqLite.Transaction.Connection != null)
                 _sqLite.Transaction.Commit();
             _sqLite.CloseConnection();

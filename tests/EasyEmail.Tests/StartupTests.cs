@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Data.SQLite;
 using System.IO;
 using System.Linq;
@@ -137,6 +138,16 @@ namespace EasyEmail.Tests
 
             Program.FormBuddies.Buddies.LoadBuddies();
             Assert.Contains(Program.FormBuddies.Buddies.Buddies.Values.Cast<C_Buddy>(), b => b.EmailAddressesString == "anna@example.org");
+
+            // a buddy row that the database refuses (a name over its 40 characters) is reported and stays unsaved
+            DataTable table = new DataTable("Buddies");
+            table.Columns.Add("Id", typeof(int));
+            table.Columns.Add("Name");
+            table.Columns.Add("Image", typeof(byte[]));
+            C_Buddies.SetTableBuddies(table);
+            DataRow row = table.Rows.Add(null, new string('n', 50), null);
+            Assert.ThrowsAny<Exception>(() => new C_Data().SaveDataTableBuddies(table));
+            Assert.Equal(DataRowState.Added, row.RowState);
         }
     }
 }
