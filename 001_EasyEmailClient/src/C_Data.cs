@@ -175,7 +175,9 @@ namespace EasyEmailClient
 
                             try
                             {
-                                if (sqSettings != null)
+                                // A failed upgrade keeps the old version stored, so the next
+                                // start restores the backup and runs the upgrade again.
+                                if (sqSettings != null && exUpdate == null)
                                     sqSettings.UpdateVersion(_requiredDataVersion);
 
                                 // The backup is deleted only when the upgrade script gave no

@@ -112,9 +112,17 @@ INSERT INTO NOTES (TEXTFIELD) VALUES ('a;b');
                 Assert.Equal("2.5.0.9", settings.LoadDataVersion());
                 // The backup taken before the scripts is deleted only when they all succeeded.
                 Assert.False(File.Exists(Path.Combine(C_Data.DataPath, "EasyEmailBackup_2_5_0_8.bak")));
+
+                // a failing script keeps the old version, so the next start restores and retries
+                settings.UpdateVersion(new C_Version("2.5.0.8"));
+                C_Data.RequiredDataVersion = requiredVersion;
+                ProgramMail.Dialogs(() => TempData().CreateDatabase(), null, null);
+                Assert.Equal("2.5.0.8", settings.LoadDataVersion());
+                Assert.True(File.Exists(Path.Combine(C_Data.DataPath, "EasyEmailBackup_2_5_0_8.bak")));
             }
             finally
             {
+                File.Delete(Path.Combine(C_Data.DataPath, "EasyEmailBackup_2_5_0_8.bak"));
                 C_Data.RequiredDataVersion = requiredVersion;
                 settings.UpdateVersion(new C_Version(requiredVersion));
             }
