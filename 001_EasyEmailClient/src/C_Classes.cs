@@ -494,8 +494,13 @@ namespace EasyEmailClient
 
            return err;
         }
-        public void CopyDatabaseContent(DbConnection dbConnectionSource, DbConnection dbConnectionTarget)
+        /// <summary>
+        /// Copies every table's rows; a row that fails is skipped, and the first such error is
+        /// returned once all tables are copied.
+        /// </summary>
+        public System.Exception CopyDatabaseContent(DbConnection dbConnectionSource, DbConnection dbConnectionTarget)
         {
+            System.Exception err = null;
             int tableIndex = 0;
             int tableCount = 0;
             // The SQLite query aliases name as Table_Name, so the TABLE_NAME lookup below works
@@ -755,8 +760,10 @@ namespace EasyEmailClient
                                     break;
                             }
                         }
-                        catch
+                        catch (Exception e)
                         { 
+                            if (err == null)
+                                err = e;
                         }
                         // destRecPos counts rows attempted, including ones whose insert failed.
                         destRecPos++;
@@ -784,6 +791,7 @@ namespace EasyEmailClient
                 dataReader.Close();
                 tableIndex++;
             }
+            return err;
         }
 
     }

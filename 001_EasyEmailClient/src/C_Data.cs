@@ -270,11 +270,15 @@ namespace EasyEmailClient
                                         _formUpdateOld.c_UpgradeVisual.progressBarRow.Visible = false;
                                         _formUpdateOld.c_UpgradeVisual.labelCount.Visible = true;
 
-                                        sqUpgrade.CopyDatabaseContent(srLib.Connection, FbLite.Connection);
+                                        Exception copyError = sqUpgrade.CopyDatabaseContent(srLib.Connection, FbLite.Connection);
 
                                         AfterUpdate(new Version("2.5.0.7"));
                                         // after 2.5.0.7 the ReturnReceipt is accepted as comma separated list
                                         DropReturnReceiptIfExists();
+
+                                        // A row that could not be copied is reported once the copy is done.
+                                        if (copyError != null)
+                                            C_Exception.ShowException(copyError);
 
                                         if (_sqLiteDataVersion != null)
                                             C_Functions.SetUserValue("LastUpgradedDbVersion", _sqLiteDataVersion.ToString());

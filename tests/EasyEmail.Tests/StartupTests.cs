@@ -125,6 +125,23 @@ namespace EasyEmail.Tests
         public void Start_CopiesTheBuddiesOfAnOldSqliteDatabaseIntoTheNewOne()
         {
             Assert.Contains(Program.FormBuddies.Buddies.Buddies.Values.Cast<C_Buddy>(), b => b.EmailAddressesString == "olga@example.org");
+
+            // a row that the new database refuses (a name over its 40 characters) is skipped and reported
+            string folder = Directory.CreateDirectory(Path.Combine(_fixture.DataPath, "copy")).FullName;
+            File.Copy("EasyEmail_Temp.FDB", Path.Combine(folder, "copy.FDB"), true);
+            FbConnectionStringBuilder target = new FbConnectionStringBuilder(C_Data.ConnectionString) { Database = Path.Combine(folder, "copy.FDB") };
+            using (SQLiteConnection source = new SQLiteConnection("Data Source=" + Path.Combine(folder, "old.db")))
+            using (FbConnection destination = new FbConnection(target.ToString()))
+            {
+                source.Open();
+                destination.Open();
+                new SQLiteCommand("CREATE TABLE Buddies (ID INTEGER PRIMARY KEY, Name TEXT, Email TEXT); " +
+                    "INSERT INTO Buddies (Name, Email) VALUES ('" + new string('n', 50) + "', 'long@example.org'); " +
+                    "INSERT INTO Buddies (Name, Email) VALUES ('Kim', 'kim@example.org')", source).ExecuteNonQuery();
+
+                Assert.NotNull(new C_SqUpgrade().CopyDatabaseContent(source, destination));
+                Assert.Equal("kim@example.org", new FbCommand("SELECT EMAIL FROM BUDDIES", destination).ExecuteScalar());
+            }
         }
 
         [Fact]
