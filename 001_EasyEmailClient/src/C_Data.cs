@@ -510,8 +510,8 @@ namespace EasyEmailClient
                             string serverInc = row.GetFieldValueString("ServerIncoming");
                             string loginName = C_Messages.GetLoginName(emailAddress);
 
-                            // Address, server and login are lowercased before matching, so rows
-                            // stored in another case do not match.
+                            // Address, server and login are lowercased, and so are the stored
+                            // values they are matched against, whatever case those were saved in.
                             if (emailAddress != null)
                                 emailAddress = emailAddress.ToLower();
 
@@ -529,7 +529,7 @@ namespace EasyEmailClient
                             DbTransaction transaction = fbLite.Connection.BeginTransaction();
                             try
                             {
-                                sql = "Update Folders Set ServerIncoming = @Domain Where (LoginName)=@LoginName AND (ServerIncoming)=@ServerIncoming ";
+                                sql = "Update Folders Set ServerIncoming = @Domain Where Lower(LoginName)=@LoginName AND Lower(ServerIncoming)=@ServerIncoming ";
                                 com = C_FirebirdLite.CreateDbCommand(sql, fbLite.Connection, transaction);
                                 AddServerParameters(com, domain, loginName, serverInc);
                                 com.ExecuteNonQuery();
@@ -546,15 +546,15 @@ namespace EasyEmailClient
                                 sql = @"
 Delete FROM T_Messages
 
-WHERE ((ServerIncoming) = @ServerIncoming)
-AND ((LoginName) = @LoginName)
+WHERE (Lower(ServerIncoming) = @ServerIncoming)
+AND (Lower(LoginName) = @LoginName)
 AND Id IN
 (
     SELECT A.Id
     FROM T_Messages A, T_Messages B 
-    WHERE ((A.ServerIncoming) = @ServerIncoming) AND ((B.ServerIncoming) = @Domain)
-    AND ((A.LoginName) = @LoginName) 
-    AND ((A.LoginName) = (B.LoginName)) 
+    WHERE (Lower(A.ServerIncoming) = @ServerIncoming) AND (Lower(B.ServerIncoming) = @Domain)
+    AND (Lower(A.LoginName) = @LoginName) 
+    AND (Lower(A.LoginName) = Lower(B.LoginName)) 
     AND (A.FOLDERID = B.FOLDERID)
     AND (A.MessageUid = B.MessageUid)
 )
@@ -566,17 +566,17 @@ AND Id IN
                                 AddServerParameters(com, domain, loginName, serverInc);
                                 com.ExecuteNonQuery();
 
-                                sql = "Update T_Messages Set ServerIncoming = @Domain Where (LoginName)=@LoginName AND (ServerIncoming)=@ServerIncoming";
+                                sql = "Update T_Messages Set ServerIncoming = @Domain Where Lower(LoginName)=@LoginName AND Lower(ServerIncoming)=@ServerIncoming";
                                 com = C_FirebirdLite.CreateDbCommand(sql, fbLite.Connection, transaction);
                                 AddServerParameters(com, domain, loginName, serverInc);
                                 com.ExecuteNonQuery();
 
-                                sql = "Update Filters Set ServerIncoming = @Domain Where (LoginName)=@LoginName AND (ServerIncoming)=@ServerIncoming ";
+                                sql = "Update Filters Set ServerIncoming = @Domain Where Lower(LoginName)=@LoginName AND Lower(ServerIncoming)=@ServerIncoming ";
                                 com = C_FirebirdLite.CreateDbCommand(sql, fbLite.Connection, transaction);
                                 AddServerParameters(com, domain, loginName, serverInc);
                                 com.ExecuteNonQuery();
 
-                                sql = "Update BlockList Set ServerIncoming = @Domain Where (LoginName)=@LoginName AND (ServerIncoming)=@ServerIncoming ";
+                                sql = "Update BlockList Set ServerIncoming = @Domain Where Lower(LoginName)=@LoginName AND Lower(ServerIncoming)=@ServerIncoming ";
                                 com = C_FirebirdLite.CreateDbCommand(sql, fbLite.Connection, transaction);
                                 AddServerParameters(com, domain, loginName, serverInc);
                                 com.ExecuteNonQuery();
