@@ -1086,7 +1086,7 @@ AND Id IN
         {
             foreach (DriveInfo drive in DriveInfo.GetDrives())
             {
-                if (drive.IsReady && drive.Name == driveName)
+                if (drive.IsReady && string.Equals(drive.Name, driveName, StringComparison.OrdinalIgnoreCase))
                 {
                     return drive.AvailableFreeSpace;
                 }
@@ -1131,15 +1131,15 @@ AND Id IN
             {
                 string rootPath = Path.GetPathRoot(dataPath);
                 long dbSize = GetFileSize(dataPath);
-                // Only an exact match against a drive's root name counts, so a path on a mounted
-                // folder or a network share gives -1.
+                // The root is matched against the drives' root names whatever its case; a path on
+                // a mounted folder or a network share gives -1.
                 long freeSpace = GetTotalFreeSpace(rootPath); // may be not root.
                 // The needed space is the file size times the factor; a 100 MB file with factor
                 // 1.3 needs 130 MB free.
                 long requiredSpace = (long)((float)dbSize * koef);
-                // A drive that is not found or not ready gives -1 free space, so any file, even an
-                // empty one, fails this check.
-                result = requiredSpace <= freeSpace;
+                // A drive that is not found or not ready gives -1: its free space is unknown, so
+                // the check does not stop the program.
+                result = freeSpace < 0 || requiredSpace <= freeSpace;
 
                 if (!result)
                 {

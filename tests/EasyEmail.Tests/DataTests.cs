@@ -119,6 +119,13 @@ INSERT INTO NOTES (TEXTFIELD) VALUES ('a;b');
                 ProgramMail.Dialogs(() => TempData().CreateDatabase(), null, null);
                 Assert.Equal("2.5.0.8", settings.LoadDataVersion());
                 Assert.True(File.Exists(Path.Combine(C_Data.DataPath, "EasyEmailBackup_2_5_0_8.bak")));
+
+                // free space that can't be read (a share, a drive that is not listed) does not stop the program
+                List<string> closed = new List<string>();
+                bool enough = false;
+                ProgramMail.Dialogs(() => enough = TempData().CheckDiskSpaceBeforeUpdate(@"C:\EasyEmail\EasyEmail.FDB", 1.3f), null, closed);
+                Assert.True(enough);
+                Assert.Empty(closed);
             }
             finally
             {
