@@ -1316,7 +1316,8 @@ namespace EasyEmailClient {
                 if (!Updated) {
                     Updated = c_EmailEditor.Updated;
                 }
-                if (Updated) {
+                // A close already refused during a send is not asked about again.
+                if (Updated && !e.Cancel) {
                     DialogResult result = MessageBox.Show(C_Localization.GetResouceString("MessageUpdated"), C_Localization.GetResouceString("MessageUpdatedTitle"), MessageBoxButtons.YesNo);
                     e.Cancel = result == DialogResult.No;
                 }

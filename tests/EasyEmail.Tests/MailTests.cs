@@ -611,6 +611,19 @@ namespace EasyEmail.Tests
             ProgramMail.Field<TextBox>(compose, "textBoxTo").Text = "mailtest@localhost";
             compose.textBoxSubject.Text = subject;
 
+            // a close that is refused while a send runs keeps the window, whatever else is asked
+            FieldInfo sending = typeof(FormMessage).GetField("_emailIsSending", BindingFlags.Instance | BindingFlags.NonPublic);
+            sending.SetValue(compose, true);
+            int answers = 0;
+            ProgramMail.Dialogs(() => compose.Close(), form =>
+            {
+                string answer = answers++ == 0 ? "No" : "Yes";
+                form.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == answer).PerformClick();
+                return true;
+            }, null);
+            Assert.False(compose.IsDisposed);
+            sending.SetValue(compose, false);
+
             ProgramMail.PressSend(compose, form =>
             {
                 FormOutgoingPassword password = form as FormOutgoingPassword;
