@@ -1046,8 +1046,13 @@ namespace EasyEmailClient {
                     string senderHtml = senderText;
                     if (senderHtml != null) {
                         senderHtml = senderHtml.Replace("\"", "");
-                        MailAddress quotedSender = new MailAddress(senderHtml);
-                        senderHtml = quotedSender.DisplayName + " <<A href=\"" + quotedSender.Address + "\" target=\"_blank\">" + quotedSender.Address + "</A>>";
+                        // A sender that is no single address is quoted as its text.
+                        try {
+                            MailAddress quotedSender = new MailAddress(senderHtml);
+                            senderHtml = quotedSender.DisplayName + " <<A href=\"" + quotedSender.Address + "\" target=\"_blank\">" + quotedSender.Address + "</A>>";
+                        } catch (Exception) {
+                            senderHtml = senderHtml.Replace("<", "&lt;").Replace(">", "&gt;");
+                        }
                     }
                     textBoxSubject.Text = "Re: " + textBoxSubject.Text;
                     bodyText = "<blockquote style=\"margin:0 0 0 .8ex;border-left:1px #ccc solid;padding-left:1ex\">" + bodyText + "</blockquote>";
@@ -1066,8 +1071,13 @@ namespace EasyEmailClient {
                     string forwardSender = senderText;
                     if (forwardSender != null) {
                         forwardSender = forwardSender.Replace("\"", "");
-                        MailAddress forwardAddress = new MailAddress(forwardSender);
-                        forwardHeader = forwardHeader + "From: <b>" + forwardAddress.DisplayName + "</b> &lt;" + forwardAddress.Address + "&gt;<br>";
+                        // A sender that is no single address is quoted as its text.
+                        try {
+                            MailAddress forwardAddress = new MailAddress(forwardSender);
+                            forwardHeader = forwardHeader + "From: <b>" + forwardAddress.DisplayName + "</b> &lt;" + forwardAddress.Address + "&gt;<br>";
+                        } catch (Exception) {
+                            forwardHeader = forwardHeader + "From: " + forwardSender.Replace("<", "&lt;").Replace(">", "&gt;") + "<br>";
+                        }
                     }
                     forwardHeader = forwardHeader + "Date: " + date.ToString("yyyy\\/M\\/d") + "<br>";
                     forwardHeader = forwardHeader + "Subject: " + textBoxSubject.Text + "<br>";

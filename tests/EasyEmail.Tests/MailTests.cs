@@ -713,6 +713,17 @@ namespace EasyEmail.Tests
             ProgramMail.Dialogs(() => forward.LoadFromRow(row, FormMessage.MessageType.Forward), null, dialogs);
             reply.Dispose();
             Assert.Empty(dialogs);
+
+            // a sender that is no address still gives a filled reply and forward
+            row["EmailFrom"] = "root";
+            using (FormMessage replyToRoot = new FormMessage())
+            using (FormMessage forwardOfRoot = new FormMessage())
+            {
+                ProgramMail.Dialogs(() => replyToRoot.LoadFromRow(row, FormMessage.MessageType.Reply), null, null);
+                ProgramMail.Dialogs(() => forwardOfRoot.LoadFromRow(row, FormMessage.MessageType.Forward), null, null);
+                Assert.Equal("Re: Report", replyToRoot.textBoxSubject.Text);
+                Assert.Equal("Fwd: Report", forwardOfRoot.textBoxSubject.Text);
+            }
             Assert.Equal("in report.pdf", forward.c_AttachmentPanelButtons.c_AttachmentsPanel.Attachments.Single().ContentDisposition.FileName);
             string subject = "Forward " + Guid.NewGuid().ToString("N");
             forward.Show();
