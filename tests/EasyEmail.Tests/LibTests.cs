@@ -177,6 +177,23 @@ namespace EasyEmail.Tests
 
         #endregion
 
+        #region Message source
+
+        [Fact]
+        public void MimeSource_OfAMessageWithoutBodyHoldsItsHeadersAndAttachment()
+        {
+            MailMessage message = new MailMessage("ann@example.org", "bob@example.org") { Subject = "No body" };
+            message.Attachments.Add(new Attachment(new MemoryStream(new byte[] { 1, 2, 3 }), "a.bin"));
+
+            string source = new C_MimeSource(message, new DateTime(2026, 1, 2, 3, 4, 5, DateTimeKind.Utc)).MessageMimeString;
+
+            Assert.Contains("Date: Fri, 02 Jan 2026 03:04:05 GMT\r\n", source);
+            Assert.Contains("Content-Disposition: attachment; filename=\"a.bin\"", source);
+            Assert.Contains(Convert.ToBase64String(new byte[] { 1, 2, 3 }), source);
+        }
+
+        #endregion
+
         #region Text rules
 
         [Fact]

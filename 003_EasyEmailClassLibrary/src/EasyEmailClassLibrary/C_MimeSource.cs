@@ -67,7 +67,9 @@ namespace EasyEmailClassLibrary
 
                 }
                 ContentType ct = new ContentType("text/html");
-                ct.CharSet = Message.BodyEncoding.WebName;
+                // A message whose body was never set has no body encoding; UTF-8 stands in.
+                System.Text.Encoding bodyEncoding = Message.BodyEncoding ?? System.Text.Encoding.UTF8;
+                ct.CharSet = bodyEncoding.WebName;
                 string body = Message.Body;
                 // A text kept in alternate views is written from the last (richest) view.
                 if (Message.AlternateViews.Count > 0)
@@ -75,7 +77,7 @@ namespace EasyEmailClassLibrary
                     AlternateView view = Message.AlternateViews[Message.AlternateViews.Count - 1];
                     ct = view.ContentType;
                     view.ContentStream.Position = 0;
-                    body = new System.IO.StreamReader(view.ContentStream, Message.BodyEncoding).ReadToEnd();
+                    body = new System.IO.StreamReader(view.ContentStream, bodyEncoding).ReadToEnd();
                 }
                 MimeString += "Content-Type: " + ct.ToString() + CRLF + CRLF;
                 MimeString += body;
