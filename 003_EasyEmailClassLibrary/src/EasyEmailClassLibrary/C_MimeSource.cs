@@ -39,7 +39,8 @@ namespace EasyEmailClassLibrary
                 MimeString += "Subject: " + _message.Subject.ToString() + CRLF;
                 MimeString += "From: " + _message.From + CRLF;
 
-                MimeString += "Date: " + _messageDate.ToString("r") + CRLF;
+                // "r" writes the time as it is and labels it GMT, so it is turned into UTC first.
+                MimeString += "Date: " + _messageDate.ToUniversalTime().ToString("r") + CRLF;
 
                 MimeString += "To: " + _message.To.ToString() + CRLF;
                 // An empty address collection gives an empty string, so the Cc and Bcc headers are
