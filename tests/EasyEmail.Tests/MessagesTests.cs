@@ -175,6 +175,9 @@ namespace EasyEmail.Tests
             Directory.CreateDirectory(folder);
             attachment.SaveAttachment(folder);
             Assert.Equal("attached text", File.ReadAllText(Path.Combine(folder, "note.txt")));
+            // a control whose attachment could not be read saves nothing
+            Assert.Equal(DialogResult.None, new C_Attachment().SaveAttachment(folder));
+            Assert.Single(Directory.GetFiles(folder));
             window.Dispose();
         }
 

@@ -483,7 +483,10 @@ namespace EasyEmailClassLibrary
 
         public DialogResult SaveAttachment(System.Net.Mail.Attachment attachment, string folder)
         {
-           
+            // Without an attachment nothing is saved, as in SaveAttachmentAs.
+            if (attachment == null)
+                return DialogResult.None;
+
             // Only the last path segment of the attachment name is used, so a name such as
             // "..\x\a.txt" cannot write outside the folder.
             string filePath = folder + @"\" + GetFileNamePart(GetAttachmentFileName(attachment));
