@@ -16,7 +16,8 @@ using Xunit;
 namespace EasyEmail.Tests
 {
     /// <summary>
-    /// Helper classes of 003: attachment list, antispam verdict, mail autoconfig and the text rules.
+    /// Helper classes of 003: attachment list, antispam verdict, mail autoconfig, message source,
+    /// SQLite saves and the text rules.
     /// </summary>
     public class LibTests
     {
@@ -190,6 +191,33 @@ namespace EasyEmail.Tests
             Assert.Contains("Date: Fri, 02 Jan 2026 03:04:05 GMT\r\n", source);
             Assert.Contains("Content-Disposition: attachment; filename=\"a.bin\"", source);
             Assert.Contains(Convert.ToBase64String(new byte[] { 1, 2, 3 }), source);
+        }
+
+        #endregion
+
+        #region SQLite
+
+        [Fact]
+        public void SqLiteLib_SavesAddedAndChangedRowsWithAByteArrayColumn()
+        {
+            C_SqLiteLib lib = new C_SqLiteLib("Data Source=" + Path.Combine(Path.GetTempPath(), "sqlitelib" + Guid.NewGuid().ToString("N") + ".db"));
+            DataTable table = new DataTable("Pictures");
+            DataColumn id = table.Columns.Add("Id", typeof(int));
+            id.AutoIncrement = true;
+            id.AutoIncrementSeed = 1;
+            table.PrimaryKey = new[] { id };
+            table.Columns.Add("Name");
+            table.Columns.Add("Data", typeof(byte[]));
+            table.Rows.Add(null, "a", new byte[] { 1 });
+            DataRow b = table.Rows.Add(null, "b", new byte[] { 2 });
+
+            Assert.Equal(2, lib.SaveDataTable(table));
+            b["Data"] = new byte[] { 3, 4 };
+            Assert.Equal(1, lib.SaveDataTable(table));
+
+            Assert.Equal(new byte[] { 1 }, lib.ExecuteScalar("SELECT Data FROM Pictures WHERE Name = 'a'"));
+            Assert.Equal(new byte[] { 3, 4 }, lib.ExecuteScalar("SELECT Data FROM Pictures WHERE Name = 'b'"));
+            lib.CloseConnection();
         }
 
         #endregion

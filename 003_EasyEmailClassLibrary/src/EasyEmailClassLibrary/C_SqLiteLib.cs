@@ -243,8 +243,25 @@ namespace EasyEmailClassLibrary
         /// </summary>        
         public int Update(DataTable tab, C_SqLiteLib.TransactionMode withTransaction)
         {
-            string command = CreateSqlUpdate(tab);
-            return this.ExecuteNonQuery(command, withTransaction);
+            // Byte-array columns stand in a row's statement as @ColumnName, so each row runs on
+            // its own with their values as parameters; the transaction is committed at the end.
+            int nUpdate = 0;
+            C_SqLiteLib.TransactionMode rowMode = withTransaction == C_SqLiteLib.TransactionMode.CommitTransaction ? C_SqLiteLib.TransactionMode.Transaction : withTransaction;
+            foreach (DataRow row in tab.Rows)
+            {
+                string command = CreateSqlCommand(row);
+                if (string.IsNullOrEmpty(command))
+                    continue;
+                System.Collections.Generic.List<SQLiteParameter> parameters = new System.Collections.Generic.List<SQLiteParameter>();
+                foreach (DataColumn col in tab.Columns)
+                    if (col.DataType == typeof(byte[]) && row.RowState != DataRowState.Deleted)
+                        parameters.Add(new SQLiteParameter("@" + col.ColumnName, row[col]));
+                nUpdate += this.ExecuteNonQuery(command, rowMode, parameters);
+            }
+            if (withTransaction == C_SqLiteLib.TransactionMode.CommitTransaction && _transaction != null && _transaction.Connection != null)
+                _transaction.Commit();
+
+            return nUpdate;
         }
 
         public int Update(DataSet dataSet, C_SqLiteLib.TransactionMode withTransaction)
