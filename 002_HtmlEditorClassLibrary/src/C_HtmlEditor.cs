@@ -427,8 +427,12 @@ namespace HtmlEditorClassLibrary
                                 this._ihtmlDocument.designMode = "Off";
                         }
                         // In read-only mode designMode is turned off, the text is written once,
-                        // and the method returns so that the write below does not run.
-                        this.webBrowserEditor.Document.OpenNew(false).Write(_textHtml);
+                        // and the method returns so that the write below does not run. Without a
+                        // document yet, the text is given to the browser to load.
+                        if (this.webBrowserEditor.Document != null)
+                            this.webBrowserEditor.Document.OpenNew(false).Write(_textHtml);
+                        else
+                            this.webBrowserEditor.DocumentText = _textHtml;
                         this.webBrowserEditor.Refresh(WebBrowserRefreshOption.Completely);
                         return;
                     }
