@@ -49,7 +49,7 @@ namespace EasyEmailClient.Properties
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("25")]
+        [global::System.Configuration.DefaultSettingValueAttribute("110")]
         public string SmtpPortIncoming
         {
             get
@@ -64,7 +64,7 @@ namespace EasyEmailClient.Properties
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("110")]
+        [global::System.Configuration.DefaultSettingValueAttribute("25")]
         public string SmtpPortOutgoing
         {
             get
