@@ -844,6 +844,9 @@ AND Id IN
                 }
                 catch
                 {
+                    // The refused row is dropped from the pending changes so that it does not
+                    // fail every later save; the other rows stay pending for the next one.
+                    row.RejectChanges();
                     throw;
                 }
             }

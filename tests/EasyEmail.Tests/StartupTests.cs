@@ -156,15 +156,16 @@ namespace EasyEmail.Tests
             Program.FormBuddies.Buddies.LoadBuddies();
             Assert.Contains(Program.FormBuddies.Buddies.Buddies.Values.Cast<C_Buddy>(), b => b.EmailAddressesString == "anna@example.org");
 
-            // a buddy row that the database refuses (a name over its 40 characters) is reported and stays unsaved
+            // a buddy row that the database refuses (a name over its 40 characters) is reported and no longer holds up the next save
             DataTable table = new DataTable("Buddies");
             table.Columns.Add("Id", typeof(int));
             table.Columns.Add("Name");
             table.Columns.Add("Image", typeof(byte[]));
             C_Buddies.SetTableBuddies(table);
-            DataRow row = table.Rows.Add(null, new string('n', 50), null);
+            table.Rows.Add(null, new string('n', 50), null);
             Assert.ThrowsAny<Exception>(() => new C_Data().SaveDataTableBuddies(table));
-            Assert.Equal(DataRowState.Added, row.RowState);
+            table.Rows.Add(null, "Kim Example", null);
+            Assert.Equal(1, new C_Data().SaveDataTableBuddies(table));
         }
     }
 }
